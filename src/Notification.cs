@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries sender, event name and optional payload; data is null if omitted.
+/// </summary>
+public class Notification
+{
+    public Component sender;
+    public string name;
+    public object data;
+
+    public Notification(Component aSender, string aName)
+    {
+        sender = aSender;
+        name = aName;
+        data = null;
+    }
+
+    public Notification(Component aSender, string aName, object aData)
+    {
+        sender = aSender;
+        name = aName;
+        data = aData;
+    }
+}
