@@ -248,11 +248,6 @@ public class Ball : RandomGenUser
     {
         previousHitLocation = new CourtPoint(transform.position);
 
-        // hitter.team is read here before the null check on hitter below, so a null hitter throws
-        // at this line.
-        SidePoint from = SidePoint.fromCourtPoint(new CourtPoint(transform.position), hitter.team.side);
-        SidePoint to = SidePoint.fromCourtPoint(destination, hitter.team.side);
- 
         climbing = true;
 
         if (hitter != null)

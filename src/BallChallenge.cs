@@ -259,7 +259,7 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
 
     public override int getFixedSeed()
     {
-        return 150;
+        return Constants.randomGenFixedSeedBallChallenge;
     }
     public override string randomToString()
     {

@@ -234,11 +234,11 @@ public class DbHelper : SQLiteOpenHelper{
 	/// </summary>
 	public static string GetStringFromColorStatic(Color c)
 	{
-		if (c.r >= 1)
+		if (c.r >= 0.995f)
 			c.r = 0.99f;
-		if (c.g >= 1)
+		if (c.g >= 0.995f)
 			c.g = 0.99f;
-		if (c.b >= 1)
+		if (c.b >= 0.995f)
 			c.b = 0.99f;
 
 		string ras = c.r.ToString ("N2");
@@ -361,8 +361,8 @@ public class DbHelper : SQLiteOpenHelper{
 			// The row is matched by team id and position name, so each team has at most one player
 			// per position as far as this update is concerned.
 			string sql = "update players set short_name='" + EscapeSql(p.short_name) + "',long_name='" + 
-				Team.getPlayersPositionNames()[p.positionId - 1] + "',real_name='" + EscapeSql(p.real_name) + 
-				"',agility=" + p.agility + ",height=" + p.height + 
+				EscapeSql(p.long_name) + "',real_name='" + EscapeSql(p.real_name) + 
+				"',agility=" + (p.positionId == 7 ? p.agility - 5 : p.agility) + ",height=" + p.height + 
 			             ",spike=" + p.spikeHeight + ",block=" + p.blockHeight + ",precision=" + p.precision + 
 			             ",serve_type='" + serve_type + "',serve_position='" + EscapeSql(p.servePosition) + 
 				"', laterality='" + laterality + "',ball_distribution_percent=" +

@@ -168,6 +168,8 @@ public class DisplayPlayerValues : MonoBehaviour
     {
         Vector3 vec = values.GetComponent<RectTransform>().localScale;
         values.GetComponent<RectTransform>().localScale = new Vector3(vec.x, 0, vec.z);
+        RectTransform rectTrans = teamObject.transform.GetComponent<RectTransform>();
+        rectTrans.offsetMin = new Vector2(rectTrans.offsetMin.x, rectTrans.offsetMin.y + panelOffset);
         List<GameObject> teams = GameObject.Find("MainPanel").GetComponent<InitalizeTeamPage>().teamlist;
         bool gotProduct = false;
         foreach (GameObject team in teams)

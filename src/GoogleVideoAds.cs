@@ -27,8 +27,7 @@ public class GoogleVideoAds : MonoBehaviour, IAdMobCaller
 			admobControl = ads.GetComponent<AdMobControl> ();
 			if (admobControl.isRewardedAdReady ()) 
 			{
-				// When the ad is shown here, adShown stays false, so Update may try to show it
-				// again until a callback sets the flag.
+				adShown = true;
 				admobControl.ShowRewarderAd (this);
 			} else 
 			{

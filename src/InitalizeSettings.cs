@@ -905,11 +905,9 @@ public class InitalizeSettings : MonoBehaviour
 	/// </summary>
 	public void setPointsInSet(int value)
 	{
-		// This is a plain if, not an else-if, so after it sets 10 the branch for 10 below runs in
-		// the same call.
 		if(pointsInSetValue == 3 && value == 1)
 			pointsInSetValue = 10;
-		if (pointsInSetValue == 10)
+		else if (pointsInSetValue == 10)
 		{
 			if (value == 1)
 			{

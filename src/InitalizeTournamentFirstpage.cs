@@ -92,7 +92,7 @@ public class InitalizeTournamentFirstpage : MonoBehaviour {
 		
 		//number of points
 		
-		numberOfPoints = Settings.getPointsInSet();
+		numberOfPoints = Mathf.Max(10, Settings.getPointsInSet());
 		numberOfPointsObject.transform.Find("Middle").Find("Text").GetComponent<Text>().text = numberOfPoints.ToString() ;
 		
 		initalizaScrollViewTeams (scrollViewTeams);

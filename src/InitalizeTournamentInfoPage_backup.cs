@@ -23,23 +23,23 @@ public class InitalizeTournamentInfoPage_backup : MonoBehaviour
 	{
 	  string stateText = string.Empty;
 	  string typeText = string.Empty;
-	  if(GameControl.control.tournament.state == Tournament.NEW)
+	  if(GameControl.control.tournament.state == Tournament.STATE_NEW)
 	    stateText = "NEW";
-      else if(GameControl.control.tournament.state == Tournament.IN_PROGRESS)
+      else if(GameControl.control.tournament.state == Tournament.STATE_IN_PROGRESS)
 	    stateText = "IN PROGRESS";
-      else if(GameControl.control.tournament.state == Tournament.FINISHED)
+      else if(GameControl.control.tournament.state == Tournament.STATE_FINISHED)
 	    stateText = "FINISHED";
-      if(GameControl.control.tournament.type == Tournament.SINGLE_NO_PLAYOFFS)
+      if(GameControl.control.tournament.type == Tournament.TYPE_LEAGUE_SINGLE_LEG)
 	    typeText = "Single Leg - No Playoffs";
-      else if(GameControl.control.tournament.type == Tournament.DOUBLE_NO_PLAYOFFS)
+      else if(GameControl.control.tournament.type == Tournament.TYPE_LEAGUE_DOUBLE_LEG)
 	    typeText = "Double Leg - No Playoffs";
-      else if(GameControl.control.tournament.type == Tournament.SINGLE_WITH_PLAYOFFS_ONE_GROUP)
+      else if(GameControl.control.tournament.type == Tournament.TYPE_PLAYOFFS_SINGLE_LEG_SINGLE_GROUP)
 	    typeText = "Single Leg - Playoffs - 1 Group";
-      else if(GameControl.control.tournament.type == Tournament.DOUBLE_WITH_PLAYOFFS_ONE_GROUP)
+      else if(GameControl.control.tournament.type == Tournament.TYPE_PLAYOFFS_DOUBLE_LEG_SINGLE_GROUP)
 	    typeText = "Double Leg - Playoffs - 1 Group";
-      else if(GameControl.control.tournament.type == Tournament.SINGLE_WITH_PLAYOFFS_TWO_GROUPS)
+      else if(GameControl.control.tournament.type == Tournament.TYPE_PLAYOFFS_SINGLE_LEG_TWO_GROUPS)
 	    typeText = "Single Leg - Playoffs - 2 Groups";
-      else if(GameControl.control.tournament.type == Tournament.DOUBLE_WITH_PLAYOFFS_TWO_GROUPS)
+      else if(GameControl.control.tournament.type == Tournament.TYPE_PLAYOFFS_DOUBLE_LEG_TWO_GROUPS)
 	    typeText = "Double Leg - Playoffs - 2 Groups";
 	    
 	  infoText.text += "STATE: " + stateText + "\n\n";

@@ -32,6 +32,7 @@ public class Match : MonoBehaviour
 
 	public float stateDuration;
 	public float pointDuration;
+	public float pointDurationSinceLastUserShot;
 
 	public Sound sound;
 
@@ -145,6 +146,7 @@ public class Match : MonoBehaviour
 		{
 			stateDuration += Time.deltaTime;
 			pointDuration += Time.deltaTime;
+			pointDurationSinceLastUserShot += Time.deltaTime;
 		}
 
 		// This posts its notification on every fixed step until a handler moves the state away
@@ -227,9 +229,10 @@ public class Match : MonoBehaviour
 			if (matchInfo.result.IsEndOfMatch() || GameControl.control.isMultiplayer && IsMultiplayerDisconnected()) 
 			{
 				// A successful user challenge on the deciding point waits at least 0.2 s and until
-				// the challenge buttons are gone before the match ends.
-				if (Settings.challengeUse () && challengeManager.challengeOportunity && challengeManager.loserId == userTeam.id && challengeManager.goodChallenge) {
-					if (stateDuration > 0.2f && !challengeManager.ChallengeButtonsActive ()) {
+				// the challenge buttons are gone before the match ends. A successful computer
+				// challenge reopens the match when its replay starts, so the match does not end here.
+				if (Settings.challengeUse () && challengeManager.challengeOportunity && challengeManager.goodChallenge) {
+					if (challengeManager.loserId == userTeam.id && stateDuration > 0.2f && !challengeManager.ChallengeButtonsActive ()) {
 						matchWinner = pointWinner;
 						NotificationCenter.Instance().PostNotification(this, Event.END_OF_MATCH);
 					}
@@ -318,6 +321,7 @@ public class Match : MonoBehaviour
 					pointWinner.ChangeRotation ();
 					// Stored zero-based. For example, rotation number 3 is saved as 2.
 					matchInfo.userTeamCurrentRotation = pointWinner.currentRotationNr - 1;
+					matchInfo.previousPointWinner = matchInfo.pointWinner;
 					matchInfo.Save ();
 				}
 				if (pointWinner != null)
@@ -347,6 +351,7 @@ public class Match : MonoBehaviour
 				{
 					pointWinner.ChangeRotation ();
 					matchInfo.opponentTeamCurrentRotation = pointWinner.currentRotationNr - 1;
+					matchInfo.previousPointWinner = matchInfo.pointWinner;
 					matchInfo.Save ();
 				}
 				if (pointWinner != null)
@@ -368,6 +373,7 @@ public class Match : MonoBehaviour
 				break;
 			case Match.State.USER_TEAM_SERVED :
 				pointDuration = 0f;
+				pointDurationSinceLastUserShot = 0f;
 				userTeam.SetState(Team.State.PREPARING_BASIC_DEFENCE, notification);
 				opponentTeam.SetState(Team.State.DEFENCING_SHOT, notification);
 				break;
@@ -407,7 +413,7 @@ public class Match : MonoBehaviour
 					hintManager.RemoveBlockHints ();
 					hintManager.RemoveBallDestinationHint ();
 					statManager.AddStatEvent (Id(), StatEvent.RECEPTION_ERROR, ball.lastTouchedBy, 1f);
-					state = Match.State.COMPUTER_TEAM_HIT_THIRD_BALL;
+					newState = Match.State.COMPUTER_TEAM_HIT_THIRD_BALL;
 					opponentTeam.SetState(Team.State.PREPARING_BASIC_DEFENCE, notification);
 					userTeam.SetState(Team.State.DEFENCING_SHOT, notification);
 				}
@@ -456,6 +462,7 @@ public class Match : MonoBehaviour
 				{
 					statManager.AddStatEvent (Id (), StatEvent.ATTACK_ATTEMPT, ball.lastTouchedBy, 1f);
 				}
+				pointDurationSinceLastUserShot = 0f;
 				userTeam.SetState(Team.State.PREPARING_BASIC_DEFENCE, notification);
 				opponentTeam.SetState(Team.State.DEFENCING_SHOT, notification);
 				break;
@@ -934,7 +941,7 @@ public class Match : MonoBehaviour
 		{
 			// Release only matters when shot control is on and a drag was active. It then fires
 			// the touch recorded when the control started, not the release point.
-			if (!Settings.shotControlUse () || shotControl.GetState() == ShotControl.State.INACTIVE) {
+			if (!matchInfo.useShotControl || shotControl.GetState() == ShotControl.State.INACTIVE) {
 				return;
 			}
 			var shotType = shotControl.type;
@@ -960,7 +967,7 @@ public class Match : MonoBehaviour
 				{
 					return;
 				}
-				if (Settings.shotControlUse())
+				if (matchInfo.useShotControl)
 				{
 					inputEvent.destination.shotControl = true; 
 					shotControl.SetState(ShotControl.State.CHANGING, inputEvent, ShotControl.TYPE_SERVE, userTeam.currentRotation.GetServer().precision);
@@ -1161,7 +1168,7 @@ public class Match : MonoBehaviour
 							}
 						}
 
-						if (Settings.shotControlUse())
+						if (matchInfo.useShotControl)
 						{
 							inputEvent.destination.shotControl = true;
 							var effectivePrecision = GetAttackerPrecision();
@@ -1403,7 +1410,7 @@ public class Match : MonoBehaviour
 	{
 		get
 		{
-			return messagesHandler.pointSeed;
+			return messagesHandler.rallySeed;
 		}
 	}
 	public bool isMultiplayerOnSameSide

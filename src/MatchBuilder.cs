@@ -51,6 +51,13 @@ public class MatchBuilder : MonoBehaviour {
     public Color colorRH = Color.white;
     public Color colorLB = Color.magenta;
 
+    public enum JerseyPattern
+    {
+        SOLID = Team.JERSEY_TYPE_SOLID,
+        VERTICAL = Team.JERSEY_TYPE_VERTICAL_STRIPES,
+        HORIZONTAL = Team.JERSEY_TYPE_HORIZONTAL_STRIPES
+    }
+
     // Use this for initialization
     void Start () {
         if (GameControl.control.isMultiplayer) {
@@ -537,7 +544,7 @@ public class MatchBuilder : MonoBehaviour {
 
     /// <summary>
     /// Same as LoadPlayer but from received data: the serve type comes from a ground-serve flag,
-    /// ground when true, jump otherwise, and handedness is not copied.
+    /// ground when true, jump otherwise.
     /// </summary>
     private void LoadMultiplayer(GameObject goTeam, Team team, Multiplayer player) {
         // Spawn the player
@@ -585,6 +592,7 @@ public class MatchBuilder : MonoBehaviour {
         dbPlayer.ballDistributionPercent = player.ballDistributionPercent;
         dbPlayer.skin_color = player.skin_color;
         dbPlayer.hair_color = player.hair_color;
+        dbPlayer.lefty = player.lefty;
 
         // set the skin color
         var goSkin = dbPlayer.gameObject.transform.Find("Skin").gameObject;

@@ -90,6 +90,7 @@ public class MatchBuilderTutorial : MonoBehaviour {
       matchInfo.userTeamSide = Court.Side.UP;
       matchInfo.opponentTeamSide = Court.Side.DOWN;
       matchInfo.useStats = false;
+      statMgr.isEnabled = matchInfo.useStats;
       matchInfo.useLibero = false;
       matchInfo.useShotControl = false;
       matchInfo.pointsInSet = 10;

@@ -32,7 +32,9 @@ public class MatchInfo
     EMPTY = 0,
     NOT_STARTED,
     IN_PROGRESS,
-    FINISHED
+    FINISHED,
+    NONE = EMPTY,
+    UNKNOWN = EMPTY
   };
 
   // Data:

@@ -40,6 +40,7 @@ public class Matchmaker : MonoBehaviour
 				GameControl.control.currentMatchType = Match.MatchType.SINGLE;
 				GameControl.control.isMultiplayer = true;
 				GameControl.control.isWiFiGame = true;
+				GameControl.control.isTutorialGame = false;
 				SceneManager.LoadScene ("Loading");
 			}
 		}

@@ -140,8 +140,8 @@ public class MenuControl : MonoBehaviour
     {
         if (language == "English")
         {
-            Settings.setLanguageType("en-us");
-            SmartLocalization.LanguageManager.Instance.ChangeLanguage("en-us");
+            Settings.setLanguageType("en-US");
+            SmartLocalization.LanguageManager.Instance.ChangeLanguage("en-US");
         }
         else if (language == "Serbian")
         {
@@ -171,6 +171,7 @@ public class MenuControl : MonoBehaviour
     {
         GameControl.control.mainMenuItem = GameControl.MainMenuItem.Teams;
         GameControl.control.teamToEditId = Settings.getUserTeamID();
+        GameControl.control.teamEditorCaller = GameControl.TeamEditorCaller.MainMenu;
         SceneManager.LoadScene("TeamEditor");
     }
 
@@ -193,6 +194,7 @@ public class MenuControl : MonoBehaviour
 
     public void ShowStorePage()
     {
+        GameControl.control.storePageItemToDisplay = 0;
         SceneManager.LoadScene("Store");
     }
 
@@ -217,7 +219,7 @@ public class MenuControl : MonoBehaviour
 
     public bool IsAndroidUpgrade()
     {
-        string path = (GameControl.GetApplicationPath2().Replace("files", "shared_prefs") + "/RenreTraPrefsFile.xml");
+        string path = (GameControl.GetApplicationPath2().Replace("files", "shared_prefs") + "/SpearVolleyballPrefsFile.xml");
         if (File.Exists(path))
         {
             return true;

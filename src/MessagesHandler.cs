@@ -75,6 +75,10 @@ public class MessagesHandler : MonoBehaviour
     /// network time in whole seconds. long.MaxValue means no serve is pending.
     /// </summary>
     public long pointSeed { get; set; }
+    /// <summary>
+    /// The pointSeed of the rally in play, kept for the tie-break after pointSeed is cleared.
+    /// </summary>
+    public long rallySeed { get; private set; }
     
 
     /// <summary>
@@ -98,6 +102,7 @@ public class MessagesHandler : MonoBehaviour
 
         isOppFinishPoen = false;
         isUserFinishPoen = false;
+        isEndOfPoenReplied = false;
         sentNumber = 0;
     }
     
@@ -224,11 +229,8 @@ public class MessagesHandler : MonoBehaviour
                 }
             }
 
-            if (match.state != Match.State.END_OF_POINT)
-            {
-                match.state = Match.State.END_OF_POINT;
-                match.stateDuration = 0;
-            }
+            match.state = Match.State.END_OF_POINT;
+            match.stateDuration = 0;
         }
 
         isOppFinishPoen = true;
@@ -323,6 +325,7 @@ public class MessagesHandler : MonoBehaviour
             {
                 // The vector is mirrored after its local copy is stored, so userDestAttack stays
                 // in the user's own coordinates.
+                destination = destination.Clone();
                 destination.vector.x = 9f - destination.vector.x;
                 destination.vector.y = 18f - destination.vector.y;
             }
@@ -444,6 +447,16 @@ public class MessagesHandler : MonoBehaviour
                 sortedMsg = WiFiNetwork.receivedMessages.Dequeue();
             }
 
+            HandleMessage(sortedMsg);
+        }
+    }
+
+    /// <summary>
+    /// Handles one received message in the WiFi queue's form; PhotonEventTouch hands its events here too.
+    /// </summary>
+    public void HandleMessage(object[] sortedMsg)
+    {
+        {
             MSG_TYPE msg_type = (MSG_TYPE)sortedMsg[0];
 
             switch (msg_type)
@@ -603,6 +616,7 @@ public class MessagesHandler : MonoBehaviour
             }
 
             serveTickTime = long.MaxValue;
+            rallySeed = pointSeed;
             pointSeed = long.MaxValue;
             opponentTickDelay = long.MaxValue;
             

@@ -26,6 +26,7 @@ public class Multiplayer
 	public float ballDistributionPercent;
 	public int skin_color;
 	public int hair_color;
+	public bool lefty;
 	
 
 	private Multiplayer()
@@ -53,6 +54,7 @@ public class Multiplayer
 
         this.skin_color = player.skin_color;
         this.hair_color = player.hair_color;
+        this.lefty = player.lefty;
 	}
 }
 

@@ -199,7 +199,20 @@ public class Player : RandomGenUser
 	//Helpers funcitons:
 	public enum ActionSide : int
 	{
-		LEFT = 0, MIDDLE = 1, RIGHT = 2, ANY = 3
+		LEFT = 0, MIDDLE = 1, RIGHT = 2, ANY = 3,
+		Left = LEFT, Middle = MIDDLE, Right = RIGHT
+	}
+
+	public static class Position
+	{
+		public const int PASSER = Team.POSITION_ID_SETTER;
+		public const int LEFTY_HITTER_1 = Team.POSITION_ID_LEFT_HITTER_1;
+		public const int LEFTY_HITTER_2 = Team.POSITION_ID_LEFT_HITTER_2;
+		public const int MIDDLE_HITTER_1 = Team.POSITION_ID_MIDDLE_BLOCKER_1;
+		public const int MIDDLE_HITTER_2 = Team.POSITION_ID_MIDDLE_BLOCKER_2;
+		public const int RIGHT_HITTER = Team.POSITION_ID_RIGHT_HITTER;
+		public const int LIBERO = Team.POSITION_ID_LIBERO;
+		public const int LB = Team.POSITION_ID_LIBERO;
 	}
 	
 	public enum ServeType : int

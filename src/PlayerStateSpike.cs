@@ -38,6 +38,7 @@ public class PlayerStateSpike : FSMPlayerState
         canRotate = true;
         player.move.braking = false;
         phase = Phase.WAITING;
+        fixedDuration = 10.0f;
 
         // timeToSmash has to be set before DetermineMaxSpeed, which solves for a speed that covers
         // myDistance in that time.

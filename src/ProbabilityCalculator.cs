@@ -133,6 +133,10 @@ public class ProbabilityCalculator {
 		return newLocation;
 	}
 	
+	public static CourtPoint GetHitLocation(string type, Player player) {
+		return GetHitLocation(type, player, false, false, false);
+	}
+
 	/// <summary>
 	/// Picks a scenario by cumulative weights: with draw 0.7 and weights 0.5, 0.3, the second wins
 	/// since 0.7 &lt;= 0.8. Returns null when the weights in the chosen list sum below the draw.

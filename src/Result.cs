@@ -169,7 +169,7 @@ public class Result {
       if (maxProgressFactor > 1)
         maxProgressFactor = 1;
     }
-    int nrPointsAtMostInSet = team1Points >= team2Points ? team1Points : team2Points;
+    int nrPointsAtMostInSet = currentSet.team1Points >= currentSet.team2Points ? currentSet.team1Points : currentSet.team2Points;
     if (nrPointsAtMostInSet >= nrPoints - 1)
       return 1f * maxProgressFactor;
     else

@@ -30,7 +30,8 @@ public class ShotControl : MonoBehaviour
 	{
 		NONE,
 		CHANGING,
-		FIXED_LEVEL
+		FIXED_LEVEL,
+		INACTIVE = NONE
 	}
   
   public UserInput.InputEvent initialTouchEvent;

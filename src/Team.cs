@@ -222,9 +222,7 @@ public class Team : RandomGenUser {
 	}
 
 	public bool BallDestinationOnOurHalf (){
-		// Measures y relative to this team's transform, so 9.0 is the net distance from the team
-		// origin.
-		if ((ball.destination.vector - transform.position).y < 9.0f) {
+		if (LocationOnOurHalf (ball.destination)) {
 			return true;
 		} else {
 			return false;

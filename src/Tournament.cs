@@ -19,6 +19,7 @@ public class Tournament
     public int teamsPerGroup;
     public bool semifinals;
 
+    public static int NONE = 0;
     public static int STATE_NEW = 1;
     public static int STATE_IN_PROGRESS = 2;
     public static int STATE_FINISHED = 3;
@@ -113,6 +114,7 @@ public class Tournament
         TournamentMatch m = g.matches[g.currentMatch];
         m.result = result;
         m.state = TournamentMatch.STATE_FINISHED;
+        state = STATE_IN_PROGRESS;
         // Simulates onward until the next user match or the end, then rebuilds standings from all
         // results.
         autoPlay();

@@ -41,7 +41,7 @@ public class TournamentTeam
     }
 
     public int id, score;
-    public double strength;
+    public float strength;
     public int won, lost, setWon, setLost, pointWon, pointLost;
     public String name;
 

@@ -15,7 +15,7 @@ public class UserInput : MonoBehaviour
 		public InputType type;
 		public CourtPoint destination;
 
-		public enum InputType { TOUCH, RELEASE }
+		public enum InputType { TOUCH, RELEASE, DRAG = TOUCH }
 
 		public InputEvent(InputType type, CourtPoint destination)
 		{

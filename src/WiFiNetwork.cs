@@ -8,7 +8,10 @@ using System.Collections.Generic;
 public class WiFiNetwork {
     private static readonly string APP_SOCKET_ID = "Spike";
     public static WIFI_STATE WiFiState = WIFI_STATE.EXIT;
-    private static int opponentPort = 2020, listenPort = 2020;
+    // Set from the environment to run two copies on one machine; unset, the phone's values hold.
+    private static int opponentPort = PortSetting("GAME_WIFI_PEER_PORT"), listenPort = PortSetting("GAME_WIFI_LISTEN_PORT");
+    private static readonly string ownIPSetting = Environment.GetEnvironmentVariable("GAME_WIFI_OWN_IP");
+    private static readonly string targetIPSetting = Environment.GetEnvironmentVariable("GAME_WIFI_TARGET_IP");
     private static string opponentIPAddress;
     private static string opponentId;
     public static string userIPAddress { get; private set; }
@@ -34,6 +37,11 @@ public class WiFiNetwork {
     public static bool isMasterClient;
     public static long sentTimestamp;
 
+    private static int PortSetting(string name)
+    {
+        int port;
+        return int.TryParse(Environment.GetEnvironmentVariable(name), out port) ? port : 2020;
+    }
     private static void Init()
     {
         // Any earlier session's sockets and threads must be gone before the state is set to
@@ -62,7 +70,7 @@ public class WiFiNetwork {
         listenerThread.Start();
 
         broadcastUdp = new UdpClient() { EnableBroadcast = true };
-        broadcastEndPoint = new IPEndPoint(IPAddress.Broadcast, opponentPort);
+        broadcastEndPoint = new IPEndPoint(string.IsNullOrEmpty(targetIPSetting) ? IPAddress.Broadcast : IPAddress.Parse(targetIPSetting), opponentPort);
         StartBroadcast();
     }
     public static void StartBroadcast()
@@ -564,6 +572,10 @@ public class WiFiNetwork {
         {
             return null;
         }
+        if (IPv == INTERNET_PROTOCOL.IPv4 && !string.IsNullOrEmpty(ownIPSetting))
+        {
+            return ownIPSetting;
+        }
         IPAddress[] hostIPAddress = Dns.GetHostEntry(Dns.GetHostName()).AddressList;
         System.Net.Sockets.AddressFamily addessFamaly = IPv == INTERNET_PROTOCOL.IPv4 ? System.Net.Sockets.AddressFamily.InterNetwork : System.Net.Sockets.AddressFamily.InterNetworkV6;
 
@@ -601,14 +613,16 @@ public class WiFiNetwork {
     public static void StopThreads()
     {
         CloseConnections();
+        // Closing the sockets ends both threads (the broadcast one within its 3 s sleep); .NET
+        // has no Thread.Abort, so they are waited for.
         if (listenerThread != null)
         {
-            listenerThread.Abort();
+            listenerThread.Join();
             listenerThread = null;
         }
         if (broadcastThread != null)
         {
-            broadcastThread.Abort();
+            broadcastThread.Join();
             broadcastThread = null;
         }
         // Left as EXIT; Init sets BROADCASTING only after this returns.
