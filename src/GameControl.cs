@@ -114,8 +114,20 @@ public class GameControl : MonoBehaviour {
 	// The whole object graph is kept: private fields, the tournament's dictionaries, and teams
 	// shared between the standings and the matches.
 	static DataContractSerializer Serializer(Type type) {
-		return new DataContractSerializer(type, new DataContractSerializerSettings {
+		DataContractSerializer serializer = new DataContractSerializer(type, new DataContractSerializerSettings {
 			KnownTypes = new[] { typeof(Result.Set) }, PreserveObjectReferences = true });
+		serializer.SetSerializationSurrogateProvider(new EnumAsNumber());
+		return serializer;
+	}
+
+	// Enums are kept as numbers, so a field left at a value without a name (0) is kept too.
+	class EnumAsNumber : ISerializationSurrogateProvider {
+		[DataContract]
+		class Number { [DataMember] public long v; }
+
+		public Type GetSurrogateType(Type type) { return type.IsEnum ? typeof(Number) : type; }
+		public object GetObjectToSerialize(object obj, Type targetType) { return obj is Enum ? new Number { v = Convert.ToInt64(obj) } : obj; }
+		public object GetDeserializedObject(object obj, Type targetType) { return obj is Number n ? Enum.ToObject(targetType, n.v) : obj; }
 	}
 
 	static void Write<T>(string fileName, T data) where T : class {

@@ -15,10 +15,15 @@ public class HintManager : MonoBehaviour
 	public List<Hint> activeHints = new List<Hint>();
 
 	private Dictionary<Hint, float> addedAt = new Dictionary<Hint, float>();
+	private int maxTransparency;
+
+	void Start()
+	{
+		maxTransparency = Settings.shotControlUse() ? Constants.hintShotControlMaxTransparency : Constants.hintMaxTransparency;
+	}
 
 	void Update()
 	{
-		int maxTransparency = Settings.shotControlUse() ? Constants.hintShotControlMaxTransparency : Constants.hintMaxTransparency;
 		float pulse = (Mathf.Sin(Time.time * 2f * Mathf.PI / (float)Constants.hintPulsePeriod) + 1f) / 2f;
 		float alpha = (Constants.hintMinTransparency + pulse * (maxTransparency - Constants.hintMinTransparency)) / 255f;
 		foreach (Hint hint in activeHints)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: an orthographic Camera, rays and the floor plane z = 0 that Physics.Raycast hits.
+// Stand-in for the Unity engine: an orthographic Camera looking at the floor plane z = 0, rays, and Physics.Raycast hitting that plane.
 namespace UnityEngine
 {
 	public class Camera : Behaviour
@@ -31,7 +31,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 p)
 		{
 			Vector3 w = ScreenToWorldPoint(new Vector3(p.x, p.y, 0f));
-			return new Ray(w, new Vector3(0f, 0f, 1f));
+			return new Ray(w, new Vector3(0f, 0f, w.z > 0f ? -1f : 1f));
 		}
 	}
 

@@ -27,6 +27,7 @@ namespace UnityEngine
 		static List<Component> building;
 		static string pendingScene;
 		static int pass, fillDepth;
+		static readonly Dictionary<Assembly, HashSet<FieldInfo>> stored = new Dictionary<Assembly, HashSet<FieldInfo>>();
 		internal static string activeScene = "";
 		internal static double time, unscaledTime, fixedTime, levelLoadTime, deltaTime, unscaledDeltaTime;
 		internal static int frameCount;
@@ -232,17 +233,15 @@ namespace UnityEngine
 			return methods[(type, name, args)] = mi;
 		}
 
-		static object Invoke(Component c, MethodInfo mi, object[] args)
+		// Exceptions are printed and the frame goes on; a Start that is an iterator runs as a coroutine, as in Unity.
+		static void Invoke(Component c, MethodInfo mi, object[] args)
 		{
 			try
 			{
-				object r = mi.Invoke(c, args);
-				if (r is IEnumerator e && c is MonoBehaviour m && mi.ReturnType == typeof(IEnumerator) && (mi.Name == "Start" || mi.Name == "OnEnable" || mi.Name == "Awake")) return m.StartCoroutine(e);
-				return r;
+				if (mi.Invoke(c, args) is IEnumerator e && mi.Name == "Start" && c is MonoBehaviour m) m.StartCoroutine(e);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
 			catch (ArgumentException e) { Debug.LogException(e); }
-			return null;
 		}
 
 		static void Call(Component c, string message)
@@ -288,6 +287,7 @@ namespace UnityEngine
 				else if (typeof(Transform).IsAssignableFrom(ft)) v = Placeholder(f.Name, c.transform).transform;
 				else if (typeof(Component).IsAssignableFrom(ft))
 				{
+					if (ft.Assembly != typeof(Engine).Assembly && SetByCode(f)) continue;
 					if (ft.Assembly != typeof(Engine).Assembly) v = FindObjectOfType(ft);
 					if (v == null && !ft.IsAbstract) v = AddMissing(Placeholder(f.Name, c.transform), ft);
 				}
@@ -302,6 +302,26 @@ namespace UnityEngine
 		}
 
 		static bool IsObject(Type t) { return typeof(Object).IsAssignableFrom(t); }
+
+		// A field of a game component type that the game's own methods assign (a stfld in their IL) holds run-time
+		// state, not an inspector link: it stays null as in Unity, so no phantom Team/Player/Ball comes to life.
+		static bool SetByCode(FieldInfo field)
+		{
+			Assembly asm = field.DeclaringType.Assembly;
+			if (!stored.TryGetValue(asm, out HashSet<FieldInfo> set))
+			{
+				stored[asm] = set = new HashSet<FieldInfo>();
+				foreach (Type t in asm.GetTypes())
+					foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						byte[] il = m.GetMethodBody()?.GetILAsByteArray();
+						for (int i = 0; il != null && i + 4 < il.Length; i++)
+							if (il[i] == 0x7D && (il[i + 4] == 0x04 || il[i + 4] == 0x0A))
+								try { set.Add(m.Module.ResolveField(BitConverter.ToInt32(il, i + 1))); } catch (ArgumentException) { }
+					}
+			}
+			return set.Contains(field);
+		}
 
 		// ---- finding ----
 
