@@ -29,6 +29,10 @@ public static class Host
 	// Starts the engine stand-in with the scene table and loads the first scene.
 	public static void Start(string firstScene)
 	{
+		// The WiFi game's own address and the one it looks for peers at: this machine, unless set otherwise.
+		foreach (string setting in new[] { "GAME_WIFI_OWN_IP", "GAME_WIFI_TARGET_IP" })
+			if (Environment.GetEnvironmentVariable(setting) == null)
+				Environment.SetEnvironmentVariable(setting, "127.0.0.1");
 		Engine.Reset();
 		SceneTable.Register();
 		Engine.LoadScene(firstScene);
@@ -118,11 +122,20 @@ public static class Host
 		return words.ToArray();
 	}
 
+	// With GAME_REALTIME set (two-player games, whose network peers live on the wall clock), game time
+	// does not run ahead of real time.
+	static readonly bool realtime = Environment.GetEnvironmentVariable("GAME_REALTIME") != null;
+
 	static void Wait(float seconds)
 	{
 		const float step = 0.1f;
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 		for (float waited = 0; waited < seconds - 0.0001f && !Engine.QuitRequested; waited += step)
+		{
 			Engine.Run(Math.Min(step, seconds - waited));
+			if (realtime && clock.Elapsed.TotalSeconds < waited + step)
+				System.Threading.Thread.Sleep(TimeSpan.FromSeconds(waited + step - clock.Elapsed.TotalSeconds));
+		}
 	}
 
 	static IEnumerable<GameObject> Active()
@@ -136,12 +149,13 @@ public static class Host
 		return text == null ? null : text.text;
 	}
 
-	// The active object whose name or shown Text is the given word.
-	static GameObject Named(string name)
+	// The active object whose name or shown Text is the given word (and that has a component of the given type, if one is given).
+	static GameObject Named(string name, Type component = null)
 	{
-		return Active().FirstOrDefault(o => o.name == name)
-			?? Active().FirstOrDefault(o => o.GetComponents<Text>().Length == 0 && ShownText(o) == name)
-			?? Active().FirstOrDefault(o => ShownText(o) == name);
+		IEnumerable<GameObject> active = Active().Where(o => component == null || o.GetComponents<Component>().Any(c => component.IsInstanceOfType(c)));
+		return active.FirstOrDefault(o => o.name == name)
+			?? active.FirstOrDefault(o => o.GetComponents<Text>().Length == 0 && ShownText(o) == name)
+			?? active.FirstOrDefault(o => ShownText(o) == name);
 	}
 
 	static void Call(string componentName, string methodName, string[] args)
@@ -169,7 +183,7 @@ public static class Host
 			return arg;
 		if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 		{
-			GameObject o = Named(arg);
+			GameObject o = Named(arg, type == typeof(GameObject) ? null : type);
 			if (o == null)
 				throw new ArgumentException("no active object " + arg);
 			return type == typeof(GameObject) ? (object)o : o.GetComponents<Component>().FirstOrDefault(c => type.IsInstanceOfType(c));

@@ -1,8 +1,11 @@
 // The host's scene table: for each scene the game loads, the root objects that the code finds by name and
 // the components that must run without anything referring to them. The scene files are not in the project,
-// so every object here is a placeholder of the engine stand-in.
+// so every object here is a placeholder of the engine stand-in; the engine fills the other inspector fields.
+// Besides objects, the table only sets what a scene must hold: a field that must be the same object as
+// another slot, and values such as a panel that starts hidden or a slider's range.
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class SceneTable
 {
@@ -13,67 +16,49 @@ public static class SceneTable
 		Engine.Scenes.Clear();
 		Engine.Scenes["Intro"] = () =>
 		{
-			Camera();
-			Engine.Placeholder("GameControl", typeof(GameControl));
-			Engine.Placeholder("GoogleMobileAdsSingleton", typeof(GoogleMobileAdsSingleton));
-			Engine.Placeholder("Intro", typeof(Intro));
+			Common(false);
+			Root("GoogleMobileAdsSingleton", typeof(GoogleMobileAdsSingleton));
+			Root("Intro", typeof(Intro));
 		};
-		Engine.Scenes["Menu"] = () =>
-		{
-			Camera();
-			Engine.Placeholder("Language", typeof(Language));
-			Engine.Placeholder("MainPanel", typeof(MenuControl), typeof(EnableDisableElements), typeof(LoadScene), typeof(StatsMenu));
-			Engine.Placeholder("MainPage", typeof(MainPageControl), typeof(MenuDots));
-			Engine.Placeholder("Settings", typeof(InitalizeSettings));
-			Engine.Placeholder("Tournament", typeof(TournamentMenu), typeof(InitalizeTournamentFirstpage));
-			Engine.Placeholder("TournamentInfo", typeof(InitalizeTournamentInfoPage));
-			Engine.Placeholder("LanguageSelection", typeof(SetLanguageFirstTime));
-			Engine.Placeholder("Multiplayer", typeof(Matchmaker));
-			Engine.Placeholder("CanvasAdMask", typeof(CanvasAdMask));
-		};
+		Engine.Scenes["Menu"] = Menu;
 		Engine.Scenes["Loading"] = () =>
 		{
-			Camera();
-			Engine.Placeholder("Loading", typeof(Loading));
+			Common(false);
+			Root("Loading", typeof(Loading));
 		};
-		Engine.Scenes["Game"] = () => Match(typeof(MatchBuilder));
-		Engine.Scenes["GameTutorial"] = () => Match(typeof(MatchBuilderTutorial), typeof(TutorialController));
+		Engine.Scenes["Game"] = () => Match(false);
+		Engine.Scenes["GameTutorial"] = () => Match(true);
 		Engine.Scenes["Stats"] = () =>
 		{
-			Camera();
-			Engine.Placeholder("Language", typeof(Language));
-			Engine.Placeholder("MainPanel", typeof(StatsPage));
+			Common(true);
+			StatsPage stats = Root("StatsPage", typeof(StatsPage)).GetComponent<StatsPage>();
+			stats.statEventPanel = Hidden(stats.gameObject, "statEventPanel");
 		};
 		Engine.Scenes["Teams"] = () =>
 		{
-			Camera();
-			Engine.Placeholder("Language", typeof(Language));
-			Engine.Placeholder("MainPanel", typeof(InitalizeTeamPage));
+			Common(true);
+			// DisplayPlayerValues finds the page by this name.
+			Root("MainPanel", typeof(InitalizeTeamPage));
 		};
-		Engine.Scenes["TeamEditor"] = () =>
-		{
-			Camera();
-			Engine.Placeholder("Language", typeof(Language));
-			Engine.Placeholder("TeamEditor", typeof(TeamEditor), typeof(InitalizeTeamEditorPlayers));
-			Engine.Placeholder("ColorPicker", typeof(ColorPicker));
-		};
+		Engine.Scenes["TeamEditor"] = TeamEditorScene;
 		Engine.Scenes["Store"] = () =>
 		{
-			Camera();
-			Engine.Placeholder("Language", typeof(Language));
-			Engine.Placeholder("MainPanel", typeof(StoreMenuControl));
+			Common(true);
+			Root("Store", typeof(StoreMenuControl));
 		};
-		Engine.Scenes["Unlock"] = () => Page();
-		Engine.Scenes["MoreAndroid"] = () => Page();
+		Engine.Scenes["Unlock"] = () => Common(true);
+		Engine.Scenes["MoreAndroid"] = () => Common(true);
 		Engine.Scenes["VideoAds"] = () =>
 		{
-			Page();
-			Engine.Placeholder("VideoAds", typeof(GoogleVideoAds));
+			Common(true);
+			// The star shows once a reward is earned.
+			GoogleVideoAds ads = Root("VideoAds", typeof(GoogleVideoAds)).GetComponent<GoogleVideoAds>();
+			ads.star = Hidden(ads.gameObject, "star");
 		};
 		Engine.Scenes["AndroidUpgrade"] = () =>
 		{
-			Camera();
-			Engine.Placeholder("AndroidUpgrade", typeof(AndroidUpgrade));
+			Common(true);
+			Root("AndroidUpgrade", typeof(AndroidUpgrade));
 		};
 		Engine.Scenes["TestHelper"] = () => Test(typeof(TestHelper));
 		Engine.Scenes["TestHitScenario"] = () => Test(typeof(TestHitScenario));
@@ -87,52 +72,232 @@ public static class SceneTable
 		Engine.Scenes["TestVektoraPlayer"] = () => Test(typeof(TestVektoraPlayer));
 	}
 
-	// The main camera, tagged MainCamera, which Camera.main returns.
-	static GameObject Camera(params Type[] components)
+	static GameObject Root(string name, params Type[] components)
 	{
-		GameObject camera = Engine.Placeholder("Main Camera", components);
+		return Engine.Placeholder(name, components);
+	}
+
+	static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = Engine.Placeholder(name, components);
+		go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
+	// A child that starts hidden (a popup or panel the code shows).
+	static GameObject Hidden(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = Child(parent, name, components);
+		go.SetActive(false);
+		return go;
+	}
+
+	// Every scene holds the GameControl singleton (the first one is kept, later copies destroy themselves), so a
+	// scene also starts on its own; the main camera, tagged MainCamera, which Camera.main returns; and, in scenes
+	// with texts, Language.
+	static Camera Common(bool texts)
+	{
+		Root("GameControl", typeof(GameControl));
+		GameObject camera = Root("Main Camera");
 		camera.tag = "MainCamera";
-		camera.GetComponent<Camera>().orthographicSize = 10f;
-		return camera;
+		Camera c = camera.GetComponent<Camera>();
+		c.orthographicSize = 10f;
+		if (texts)
+			Root("Language", typeof(Language));
+		return c;
 	}
 
-	// Store-like pages with only a back button (Language.ShowMainMenu).
-	static void Page()
+	// A hidden list of teams: a "Team"-tagged button template that the page clones once per team.
+	static GameObject TeamList(GameObject page, string name)
 	{
-		Camera();
-		Engine.Placeholder("Language", typeof(Language));
+		GameObject list = Hidden(page, name);
+		Child(Child(list, "Panel"), "TeamButton").tag = "Team";
+		return list;
 	}
 
-	static void Match(params Type[] builders)
+	static void Menu()
 	{
-		GameObject camera = Camera(typeof(CameraControl));
-		Engine.Placeholder("Language", typeof(Language));
-		Engine.Placeholder("Court", typeof(Court));
-		Engine.Placeholder("Crowd", typeof(Crowd));
-		Engine.Placeholder("Ball", typeof(Ball));
-		Engine.Placeholder("BallDestination");
-		Engine.Placeholder("Sound", typeof(Sound));
-		Engine.Placeholder("StatManager", typeof(StatManager));
-		Engine.Placeholder("StarManager", typeof(StarManager));
-		Engine.Placeholder("HintManager", typeof(HintManager));
-		Engine.Placeholder("ChallengeManager", typeof(ChallengeManager));
-		Engine.Placeholder("Net", typeof(NetHit));
-		Engine.Placeholder("Pause", typeof(Pause));
-		Engine.Placeholder("LogText");
-		GameObject match = Engine.Placeholder("Match", typeof(Match), typeof(Observer), typeof(ShotControl), typeof(MessagesHandler), typeof(PhotonEventTouch));
-		UserInput input = Engine.Placeholder("UserInput", typeof(UserInput)).GetComponent<UserInput>();
-		input.camera = camera.GetComponent<Camera>();
-		camera.GetComponent<CameraControl>().myCamera = camera;
-		Engine.Placeholder("MatchBuilder", builders);
+		Common(true);
+		// Multiplayer options: its Start stores its own sets and points, so it starts before the pages that show them.
+		Root("Multiplayer", typeof(Matchmaker));
+		// The menu's controls, on the object that stays active while popups cover the pages.
+		GameObject panel = Root("MainPanel", typeof(MenuControl), typeof(LoadScene), typeof(StatsMenu));
+		MenuControl menu = panel.GetComponent<MenuControl>();
+
+		// The main page is the pages' scroll view (5 pages, 360 content units apart; page 3 at x = 0), starting on page 2.
+		GameObject main = Root("MainPage", typeof(MainPageControl), typeof(HorizontalScrollSnap), typeof(MenuDots));
+		HorizontalScrollSnap snap = main.GetComponent<HorizontalScrollSnap>();
+		snap.content = Child(main, "Content");
+		snap.content.transform.localPosition = new Vector3(360f, 0f, 0f);
+		snap.pageWidth = 360f;
+		snap.CurrentPage = 2;
+		MenuDots dots = main.GetComponent<MenuDots>();
+		dots.scrollPanel = snap.content;
+		dots.dots = new Image[5];
+		for (int i = 0; i < 5; i++)
+			dots.dots[i] = Child(main, "Dot" + (i + 1), typeof(Image)).GetComponent<Image>();
+		menu.mainPage = main;
+		menu.horizontalScrollSnap = snap;
+
+		// The pre-match popup comes first, so that while it is open a call reaches it rather than the Settings page.
+		GameObject preMatch = Root("PreMatchSettings", typeof(InitalizeSettings));
+		preMatch.SetActive(false);
+		InitalizeSettings popup = preMatch.GetComponent<InitalizeSettings>();
+		popup.scrollViewTeams = TeamList(preMatch, "scrollViewTeams");
+		popup.scrollViewTeamsOpponents = TeamList(preMatch, "scrollViewTeamsOpponents");
+		menu.preMatchSettings = preMatch;
+		LoadScene load = panel.GetComponent<LoadScene>();
+		load.mainPanel = main;
+		load.preMatchPopup = preMatch;
+
+		GameObject settings = Root("Settings", typeof(InitalizeSettings));
+		InitalizeSettings page = settings.GetComponent<InitalizeSettings>();
+		page.scrollViewTeams = TeamList(settings, "scrollViewTeams");
+		page.scrollViewTeamsOpponents = TeamList(settings, "scrollViewTeamsOpponents");
+		menu.settings = settings;
+
+		// The Tournament page (page 3): the set-up page, or the standings once a tournament runs.
+		GameObject tournament = Child(snap.content, "Tournament", typeof(TournamentMenu));
+		GameObject first = Child(tournament, "TournamentFirstPage", typeof(InitalizeTournamentFirstpage));
+		InitalizeTournamentFirstpage setup = first.GetComponent<InitalizeTournamentFirstpage>();
+		setup.scrollViewTeams = TeamList(first, "scrollViewTeams");
+		setup.scrollViewTeamsOpponents = TeamList(first, "scrollViewTeamsOpponents");
+		setup.tournamentFirstPage = first;
+		setup.tournamentInfoPage = Hidden(tournament, "TournamentInfoPage", typeof(InitalizeTournamentInfoPage));
+
+		// How to play, with the language choice of the first run.
+		GameObject howTo = Root("HowToPlay");
+		howTo.SetActive(false);
+		GameObject languages = Child(howTo, "LanguageSelection", typeof(SetLanguageFirstTime));
+		SetLanguageFirstTime firstTime = languages.GetComponent<SetLanguageFirstTime>();
+		menu.howToPlay = howTo;
+		menu.languageSelection = firstTime.thisWindow = languages;
+		menu.howToFirstPage = firstTime.howToFirstPage = Child(howTo, "HowToFirstPage");
+		menu.howToBackButton = Child(howTo, "HowToBackButton");
+
+		Root("CanvasAdMask", typeof(CanvasAdMask));
 	}
 
+	static void TeamEditorScene()
+	{
+		Common(true);
+		// The colour pickers find the editor by name in their Start, which runs before the editor's.
+		GameObject jersey = Root("SliderColor", typeof(ColorPicker));
+		GameObject libero = Root("LiberoSliderColor", typeof(ColorPicker));
+		libero.GetComponent<ColorPicker>().libero = true;
+		TeamEditor editor = Root("TeamEditor", typeof(TeamEditor), typeof(InitalizeTeamEditorPlayers)).GetComponent<TeamEditor>();
+		editor.sliderColor = jersey;
+		editor.liberoSliderColor = libero;
+		editor.panelJerseyType = Hidden(editor.gameObject, "panelJerseyType");
+		// The player editor's sliders, in the units the editor uses: centimetres, tenths, colour indexes, metres.
+		editor.playerEditor = Hidden(editor.gameObject, "playerEditor");
+		GameObject sliders = Child(editor.playerEditor, "PanelSliders");
+		Range(sliders, "SliderHeight", 150, 230);
+		Range(sliders, "SliderSpike", 250, 380);
+		Range(sliders, "SliderBlock", 240, 360);
+		Range(sliders, "SliderAgility", 10, 50);
+		Range(sliders, "SliderPrecision", 10, 50);
+		Range(sliders, "SliderSkinColor", 1, 5);
+		Range(sliders, "SliderHairColor", 1, 5);
+		Range(sliders, "SliderServePositionLeftRight", 0, 9);
+		editor.sliderServePositionNearFar = Range(sliders, "SliderServePositionNearFar", 0, 3);
+	}
+
+	static GameObject Range(GameObject parent, string name, float min, float max)
+	{
+		GameObject go = Child(parent, name, typeof(Slider));
+		Slider slider = go.GetComponent<Slider>();
+		slider.minValue = min;
+		slider.maxValue = max;
+		return go;
+	}
+
+	// The match scenes. The camera starts where CameraControl keeps it while the ball is in play.
+	static void Match(bool tutorial)
+	{
+		Camera camera = Common(true);
+		camera.transform.position = new Vector3(4.5f, 7f, 12.6f);
+		CameraControl cameraControl = camera.gameObject.AddComponent<CameraControl>();
+		cameraControl.myCamera = camera.gameObject;
+		Root("Court", typeof(Court)).GetComponent<Court>().mainCamera = camera;
+		Root("Crowd", typeof(Crowd));
+		Root("Ball", typeof(Ball));
+		Root("Sound", typeof(Sound));
+		Root("HintManager", typeof(HintManager));
+		Root("StatManager", typeof(StatManager));
+		Root("StarManager", typeof(StarManager));
+		Root("ShotControl", typeof(ShotControl));
+		Root("Net", typeof(NetHit));
+
+		// The ball challenge: its dialog (with the texts and the OK button) starts closed; the replay court takes two
+		// materials per surface on a mesh of three.
+		Root("ChallengeManager", typeof(ChallengeManager));
+		ChallengeController challenge = Root("ChallengeController", typeof(ChallengeController)).GetComponent<ChallengeController>();
+		challenge.challengeDialog = Hidden(challenge.gameObject, "challengeDialog");
+		challenge.textBox1 = Child(challenge.challengeDialog, "textBox1");
+		challenge.textBox2 = Child(challenge.challengeDialog, "textBox2");
+		challenge.buttonOk = Child(challenge.challengeDialog, "buttonOk", typeof(Button)).GetComponent<Button>();
+		challenge.plasticMaterials = Materials(2);
+		challenge.woodMaterials = Materials(2);
+		challenge.concreteMaterials = Materials(2);
+		challenge.grassMaterials = Materials(2);
+		challenge.redMaterials = Materials(2);
+		GameObject court = Root("ChallengeCourt", typeof(ChallengeCourt));
+		court.GetComponent<MeshRenderer>().materials = Materials(3);
+		challenge.challengeCourt = court.GetComponent<ChallengeCourt>();
+
+		// The match with its notification observer; the multiplayer messages start switched off (Match turns them on).
+		GameObject match = Root("Match", typeof(Match), typeof(Observer), typeof(MessagesHandler));
+		match.GetComponent<MessagesHandler>().enabled = false;
+		Pause pause = Root("Pause", typeof(Pause)).GetComponent<Pause>();
+		pause.match = match.GetComponent<Match>();
+		UserInput input = Root("UserInput", typeof(UserInput)).GetComponent<UserInput>();
+		input.camera = camera;
+
+		GameObject builder = Root("MatchBuilder", typeof(MatchBuilder));
+		if (tutorial)
+		{
+			// The tutorial builds its own match: the Game scene's builder, which MessagesHandler links to, stays off.
+			builder.GetComponent<MatchBuilder>().enabled = false;
+			builder.AddComponent<MatchBuilderTutorial>();
+			TutorialController controller = Root("Tutorial", typeof(TutorialController)).GetComponent<TutorialController>();
+			controller.YourTeamPanel = Hidden(controller.gameObject, "YourTeamPanel");
+			controller.OpponentTeamPanel = Hidden(controller.gameObject, "OpponentTeamPanel");
+			controller.UserServePanel = Hidden(controller.gameObject, "UserServePanel");
+			controller.ComputerServePanel = Hidden(controller.gameObject, "ComputerServePanel");
+			controller.AttackPanel = Hidden(controller.gameObject, "AttackPanel");
+			controller.BlockPanel = Hidden(controller.gameObject, "BlockPanel");
+			controller.DestinationPanel = Hidden(controller.gameObject, "DestinationPanel");
+			controller.AskContinuePanel = Hidden(controller.gameObject, "AskContinuePanel");
+		}
+	}
+
+	static Material[] Materials(int count)
+	{
+		Material[] materials = new Material[count];
+		for (int i = 0; i < count; i++)
+			materials[i] = new Material();
+		return materials;
+	}
+
+	// The developer test scenes: a ball and a team with a player and the pancake helper, but no match is played
+	// (the team looks for an object named Match, which holds no Match here). The team stands at the origin, unturned,
+	// so it is the DOWN side (the side the tests assume). TestVektoraPlayer sits on the player.
 	static void Test(Type test)
 	{
-		Camera();
-		Engine.Placeholder("Ball", typeof(Ball));
-		Engine.Placeholder("BallDestination");
-		Engine.Placeholder("player", typeof(Player));
-		Engine.Placeholder("PancakeHelper", typeof(Player));
-		Engine.Placeholder("Test", test);
+		Common(false);
+		Root("Sound", typeof(Sound));
+		Root("Ball", typeof(Ball));
+		Root("BallDestination");
+		Root("HintManager", typeof(HintManager));
+		new GameObject("Match");
+		GameObject team = Root("Team", typeof(Team));
+		team.GetComponent<Team>().side = Court.Side.DOWN;
+		GameObject player = Child(team, "player", typeof(Player));
+		Child(team, "PancakeHelper", typeof(Player));
+		if (test == typeof(TestVektoraPlayer))
+			player.AddComponent(test);
+		else
+			Root("Test", test);
 	}
 }

@@ -354,8 +354,9 @@ public class WiFiNetwork {
             new byte[] { 1 });
         try
         {
-            playerUdp.Send(message, message.Length, playerEndPoint);
+            // Stamped before sending: on a fast link the reply can be handled before Send returns.
             sentTimestamp = DateTime.UtcNow.Ticks;
+            playerUdp.Send(message, message.Length, playerEndPoint);
         }
         catch (Exception e)
         {
