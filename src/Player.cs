@@ -15,7 +15,7 @@ public class Player : RandomGenUser
 	public string short_name = string.Empty;
 	public string long_name = string.Empty;
 	public string real_name = string.Empty;
-	public DateTime lastTimeInBumpState;
+	public float lastTimeInBumpState;
 	public float agility;
 	public float height;
 	public float spikeHeight;
@@ -782,7 +782,7 @@ public class Player : RandomGenUser
 							// and at least 400 ms after the last bump state, so receptions cannot
 							// start again on back-to-back frames.
 							if (travelingTime > 0 && travelingTime <= 0.4f
-							    && (DateTime.Now - lastTimeInBumpState).TotalMilliseconds >= 400) {
+							    && Time.time - lastTimeInBumpState >= 0.4f) {
 
 								// A ball still on the opponent's half is received only if it
 								// reaches reception height somewhere, and at y 9 or less on our

@@ -29,7 +29,7 @@ public class PlayerStateBump : FSMPlayerState
 
         player.anim.SetTrigger("Bump");
         // Starts the 400 ms wait before the next reception may begin.
-        player.lastTimeInBumpState = DateTime.Now;
+        player.lastTimeInBumpState = Time.time;
     }
 
     public override void Reason()

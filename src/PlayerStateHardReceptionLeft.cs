@@ -31,7 +31,7 @@ public class PlayerStateHardReceptionLeft : FSMPlayerState
         player.anim.SetTrigger("HardReceptionLeft");
         // Counts as bump time, so whatever reads lastTimeInBumpState treats this reception like a
         // bump; it uses wall-clock time.
-        player.lastTimeInBumpState = DateTime.Now;
+        player.lastTimeInBumpState = Time.time;
     }
 
     public override void Reason()
