@@ -2,7 +2,8 @@
 // the components that must run without anything referring to them. The scene files are not in the project,
 // so every object here is a placeholder of the engine stand-in; the engine fills the other inspector fields.
 // Besides objects, the table only sets what a scene must hold: a field that must be the same object as
-// another slot, and values such as a panel that starts hidden or a slider's range.
+// another slot, and values such as a slider's range or a panel that starts hidden. Panels and popups that the
+// code opens start hidden; those that only the scene's own buttons open start open, so `call` reaches them.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -93,12 +94,12 @@ public static class SceneTable
 	}
 
 	// Every scene holds the GameControl singleton (the first one is kept, later copies destroy themselves), so a
-	// scene also starts on its own; the main camera, tagged MainCamera, which Camera.main returns; and, in scenes
-	// with texts, Language.
+	// scene also starts on its own; the main camera, tagged MainCamera, which Camera.main returns, with the
+	// developer's screenshot key; and, in scenes with texts, Language.
 	static Camera Common(bool texts)
 	{
 		Root("GameControl", typeof(GameControl));
-		GameObject camera = Root("Main Camera");
+		GameObject camera = Root("Main Camera", typeof(Screenshot));
 		camera.tag = "MainCamera";
 		Camera c = camera.GetComponent<Camera>();
 		c.orthographicSize = 10f;
@@ -189,13 +190,14 @@ public static class SceneTable
 		editor.sliderColor = jersey;
 		editor.liberoSliderColor = libero;
 		editor.panelJerseyType = Hidden(editor.gameObject, "panelJerseyType");
-		// The player editor's sliders, in the units the editor uses: centimetres, tenths, colour indexes, metres.
+		// The player editor's sliders, in the units the editor uses: centimetres, tenths (a libero's agility reads 5 more),
+		// colour indexes, metres.
 		editor.playerEditor = Hidden(editor.gameObject, "playerEditor");
 		GameObject sliders = Child(editor.playerEditor, "PanelSliders");
 		Range(sliders, "SliderHeight", 150, 230);
 		Range(sliders, "SliderSpike", 250, 380);
 		Range(sliders, "SliderBlock", 240, 360);
-		Range(sliders, "SliderAgility", 10, 50);
+		Range(sliders, "SliderAgility", 10, 100);
 		Range(sliders, "SliderPrecision", 10, 50);
 		Range(sliders, "SliderSkinColor", 1, 5);
 		Range(sliders, "SliderHairColor", 1, 5);
