@@ -119,8 +119,6 @@ public static class SceneTable
 	static void Menu()
 	{
 		Common(true);
-		// Multiplayer options: its Start stores its own sets and points, so it starts before the pages that show them.
-		Root("Multiplayer", typeof(Matchmaker));
 		// The menu's controls, on the object that stays active while popups cover the pages.
 		GameObject panel = Root("MainPanel", typeof(MenuControl), typeof(LoadScene), typeof(StatsMenu));
 		MenuControl menu = panel.GetComponent<MenuControl>();
@@ -139,6 +137,10 @@ public static class SceneTable
 			dots.dots[i] = Child(main, "Dot" + (i + 1), typeof(Image)).GetComponent<Image>();
 		menu.mainPage = main;
 		menu.horizontalScrollSnap = snap;
+		// The two-player popup (its Start stores the two-player sets and points), opened by the main page's button.
+		GameObject multiplayer = Root("Multiplayer", typeof(Matchmaker));
+		multiplayer.SetActive(false);
+		Child(main, "MultiplayerButton", typeof(Button)).GetComponent<Button>().onClick.AddListener(() => multiplayer.SetActive(true));
 
 		// The pre-match popup comes first, so that while it is open a call reaches it rather than the Settings page.
 		GameObject preMatch = Root("PreMatchSettings", typeof(InitalizeSettings));

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -23,12 +24,23 @@ public static class TestHost
 	// Starts the program again on the current data folder, as after a restart.
 	public static string Continue(string firstScene, params string[] commands)
 	{
+		return Capture(() => { ForgetStatics(); Host.Start(firstScene); }, commands);
+	}
+
+	// Runs more commands on the program as it is now (after a test's own setup of its state).
+	public static string More(params string[] commands)
+	{
+		return Capture(() => { }, commands);
+	}
+
+	static string Capture(Action start, string[] commands)
+	{
 		StringWriter output = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(output);
 		try
 		{
-			Host.Start(firstScene);
+			start();
 			foreach (string command in commands)
 				if (!Host.Execute(command, output))
 					break;
@@ -38,6 +50,18 @@ public static class TestHost
 			Console.SetOut(console);
 		}
 		return output.ToString();
+	}
+
+	// A start is a new process: the open database is closed, and the game's static caches (database, team lists)
+	// begin empty.
+	static void ForgetStatics()
+	{
+		const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
+		((DbHelper)typeof(DbHelper).GetField("mInstance", flags).GetValue(null))?.getWritableDatabase().Close();
+		typeof(DbHelper).GetField("mInstance", flags).SetValue(null, null);
+		typeof(Team).GetField("teamsDict", flags).SetValue(null, null);
+		typeof(Team).GetField("teamsList", flags).SetValue(null, null);
+		Team.playersByIds.Clear();
 	}
 }
 

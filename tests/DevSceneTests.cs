@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Jobs 20 and 21: the developer's screenshot key and test scenes.
+[Collection("engine")]
+public class DevSceneTests
+{
+	// Job 20: the 'k' key takes a screenshot through the stand-in without an error.
+	[Fact]
+	public void ScreenshotKeyRunsThrough()
+	{
+		Shell.Returning("wait 3");
+		Assert.NotNull(Shell.Active<Screenshot>());
+		string output = TestHost.More("key K", "wait 0.1", "screen");
+		Assert.Contains("scene: Menu", output);
+		Assert.DoesNotContain("Exception", output);
+		Assert.DoesNotContain("error:", output);
+	}
+
+	// Job 21: each developer test scene loads and runs a few seconds without an exception; the hit scenario
+	// test lists probabilities adding up to 1, the ball test hits the ball.
+	[Fact]
+	public void TestScenesRunWithoutExceptions()
+	{
+		TestHost.NewDataDir();
+		List<string> failed = new List<string>();
+		foreach (string scene in new[] { "TestHelper", "TestHitScenario", "TestKretanja", "TestLopte", "TestPancake", "TestServisa",
+			"TestSpikeServe", "TestVectorProjection", "TestVektora", "TestVektoraPlayer" })
+		{
+			string output = TestHost.Continue(scene, "wait 3", "screen");
+			if (!output.Contains("scene: " + scene) || output.Contains("Exception") || output.Contains("error:"))
+				failed.Add(scene + ": " + output);
+			if (scene == "TestLopte")
+				Assert.True(GameObject.Find("Ball").transform.position.y > 1f);
+			if (scene == "TestHitScenario")
+				Assert.Contains("TOTAL PROBABILITY: 1\n", output);
+		}
+		Assert.Empty(failed);
+	}
+}
