@@ -235,7 +235,7 @@ public static class SceneTable
 
 		// The ball challenge: its dialog (with the texts and the OK button) starts closed; the replay court takes two
 		// materials per surface on a mesh of three.
-		Root("ChallengeManager", typeof(ChallengeManager));
+		ChallengeManager challengeManager = Root("ChallengeManager", typeof(ChallengeManager)).GetComponent<ChallengeManager>();
 		ChallengeController challenge = Root("ChallengeController", typeof(ChallengeController)).GetComponent<ChallengeController>();
 		challenge.challengeDialog = Hidden(challenge.gameObject, "challengeDialog");
 		challenge.textBox1 = Child(challenge.challengeDialog, "textBox1");
@@ -253,6 +253,9 @@ public static class SceneTable
 		// The match with its notification observer; the multiplayer messages start switched off (Match turns them on).
 		GameObject match = Root("Match", typeof(Match), typeof(Observer), typeof(MessagesHandler));
 		match.GetComponent<MessagesHandler>().enabled = false;
+		// The challenge replay's start event, wired to the match in the scene.
+		challengeManager.AnimationStarted = new UnityEngine.Events.UnityEvent();
+		challengeManager.AnimationStarted.AddListener(match.GetComponent<Match>().OnChallengeAnimationStarted);
 		Pause pause = Root("Pause", typeof(Pause)).GetComponent<Pause>();
 		pause.match = match.GetComponent<Match>();
 		UserInput input = Root("UserInput", typeof(UserInput)).GetComponent<UserInput>();

@@ -1,0 +1,184 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The match rules the jobs rest on, through the game's own classes in a running match.
+[Collection("engine")]
+public class MatchRuleTests
+{
+	static void Score(Result result, int teamId, int points)
+	{
+		for (int i = 0; i < points; i++)
+			result.update(teamId);
+	}
+
+	[Fact]
+	public void SetsEndAtTargetWithTwoPointLeadAndTheDecidingSetGoesTo15()
+	{
+		TestHost.Run();
+		Result result = new Result(1, 2, 3, 25, true);
+		Score(result, 1, 15);
+		Assert.False(result.IsEndOfSet());
+		Score(result, 2, 24);
+		Score(result, 1, 10);
+		Assert.True(result.IsSetPoint());
+		Assert.False(result.IsEndOfSet());
+		result.update(1);
+		Assert.True(result.IsEndOfSet());
+		Assert.Equal(1, result.team1Sets);
+		Assert.Equal(0, result.currentSet.team1Points + result.currentSet.team2Points);
+		Score(result, 2, 25);
+		Score(result, 1, 25);
+		Score(result, 2, 25);
+		Score(result, 1, 14);
+		Score(result, 2, 13);
+		Assert.True(result.IsMatchPoint());
+		Assert.False(result.IsEndOfMatch());
+		result.update(1);
+		Assert.True(result.IsEndOfMatch());
+		Assert.Equal(1, result.winnerId);
+		Assert.Equal(2, result.loserId);
+		Assert.Equal(5, result.sets.Count);
+		Assert.Equal("3:2 (26:24,0:25,25:0,0:25,15:13)", result.toString());
+		Assert.Equal(14, result.GetPreviousResult().currentSet.team1Points);
+		Assert.False(result.GetPreviousResult().IsEndOfMatch());
+
+		// With other set lengths the deciding set keeps its length.
+		Result short21 = new Result(1, 2, 2, 21, true);
+		Score(short21, 1, 21);
+		Score(short21, 2, 21);
+		Score(short21, 1, 15);
+		Assert.False(short21.IsEndOfMatch());
+		Score(short21, 1, 6);
+		Assert.True(short21.IsEndOfMatch());
+	}
+
+	[Fact]
+	public void PointGoesByTheLandingWithinTheLinesElseAgainstTheLastToucher()
+	{
+		Match match = Play.Start();
+		Assert.Equal(Court.Side.UP, match.userTeam.side);
+		Player user = match.userTeam.currentRotation.GetServer(), opponent = match.opponentTeam.currentRotation.GetServer();
+		var cases = new (float x, float y, Player lastTouch, Team winner)[]
+		{
+			(4.5f, 4.5f, user, match.userTeam),
+			(-0.1f, -0.1f, user, match.userTeam),
+			(9.1f, 9f, opponent, match.userTeam),
+			(4.5f, 9.01f, user, match.opponentTeam),
+			(9.1f, 18.1f, opponent, match.opponentTeam),
+			(9.15f, 4.5f, user, match.opponentTeam),
+			(4.5f, -0.15f, opponent, match.userTeam),
+			(4.5f, 18.15f, opponent, match.userTeam),
+			(-0.2f, 12f, user, match.opponentTeam),
+		};
+		foreach (var c in cases)
+		{
+			match.ball.floorHitLocation = new CourtPoint(new Vector3(c.x, c.y, 0f));
+			match.ball.lastTouchedBy = c.lastTouch;
+			Assert.True(c.winner == match.DeterminePointWinner(), c.x + ", " + c.y);
+		}
+	}
+
+	[Fact]
+	public void SeededDrawsRepeatPerUserAndCounterAndIgnoreUserInputDraws()
+	{
+		Match match = Play.Start();
+		Ball ball = match.ball;
+		Player player = match.userTeam.currentRotation.GetServer();
+		ball.ResetRandomIncrement();
+		float[] drawn = { RandomGenerator.GetRange(0f, 1f, ball), RandomGenerator.GetRange(0f, 1f, ball), RandomGenerator.GetRange(0f, 1f, ball) };
+		Assert.Equal(3, drawn.Distinct().Count());
+		ball.ResetRandomIncrement();
+		Assert.Equal(drawn[0], RandomGenerator.GetRange(0f, 1f, ball));
+		RandomGenerator.GetRange(0f, 1f, ball, true);
+		RandomGenerator.GetRange(0f, 1f, player, true);
+		Assert.Equal(drawn[1], RandomGenerator.GetRange(0f, 1f, ball));
+		player.ResetRandomIncrement();
+		Assert.Equal(drawn[2], RandomGenerator.GetRange(0f, 1f, ball));
+		Assert.NotEqual(drawn[0], RandomGenerator.GetRange(0f, 1f, player));
+		float scaled = RandomGenerator.GetRange(2f, 4f, player);
+		Assert.InRange(scaled, 2f, 4f);
+
+		// The next point draws a new sequence.
+		match.matchInfo.result.update(match.userTeam.id);
+		ball.ResetRandomIncrement();
+		Assert.NotEqual(drawn[0], RandomGenerator.GetRange(0f, 1f, ball));
+	}
+
+	[Fact]
+	public void HitScenarioIsChosenByCumulativeWeight()
+	{
+		Match match = Play.Start();
+		Player player = match.userTeam.currentRotation.GetServer();
+		ArrayList scenarios = ProbabilityCalculator.GetHitScenariosForTest()[HitScenario.TYPE_FIRST_BALL][3];
+		HashSet<string> chosen = new HashSet<string>();
+		for (int skip = 0; skip < 40; skip++)
+		{
+			player.ResetRandomIncrement();
+			for (int i = 0; i < skip; i++)
+				RandomGenerator.GetRange(0f, 1f, player);
+			float draw = RandomGenerator.GetRange(0f, 1f, player);
+			HitScenario expected = null;
+			float sum = 0f;
+			foreach (HitScenario scenario in scenarios)
+				if (expected == null && draw <= (sum += scenario.probability))
+					expected = scenario;
+			player.ResetRandomIncrement();
+			for (int i = 0; i < skip; i++)
+				RandomGenerator.GetRange(0f, 1f, player);
+			Assert.NotNull(ProbabilityCalculator.GetHitLocation(HitScenario.TYPE_FIRST_BALL, player));
+			Assert.Same(expected, ProbabilityCalculator.lastHitScenario);
+			chosen.Add(expected.name);
+		}
+		Assert.True(chosen.Count >= 3);
+	}
+
+	[Fact]
+	public void AllSixRotationsLoadAndFollowTheRotationOrder()
+	{
+		Match match = Play.Start();
+		Team team = match.userTeam;
+		List<Rotation> rotations = Rotation.LoadRotations(team);
+		Player[] six = { team.f_setter, team.f_left_hitter_1, team.f_left_hitter_2, team.f_middle_blocker_1, team.f_middle_blocker_2, team.f_right_hitter };
+		MovingPattern.PatternType[] unused = { MovingPattern.PatternType.ATACK_FROM_ZONE_5,
+			MovingPattern.PatternType.PREPARING_DEFENCE_FROM_ZONE_1_ATTACK, MovingPattern.PatternType.PREPARING_DEFENCE_FROM_ZONE_5_ATTACK };
+		Assert.Equal(6, rotations.Count);
+		for (int i = 0; i < 6; i++)
+		{
+			Rotation rotation = rotations[i], next = rotations[(i + 1) % 6];
+			Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, rotation.standardPlayers.Keys.OrderBy(k => k));
+			Assert.True(six.All(p => rotation.standardPlayers.ContainsValue(p)), "rotation " + (i + 1));
+			for (int position = 1; position <= 6; position++)
+				Assert.Same(rotation.standardPlayers[position % 6 + 1], next.standardPlayers[position]);
+			Assert.Equal(new[] { 1, 2, 3, 4, 6 }, rotation.attackerFromZone.Keys.OrderBy(k => k));
+			Assert.DoesNotContain(team.f_setter, rotation.attackerFromZone.Values);
+			rotation.CheckLibero(team, false);
+			foreach (MovingPattern.PatternType pattern in System.Enum.GetValues(typeof(MovingPattern.PatternType)))
+				if (!unused.Contains(pattern))
+					rotation.SetPlayerLocations(pattern);
+		}
+	}
+
+	[Fact]
+	public void NotificationsAreDispatchedAtOnceInRegistrationOrder()
+	{
+		TestHost.Run();
+		Heard.log.Clear();
+		Heard a = new GameObject("a").AddComponent<Heard>(), b = new GameObject("b").AddComponent<Heard>();
+		NotificationCenter center = NotificationCenter.Instance();
+		center.AddObserver(a, "TestFirst");
+		center.AddObserver(b, "TestFirst");
+		center.AddObserver(b, "TestSecond");
+		center.AddObserver(a, "TestFirst");
+		center.PostNotification(null, "TestFirst");
+		Assert.Equal(new[] { "a first", "b second", "b first" }, Heard.log);
+
+		Object.Destroy(a.gameObject);
+		TestHost.More("wait 0.1");
+		Heard.log.Clear();
+		center.PostNotification(null, "TestFirst");
+		Assert.Equal(new[] { "b first" }, Heard.log);
+	}
+}
