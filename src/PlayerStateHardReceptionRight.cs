@@ -30,7 +30,7 @@ public class PlayerStateHardReceptionRight : FSMPlayerState
 
         player.anim.SetTrigger("HardReceptionRight");
         // Counts as bump time, so whatever reads lastTimeInBumpState treats this reception like a
-        // bump; it uses wall-clock time.
+        // bump.
         player.lastTimeInBumpState = Time.time;
     }
 

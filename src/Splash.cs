@@ -54,8 +54,7 @@ public class Splash : MonoBehaviour
 		challengeManager = cm;
 		shownTime = 0f;
 		showing = true;
-		string label = SmartLocalization.LanguageManager.Instance.GetTextValue(GetKey(type));
-		text.text = string.IsNullOrEmpty(label) ? type.ToString().Replace('_', ' ') : label;
+		text.text = type.ToString().Replace('_', ' ');
 		SetVisible(cm == null || !cm.IsActive());
 	}
 
@@ -74,19 +73,5 @@ public class Splash : MonoBehaviour
 	private static bool IsTransient(SplashType t)
 	{
 		return t != SplashType.MATCH_WON && t != SplashType.MATCH_LOST && t != SplashType.WAIT_OPPONENT;
-	}
-
-	private static string GetKey(SplashType t)
-	{
-		switch (t)
-		{
-			case SplashType.MATCH_WON: return "MatchWon";
-			case SplashType.MATCH_LOST: return "MatchLost";
-			case SplashType.MATCH_POINT: return "MatchPoint";
-			case SplashType.SET_POINT: return "SetPoint";
-			case SplashType.SET_WON: return "SetWon";
-			case SplashType.SET_LOST: return "SetLost";
-			default: return "WaitOpponent";
-		}
 	}
 }
