@@ -14,8 +14,6 @@ public static class Host
 {
 	public static int Main(string[] args)
 	{
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Start(args.Length > 0 ? args[0] : SceneTable.FirstScene);
 		string line;
 		while (!Engine.QuitRequested && (line = Console.In.ReadLine()) != null)
@@ -29,9 +27,11 @@ public static class Host
 	// Starts the engine stand-in with the scene table and loads the first scene.
 	public static void Start(string firstScene)
 	{
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		// The WiFi game's own address and the one it looks for peers at: this machine, unless set otherwise.
 		foreach (string setting in new[] { "GAME_WIFI_OWN_IP", "GAME_WIFI_TARGET_IP" })
-			if (Environment.GetEnvironmentVariable(setting) == null)
+			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(setting)))
 				Environment.SetEnvironmentVariable(setting, "127.0.0.1");
 		Engine.Reset();
 		SceneTable.Register();
@@ -71,12 +71,14 @@ public static class Host
 				case "key":
 					Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
 					Engine.Frame();
+					Engine.Frame();
 					break;
 				case "screen":
 					Screen(output);
 					break;
 				case "scene":
 					SceneManager.LoadScene(words[1]);
+					Engine.Frame();
 					Engine.Frame();
 					break;
 				case "quit":

@@ -16,13 +16,6 @@ namespace UnityEngine
 				return dir;
 			}
 		}
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isMobilePlatform { get { return true; } }
-		public static string version { get { return "1.0"; } }
-		public static int targetFrameRate { get; set; } = -1;
 		public static void Quit() { Engine.QuitRequested = true; }
-		public static void OpenURL(string url) { }
 	}
-
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 }

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic { get; set; } = true;
 		public float orthographicSize { get; set; } = 5f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } set { } }
 		public Color backgroundColor { get; set; }

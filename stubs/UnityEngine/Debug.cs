@@ -8,7 +8,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(Text(message)); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + Text(message)); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + Text(message)); }
 		public static void LogException(Exception exception)
 		{
@@ -18,8 +17,6 @@ namespace UnityEngine
 		}
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f, bool depthTest = true) { }
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 	}
 }

@@ -555,11 +555,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.owner == (object)m && (method == null || i.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour m, string method)
-		{
-			return invokes.Any(i => i.owner == (object)m && (method == null || i.method == method));
-		}
-
 		static void RunInvokes()
 		{
 			foreach (InvokeCall i in invokes.OrderBy(i => i.due).ToArray())

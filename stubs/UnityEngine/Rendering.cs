@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: assets, renderers, Animator and audio. They hold what is set on them; nothing is drawn or played.
+// Stand-in for the Unity engine: assets, renderers and Animator. They hold what is set on them; nothing is drawn or played.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,8 +7,6 @@ namespace UnityEngine
 
 	public class Sprite : Object { public Sprite() { } }
 	public class Material : Object { public Material() { } }
-	public class Font : Object { public Font() { } }
-	public class AudioClip : Object { public AudioClip() { } }
 
 	public class Renderer : Component
 	{
@@ -42,21 +40,6 @@ namespace UnityEngine
 		public float speed = 1f;
 
 		public void SetTrigger(string name) { triggers.Add(name); }
-		public void ResetTrigger(string name) { triggers.Remove(name); }
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
-	}
-
-	public class AudioSource : Behaviour
-	{
-		public AudioClip clip;
-		public float volume = 1f;
-		public bool loop, mute;
-		public bool isPlaying { get; private set; }
-
-		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 }

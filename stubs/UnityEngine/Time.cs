@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Time, in game time (every frame is 0.02 s, also for the "real" clock).
+// Stand-in for the Unity engine: Time, in game time (every frame is 0.02 s); realtimeSinceStartup is the wall clock.
 namespace UnityEngine
 {
 	public static class Time
@@ -8,7 +8,8 @@ namespace UnityEngine
 		public static float deltaTime { get { return Engine.inFixed ? fixedDeltaTime : (float)Engine.deltaTime; } }
 		public static float unscaledDeltaTime { get { return (float)Engine.unscaledDeltaTime; } }
 		public static float time { get { return (float)(Engine.inFixed ? Engine.fixedTime : Engine.time); } }
-		public static float realtimeSinceStartup { get { return (float)Engine.unscaledTime; } }
+		public static float realtimeSinceStartup { get { return (float)started.Elapsed.TotalSeconds; } }
+		static readonly System.Diagnostics.Stopwatch started = System.Diagnostics.Stopwatch.StartNew();
 		public static float timeSinceLevelLoad { get { return (float)(Engine.time - Engine.levelLoadTime); } }
 		public static int frameCount { get { return Engine.frameCount; } }
 	}

@@ -27,10 +27,10 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentTr == null ? localRot : parentTr.rotation * localRot; }
-			set { localRot = parentTr == null ? value : Inverse(parentTr.rotation) * value; }
+			set { localRot = parentTr == null ? value : Quaternion.Inverse(parentTr.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 lossyScale { get { return parentTr == null ? localScl : Mul(parentTr.lossyScale, localScl); } }
+		public Vector3 lossyScale { get { return parentTr == null ? localScl : Vector3.Scale(parentTr.lossyScale, localScl); } }
 		public Vector3 up { get { return rotation * new Vector3(0f, 1f, 0f); } }
 		public Vector3 right { get { return rotation * new Vector3(1f, 0f, 0f); } }
 		public Vector3 forward { get { return rotation * new Vector3(0f, 0f, 1f); } }
@@ -77,13 +77,13 @@ namespace UnityEngine
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
-			Vector3 q = localRot * Mul(localScl, p) + localPos;
+			Vector3 q = localRot * Vector3.Scale(localScl, p) + localPos;
 			return parentTr == null ? q : parentTr.TransformPoint(q);
 		}
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			if (parentTr != null) p = parentTr.InverseTransformPoint(p);
-			Vector3 q = Inverse(localRot) * (p - localPos);
+			Vector3 q = Quaternion.Inverse(localRot) * (p - localPos);
 			return new Vector3(Div(q.x, localScl.x), Div(q.y, localScl.y), Div(q.z, localScl.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
@@ -98,8 +98,6 @@ namespace UnityEngine
 		}
 
 		internal void CopyFrom(Transform o) { localPos = o.localPos; localRot = o.localRot; localScl = o.localScl; }
-		static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-		static Vector3 Mul(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 	}
 }

@@ -18,7 +18,6 @@ namespace UnityEngine.UI
 	{
 		public string text = "";
 		public TextAnchor alignment = TextAnchor.UpperLeft;
-		public int fontSize = 14;
 	}
 
 	public class Image : MaskableGraphic
@@ -49,7 +48,6 @@ namespace UnityEngine.UI
 			get => m_IsOn;
 			set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); }
 		}
-		public void SetIsOnWithoutNotify(bool value) { m_IsOn = value; }
 	}
 
 	public class Slider : Selectable
@@ -57,30 +55,24 @@ namespace UnityEngine.UI
 		public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
 		float m_MinValue, m_MaxValue = 1f, m_Value;
-		bool m_WholeNumbers;
 
 		public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); } }
 		public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); } }
-		public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value); } }
-		public float value { get => wholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value); }
-		public void SetValueWithoutNotify(float input) { Set(input, false); }
+		public float value { get => m_Value; set => Set(value); }
 
-		void Set(float input, bool sendCallback = true)
+		void Set(float input)
 		{
 			float v = Mathf.Clamp(input, minValue, maxValue);
-			if (wholeNumbers) v = Mathf.Round(v);
 			if (m_Value == v) return;
 			m_Value = v;
-			if (sendCallback) onValueChanged.Invoke(v);
+			onValueChanged.Invoke(v);
 		}
 	}
 
 	public class InputField : Selectable
 	{
 		public class OnChangeEvent : UnityEvent<string> { }
-		public class SubmitEvent : UnityEvent<string> { }
 		public OnChangeEvent onValueChanged = new OnChangeEvent();
-		public SubmitEvent onEndEdit = new SubmitEvent();
 		public bool readOnly;
 		string m_Text = "";
 
