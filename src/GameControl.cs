@@ -46,7 +46,7 @@ public class GameControl : MonoBehaviour {
 	public bool isMultiplayer;
 	public bool isWiFiGame;
 	public bool isTutorialGame;
-	public bool startNewMatch;
+	public bool startNewMatch = true;
 	public Match.MatchType currentMatchType = Match.MatchType.SINGLE;
 	public MatchInfo singleMatchInfo;
 	public MatchInfo tournamentMatchInfo;
