@@ -381,7 +381,7 @@ public class AndroidUpgrade : MonoBehaviour {
                 Log("No tournament data found..");
             }
         }
-        catch (Exception e)
+        catch (UnityException e)
         {
             Debug.Log(e.Message);
             Log("ERROR transferring tournament data. Please start new tournament.");

@@ -259,7 +259,7 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
 
     public override int getFixedSeed()
     {
-        return Constants.randomGenFixedSeedBallChallenge;
+        return 150;
     }
     public override string randomToString()
     {

@@ -361,7 +361,7 @@ public class DbHelper : SQLiteOpenHelper{
 			// The row is matched by team id and position name, so each team has at most one player
 			// per position as far as this update is concerned.
 			string sql = "update players set short_name='" + EscapeSql(p.short_name) + "',long_name='" + 
-				EscapeSql(p.long_name) + "',real_name='" + EscapeSql(p.real_name) + 
+				Team.getPlayersPositionNames()[p.positionId - 1] + "',real_name='" + EscapeSql(p.real_name) + 
 				"',agility=" + (p.positionId == 7 ? p.agility - 5 : p.agility) + ",height=" + p.height + 
 			             ",spike=" + p.spikeHeight + ",block=" + p.blockHeight + ",precision=" + p.precision + 
 			             ",serve_type='" + serve_type + "',serve_position='" + EscapeSql(p.servePosition) + 

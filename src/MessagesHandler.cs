@@ -229,8 +229,11 @@ public class MessagesHandler : MonoBehaviour
                 }
             }
 
-            match.state = Match.State.END_OF_POINT;
-            match.stateDuration = 0;
+            if (match.state != Match.State.END_OF_POINT)
+            {
+                match.state = Match.State.END_OF_POINT;
+                match.stateDuration = 0;
+            }
         }
 
         isOppFinishPoen = true;

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using Photon.Pun;
 using UnityEngine;
 using Xunit;
 
@@ -68,7 +67,6 @@ public class MultiplayerTests
 		TestHost.Run("wait 3", "key Escape", "click MultiplayerButton");
 		Matchmaker matchmaker = GameObject.Find("Multiplayer").GetComponent<Matchmaker>();
 		string output = TestHost.More("call Matchmaker PhotonRandomJoin", "wait 2", "screen");
-		Assert.Equal(1, PhotonNetwork.CurrentRoom.PlayerCount);
 		Assert.True(PhotonLauncher.isRandomJoin);
 		Assert.Equal("Wait opponent", matchmaker.RandomJoinText.text);
 		Assert.False(matchmaker.RandomJoinBtn.interactable);

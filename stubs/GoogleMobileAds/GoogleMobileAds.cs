@@ -27,7 +27,6 @@ namespace GoogleMobileAds.Api
 
 	public class AdErrorEventArgs : EventArgs
 	{
-		public string Message;
 	}
 
 	public class BannerView
@@ -67,7 +66,7 @@ namespace GoogleMobileAds.Api
 		{
 			if (!loaded)
 			{
-				OnAdFailedToShow?.Invoke(this, new AdErrorEventArgs { Message = "Ad not loaded" });
+				OnAdFailedToShow?.Invoke(this, new AdErrorEventArgs());
 				return;
 			}
 			loaded = false;

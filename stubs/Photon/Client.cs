@@ -10,7 +10,6 @@ namespace ExitGames.Client.Photon
 
 	public struct SendOptions
 	{
-		public static readonly SendOptions SendReliable = new SendOptions { Reliability = true };
-		public bool Reliability;
+		public static readonly SendOptions SendReliable = new SendOptions();
 	}
 }

@@ -43,7 +43,7 @@ namespace Photon.Pun
 
 		public static bool CreateRoom(string roomName, RoomOptions roomOptions = null)
 		{
-			CurrentRoom = new Room(roomName ?? Guid.NewGuid().ToString(), roomOptions == null ? (byte)0 : roomOptions.MaxPlayers);
+			CurrentRoom = new Room(roomName ?? Guid.NewGuid().ToString());
 			NetworkingClient.ChangeState(ClientState.Joined);
 			return true;
 		}

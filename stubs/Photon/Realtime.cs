@@ -34,13 +34,11 @@ namespace Photon.Realtime
 	public class Room
 	{
 		public string Name { get; }
-		public byte MaxPlayers { get; }
 		public byte PlayerCount { get; } = 1;
 
-		internal Room(string name, byte maxPlayers)
+		internal Room(string name)
 		{
 			Name = name;
-			MaxPlayers = maxPlayers;
 		}
 	}
 

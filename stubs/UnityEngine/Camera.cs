@@ -44,7 +44,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics
@@ -57,7 +56,6 @@ namespace UnityEngine
 			if (t < 0f) return false;
 			Vector3 p = ray.GetPoint(t);
 			hit.point = new Vector3(p.x, p.y, 0f);
-			hit.distance = t;
 			return true;
 		}
 	}

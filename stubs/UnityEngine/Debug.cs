@@ -15,7 +15,6 @@ namespace UnityEngine
 				.Select(f => f.GetMethod().DeclaringType?.Name + "." + f.GetMethod().Name));
 			Console.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message + (at.Length > 0 ? " (at " + at + ")" : ""));
 		}
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true) { }
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 	}

@@ -22,18 +22,18 @@ namespace UnityEngine
 		static readonly List<Behaviour> behaviours = new List<Behaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<InvokeCall> invokes = new List<InvokeCall>();
-		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+		static readonly List<Object> destroys = new List<Object>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static List<Component> building;
 		static string pendingScene;
 		static int pass, fillDepth;
 		static readonly Dictionary<Assembly, HashSet<FieldInfo>> stored = new Dictionary<Assembly, HashSet<FieldInfo>>();
 		internal static string activeScene = "";
-		internal static double time, unscaledTime, fixedTime, levelLoadTime, deltaTime, unscaledDeltaTime;
+		internal static double time, fixedTime, levelLoadTime, deltaTime, unscaledDeltaTime;
 		internal static int frameCount;
 		internal static bool inFixed;
 
-		class InvokeCall { public MonoBehaviour owner; public string method; public double due; public float repeat; }
+		class InvokeCall { public MonoBehaviour owner; public string method; public double due; }
 
 		// Clears every object, the time, the input and the pending scene (tests start from here).
 		public static void Reset()
@@ -41,7 +41,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) Kill(go);
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
 			building = null; pendingScene = null; activeScene = ""; QuitRequested = false;
-			time = unscaledTime = fixedTime = levelLoadTime = deltaTime = unscaledDeltaTime = 0; frameCount = 0; inFixed = false;
+			time = fixedTime = levelLoadTime = deltaTime = unscaledDeltaTime = 0; frameCount = 0; inFixed = false;
 			Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
 			Input.Reset();
 			PlayerPrefs.Forget();
@@ -77,7 +77,6 @@ namespace UnityEngine
 			frameCount++;
 			Input.BeginFrame();
 			unscaledDeltaTime = Step;
-			unscaledTime += Step;
 			deltaTime = Step * Time.timeScale;
 			time += deltaTime;
 			Behaviour[] snap = behaviours.Where(b => b.addedFrame < frameCount).ToArray();
@@ -92,13 +91,10 @@ namespace UnityEngine
 				Resume(c => c.wait == Wait.Fixed && c.yieldPass < pass);
 			}
 			Each(snap, "Update");
-			Resume(c => c.yieldFrame < frameCount && (c.wait == Wait.Frame
-				|| c.wait == Wait.Scaled && time + Eps >= c.due || c.wait == Wait.Realtime && unscaledTime + Eps >= c.due));
+			Resume(c => c.yieldFrame < frameCount && (c.wait == Wait.Frame || c.wait == Wait.Scaled && time + Eps >= c.due));
 			RunInvokes();
 			Each(snap, "LateUpdate");
-			Resume(c => c.wait == Wait.EndOfFrame && c.yieldPass < pass);
-			for (int i = 0; i < destroys.Count; i++)
-				if (time + Eps >= destroys[i].Value) { Object o = destroys[i].Key; destroys.RemoveAt(i--); DestroyNow(o); }
+			for (int i = 0; i < destroys.Count; i++) { Object o = destroys[i]; destroys.RemoveAt(i--); DestroyNow(o); }
 			if (pendingScene != null) { string s = pendingScene; pendingScene = null; LoadScene(s); }
 			Input.EndFrame();
 		}
@@ -211,7 +207,7 @@ namespace UnityEngine
 			{
 				if (!(c is Behaviour b)) continue;
 				if (active && !b.awoken) Wake(b); else Refresh(b);
-				if (!active && b is MonoBehaviour m) StopCoroutines(m, null);
+				if (!active && b is MonoBehaviour m) StopCoroutines(m);
 			}
 			foreach (Transform t in go.transform.children.ToArray()) RefreshTree(t.gameObject);
 		}
@@ -350,9 +346,9 @@ namespace UnityEngine
 
 		// ---- destroying ----
 
-		internal static void Destroy(Object obj, float t)
+		internal static void Destroy(Object obj)
 		{
-			if (obj != null) destroys.Add(new KeyValuePair<Object, double>(obj, time + t));
+			if (obj != null) destroys.Add(obj);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -388,7 +384,7 @@ namespace UnityEngine
 				if (b.enableCalled) { b.enableCalled = false; Call(b, "OnDisable"); }
 				if (b.awoken) Call(b, "OnDestroy");
 				behaviours.Remove(b);
-				if (b is MonoBehaviour m) { StopCoroutines(m, null); CancelInvoke(m, null); }
+				if (b is MonoBehaviour m) { StopCoroutines(m); CancelInvokes(m); }
 			}
 			c.destroyed = true;
 		}
@@ -401,7 +397,7 @@ namespace UnityEngine
 
 		// ---- clones ----
 
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent, bool worldSpace)
+		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
@@ -411,8 +407,7 @@ namespace UnityEngine
 			root.name = src.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> p in map.ToArray())
 				if (p.Key is Component) CopyFields(p.Key, p.Value, map);
-			if (!position.HasValue && (parent == null || worldSpace)) { root.transform.position = src.transform.position; root.transform.rotation = src.transform.rotation; }
-			if (parent != null) root.transform.SetParent(parent, worldSpace || position.HasValue);
+			if (!position.HasValue) { root.transform.position = src.transform.position; root.transform.rotation = src.transform.rotation; }
 			if (position.HasValue) { root.transform.position = position.Value; root.transform.rotation = rotation.Value; }
 			foreach (Object o in map.Values)
 				if (o is Component c) { if (building != null) building.Add(c); else Wake(c); }
@@ -471,7 +466,7 @@ namespace UnityEngine
 
 		// ---- coroutines and Invoke ----
 
-		internal enum Wait { Frame, Scaled, Realtime, Fixed, EndOfFrame, Child }
+		internal enum Wait { Frame, Scaled, Fixed, Child }
 
 		internal static Coroutine StartCoroutine(MonoBehaviour m, IEnumerator routine)
 		{
@@ -481,7 +476,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + m.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = m, routine = routine };
+			var co = new Coroutine { owner = m };
 			co.stack.Push(routine);
 			coroutines.Add(co);
 			Advance(co);
@@ -505,9 +500,7 @@ namespace UnityEngine
 				switch (y)
 				{
 					case WaitForSeconds w: co.wait = Wait.Scaled; co.due = Time.time + w.seconds; return;
-					case WaitForSecondsRealtime w: co.wait = Wait.Realtime; co.due = unscaledTime + w.waitTime; return;
 					case WaitForFixedUpdate _: co.wait = Wait.Fixed; return;
-					case WaitForEndOfFrame _: co.wait = Wait.EndOfFrame; return;
 					case Coroutine child:
 						if (child.done) continue;
 						co.wait = Wait.Child;
@@ -539,20 +532,20 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StopCoroutines(MonoBehaviour m, object which)
+		internal static void StopCoroutines(MonoBehaviour m)
 		{
 			foreach (Coroutine co in coroutines.ToArray())
-				if (co.owner == (object)m && (which == null || which == co || which == co.routine)) { co.done = true; coroutines.Remove(co); }
+				if (co.owner == (object)m) { co.done = true; coroutines.Remove(co); }
 		}
 
-		internal static void AddInvoke(MonoBehaviour m, string method, float delay, float repeat)
+		internal static void AddInvoke(MonoBehaviour m, string method, float delay)
 		{
-			invokes.Add(new InvokeCall { owner = m, method = method, due = Time.time + delay, repeat = repeat });
+			invokes.Add(new InvokeCall { owner = m, method = method, due = Time.time + delay });
 		}
 
-		internal static void CancelInvoke(MonoBehaviour m, string method)
+		internal static void CancelInvokes(MonoBehaviour m)
 		{
-			invokes.RemoveAll(i => i.owner == (object)m && (method == null || i.method == method));
+			invokes.RemoveAll(i => i.owner == (object)m);
 		}
 
 		static void RunInvokes()
@@ -560,8 +553,8 @@ namespace UnityEngine
 			foreach (InvokeCall i in invokes.OrderBy(i => i.due).ToArray())
 			{
 				if (!invokes.Contains(i) || time + Eps < i.due) continue;
-				if (i.repeat > 0f) i.due += i.repeat; else invokes.Remove(i);
-				if (i.owner.destroyed) { invokes.Remove(i); continue; }
+				invokes.Remove(i);
+				if (i.owner.destroyed) continue;
 				MethodInfo mi = Method(i.owner.GetType(), i.method, 0);
 				if (mi == null) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
 				else Invoke(i.owner, mi, null);

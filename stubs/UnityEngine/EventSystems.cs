@@ -22,7 +22,6 @@ namespace UnityEngine.EventSystems
 
 	public class BaseEventData
 	{
-		public BaseEventData(EventSystem eventSystem) { }
 	}
 
 	public interface IEventSystemHandler { }

@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal bool placeholder, kept, activeFlag = true;
 		Transform tr;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool placeholder)
 		{
@@ -60,7 +59,6 @@ namespace UnityEngine
 			foreach (Transform child in go.tr.children.ToArray()) Collect(child.gameObject, includeInactive, list);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{

@@ -6,20 +6,16 @@ namespace UnityEngine
 {
 	public static class Input
 	{
-		static bool down, up, held, pendingDown, pendingUp;
+		static bool down, up, pendingDown, pendingUp;
 		static Vector3 pendingPos;
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(), pendingKeys = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
-		public static bool GetKey(string name) { return GetKey(Parse(name)); }
 
 		static KeyCode Parse(string name)
 		{
@@ -42,7 +38,6 @@ namespace UnityEngine
 			down = pendingDown;
 			up = pendingUp;
 			if (pendingDown || pendingUp) mousePosition = pendingPos;
-			held = !pendingUp && (pendingDown || held);
 			pendingDown = pendingUp = false;
 			keysUp.Clear();
 			keysUp.UnionWith(keysDown);
@@ -55,7 +50,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			down = up = held = pendingDown = pendingUp = false;
+			down = up = pendingDown = pendingUp = false;
 			mousePosition = pendingPos = new Vector3(0f, 0f, 0f);
 			keysDown.Clear(); keysUp.Clear(); pendingKeys.Clear();
 		}

@@ -33,7 +33,7 @@ namespace UnityEngine
 				RectTransform p = parent as RectTransform;
 				float pw = p == null ? Screen.width : p.rect.width, ph = p == null ? Screen.height : p.rect.height;
 				float w = sizeDelta.x + (anchorMax.x - anchorMin.x) * pw, h = sizeDelta.y + (anchorMax.y - anchorMin.y) * ph;
-				return new Rect(-pivot.x * w, -pivot.y * h, w, h);
+				return new Rect(w, h);
 			}
 		}
 	}
