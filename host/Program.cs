@@ -60,6 +60,10 @@ public static class Host
 					Click(words[1]);
 					Engine.Frame();
 					break;
+				case "set":
+					Set(words[1], words[2]);
+					Engine.Frame();
+					break;
 				case "touch":
 					Engine.Touch(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
 					Engine.Frame();
@@ -204,6 +208,23 @@ public static class Host
 		if (!button.interactable)
 			throw new ArgumentException("button " + name + " is not interactable");
 		button.onClick.Invoke();
+	}
+
+	// Moves the active Slider, Toggle or InputField of that name to the value, as a finger does: its change event fires.
+	static void Set(string name, string value)
+	{
+		Selectable control = Active().Where(o => o.name == name).SelectMany(o => o.GetComponents<Selectable>())
+			.FirstOrDefault(c => c is Slider || c is Toggle || c is InputField);
+		if (control == null)
+			throw new ArgumentException("no active slider, toggle or input field " + name);
+		if (!control.interactable)
+			throw new ArgumentException(name + " is not interactable");
+		if (control is Slider slider)
+			slider.value = float.Parse(value, CultureInfo.InvariantCulture);
+		else if (control is Toggle toggle)
+			toggle.isOn = bool.Parse(value);
+		else
+			((InputField)control).text = value;
 	}
 
 	static string PathOf(Transform t)

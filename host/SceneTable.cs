@@ -167,6 +167,10 @@ public static class SceneTable
 		setup.scrollViewTeamsOpponents = TeamList(first, "scrollViewTeamsOpponents");
 		setup.tournamentFirstPage = first;
 		setup.tournamentInfoPage = Hidden(tournament, "TournamentInfoPage", typeof(InitalizeTournamentInfoPage));
+		// The winner's popup and trophy show only when the user's team has won.
+		InitalizeTournamentInfoPage info = setup.tournamentInfoPage.GetComponent<InitalizeTournamentInfoPage>();
+		info.winnerPopup = Hidden(setup.tournamentInfoPage, "winnerPopup");
+		info.trophy = Hidden(setup.tournamentInfoPage, "trophy");
 
 		// How to play, with the language choice of the first run.
 		GameObject howTo = Root("HowToPlay");
@@ -184,36 +188,68 @@ public static class SceneTable
 	static void TeamEditorScene()
 	{
 		Common(true);
-		// The colour pickers find the editor by name in their Start, which runs before the editor's.
-		GameObject jersey = Root("SliderColor", typeof(ColorPicker));
-		GameObject libero = Root("LiberoSliderColor", typeof(ColorPicker));
-		libero.GetComponent<ColorPicker>().libero = true;
 		TeamEditor editor = Root("TeamEditor", typeof(TeamEditor), typeof(InitalizeTeamEditorPlayers)).GetComponent<TeamEditor>();
-		editor.sliderColor = jersey;
-		editor.liberoSliderColor = libero;
+		// Every control a finger changes carries its own ColorPicker, linked to the editor, its change event wired to
+		// the ColorPicker method for it.
+		editor.sliderColor = ColorSliders(editor, "", false);
+		editor.liberoSliderColor = ColorSliders(editor, "Libero", true);
 		editor.panelJerseyType = Hidden(editor.gameObject, "panelJerseyType");
 		// The player editor's sliders, in the units the editor uses: centimetres, tenths (a libero's agility reads 5 more),
 		// colour indexes, metres.
 		editor.playerEditor = Hidden(editor.gameObject, "playerEditor");
 		GameObject sliders = Child(editor.playerEditor, "PanelSliders");
-		Range(sliders, "SliderHeight", 150, 230);
-		Range(sliders, "SliderSpike", 250, 380);
-		Range(sliders, "SliderBlock", 240, 360);
-		Range(sliders, "SliderAgility", 10, 100);
-		Range(sliders, "SliderPrecision", 10, 50);
-		Range(sliders, "SliderSkinColor", 1, 5);
-		Range(sliders, "SliderHairColor", 1, 5);
-		Range(sliders, "SliderServePositionLeftRight", 0, 9);
-		editor.sliderServePositionNearFar = Range(sliders, "SliderServePositionNearFar", 0, 3);
+		Range(sliders, "SliderHeight", 150, 230, editor, picker => picker.setHeight());
+		Range(sliders, "SliderSpike", 250, 380, editor, picker => picker.setSpike());
+		Range(sliders, "SliderBlock", 240, 360, editor, picker => picker.setBlock());
+		Range(sliders, "SliderAgility", 10, 100, editor, picker => picker.setAgility());
+		Range(sliders, "SliderPrecision", 10, 50, editor, picker => picker.setPrecision());
+		Range(sliders, "SliderSkinColor", 1, 5, editor, picker => picker.setSkinColor());
+		Range(sliders, "SliderHairColor", 1, 5, editor, picker => picker.setHairColor());
+		Range(sliders, "SliderServePositionLeftRight", 0, 9, editor, picker => picker.setServePositionLeftRight());
+		editor.sliderServePositionNearFar = Range(sliders, "SliderServePositionNearFar", 0, 3, editor, picker => picker.setServePositionNearFar());
+		GameObject lefty = Child(sliders, "ToggleLefty", typeof(Toggle));
+		ColorPicker leftyPicker = Picker(lefty, editor);
+		lefty.GetComponent<Toggle>().onValueChanged.AddListener(on => leftyPicker.setLefty());
+		GameObject shortName = Child(sliders, "EditShortName", typeof(InputField));
+		ColorPicker namePicker = Picker(shortName, editor);
+		shortName.GetComponent<InputField>().onValueChanged.AddListener(text => namePicker.setName());
 	}
 
-	static GameObject Range(GameObject parent, string name, float min, float max)
+	static ColorPicker Picker(GameObject control, TeamEditor editor)
+	{
+		ColorPicker picker = control.AddComponent<ColorPicker>();
+		picker.teameditor = editor;
+		return picker;
+	}
+
+	static GameObject Range(GameObject parent, string name, float min, float max, TeamEditor editor, Action<ColorPicker> changed)
 	{
 		GameObject go = Child(parent, name, typeof(Slider));
 		Slider slider = go.GetComponent<Slider>();
 		slider.minValue = min;
 		slider.maxValue = max;
+		ColorPicker picker = Picker(go, editor);
+		slider.onValueChanged.AddListener(value => changed(picker));
 		return go;
+	}
+
+	// A colour picker: the hue slider (the object the editor holds), the saturation and the lightness slider, each
+	// 0..1; a change of any recolours the jersey (or the libero's), and the hue also tints the saturation slider.
+	static GameObject ColorSliders(TeamEditor editor, string prefix, bool libero)
+	{
+		GameObject[] hsb = { Root(prefix + "SliderColor", typeof(Slider)), Root(prefix + "SliderSaturation", typeof(Slider)), Root(prefix + "SliderLightness", typeof(Slider)) };
+		foreach (GameObject slider in hsb)
+		{
+			ColorPicker picker = Picker(slider, editor);
+			picker.libero = libero;
+			picker.sliderColor = hsb[0];
+			picker.sliderSaturation = hsb[1];
+			picker.sliderLightness = hsb[2];
+			slider.GetComponent<Slider>().onValueChanged.AddListener(value => picker.onChangeValueSetColor());
+		}
+		ColorPicker hue = hsb[0].GetComponent<ColorPicker>();
+		hsb[0].GetComponent<Slider>().onValueChanged.AddListener(value => hue.ChangeSaturationSliderColor());
+		return hsb[0];
 	}
 
 	// The match scenes. The camera starts where CameraControl keeps it while the ball is in play.
@@ -241,6 +277,7 @@ public static class SceneTable
 		challenge.textBox1 = Child(challenge.challengeDialog, "textBox1");
 		challenge.textBox2 = Child(challenge.challengeDialog, "textBox2");
 		challenge.buttonOk = Child(challenge.challengeDialog, "buttonOk", typeof(Button)).GetComponent<Button>();
+		challenge.buttonOk.onClick.AddListener(challenge.Close);
 		challenge.plasticMaterials = Materials(2);
 		challenge.woodMaterials = Materials(2);
 		challenge.concreteMaterials = Materials(2);
@@ -287,24 +324,71 @@ public static class SceneTable
 		return materials;
 	}
 
-	// The developer test scenes: a ball and a team with a player and the pancake helper, but no match is played
-	// (the team looks for an object named Match, which holds no Match here). The team stands at the origin, unturned,
-	// so it is the DOWN side (the side the tests assume). TestVektoraPlayer sits on the player.
+	// The developer test scenes: a ball, a team with a player and the pancake helper, the empty other side, and the
+	// match they look up, switched off (it plays nothing; its state only answers them), with the empty objects its
+	// Awake looks up. The team stands at the origin, unturned, so it is the DOWN side (the side the tests assume).
+	// TestVektoraPlayer sits on the player.
 	static void Test(Type test)
 	{
 		Common(false);
 		Root("Sound", typeof(Sound));
-		Root("Ball", typeof(Ball));
+		GameObject ball = Root("Ball", typeof(Ball));
 		Root("BallDestination");
 		Root("HintManager", typeof(HintManager));
-		new GameObject("Match");
-		GameObject team = Root("Team", typeof(Team));
+		new GameObject("StatManager");
+		new GameObject("ChallengeManager");
+		new GameObject("Match").AddComponent<Match>().enabled = false;
+		GameObject team = Root("Team", typeof(Team), typeof(TestTeamSteps));
 		team.GetComponent<Team>().side = Court.Side.DOWN;
+		// The other side of the net, with no players.
+		Team opponent = new GameObject("Opponent").AddComponent<Team>();
+		opponent.side = Court.Side.UP;
+		team.GetComponent<Team>().opponent = opponent;
 		GameObject player = Child(team, "player", typeof(Player));
 		Child(team, "PancakeHelper", typeof(Player));
 		if (test == typeof(TestVektoraPlayer))
 			player.AddComponent(test);
 		else
-			Root("Test", test);
+		{
+			GameObject go = Root("Test", test);
+			// The inspector values: a ball hit from the far side into the player's half, run to after 0.3 s; a jump
+			// serve across the net.
+			if (test == typeof(TestPancake))
+			{
+				ball.transform.position = new Vector3(4.5f, 12f, 2.5f);
+				TestPancake pancake = go.GetComponent<TestPancake>();
+				pancake.ballDestination = new Vector3(1.5f, 2.5f, 0f);
+				pancake.hitAngle = 20f;
+				pancake.moveTime = 0.3f;
+			}
+			if (test == typeof(TestSpikeServe))
+			{
+				TestSpikeServe serve = go.GetComponent<TestSpikeServe>();
+				serve.ballDestination = new Vector3(4.5f, 14f, 0f);
+				serve.hitAngle = 5f;
+			}
+		}
+	}
+}
+
+// The developer test scenes' part of a match: the team's players get their speed as the match builders give it,
+// and the team is stepped each physics step as Match.FixedUpdate steps it.
+public class TestTeamSteps : MonoBehaviour
+{
+	void Start()
+	{
+		Team team = GetComponent<Team>();
+		team.movePlayers = new System.Collections.ArrayList();
+		foreach (Player player in GetComponentsInChildren<Player>())
+		{
+			team.movePlayers.Add(player.move);
+			team.AddPlayer(player);
+			player.move.InitSpeedParams();
+		}
+	}
+
+	void FixedUpdate()
+	{
+		GetComponent<Team>().FixedUpdateExternal();
 	}
 }

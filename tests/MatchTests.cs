@@ -163,6 +163,7 @@ public class MatchTests
 	{
 		Match match = Play.Start(() => GameControl.control.unlock.challenge = true, "call LoadScene NewMatchClick", "call InitalizeSettings setChallengeUse True");
 		ChallengeManager challenge = GameObject.Find("ChallengeManager").GetComponent<ChallengeManager>();
+		ChallengeController dialog = GameObject.Find("ChallengeController").GetComponent<ChallengeController>();
 		challenge.testMode = true;
 		int user = match.userTeam.id;
 		Assert.Equal(2, match.matchInfo.result.GetChallengesLeft(user));
@@ -171,7 +172,8 @@ public class MatchTests
 		challenge.decideChallenge = 0;
 		Assert.True(Play.Until(() => match.state == Match.State.USER_TEAM_SERVED, 10, step: 0.1f));
 		Land(match.ball, new Vector3(4.5f, 0.05f, 0f), new Vector3(4.5f, -0.2f, 0f));
-		TestHost.More("click challengeBtn1", "wait 9", "call ChallengeController Close", "wait 0.1");
+		Assert.DoesNotContain("error", TestHost.More("click challengeBtn1", "wait 9", "click buttonOk", "wait 0.1"));
+		Assert.False(dialog.IsActive());
 		Assert.Equal(1, match.matchInfo.result.GetChallengesLeft(user));
 		Assert.Equal(0, match.matchInfo.result.team1Points);
 		Assert.Equal(1, match.matchInfo.result.team2Points);
@@ -181,7 +183,7 @@ public class MatchTests
 		challenge.decideChallenge = 1;
 		Assert.True(Play.Until(() => match.state == Match.State.COMPUTER_TEAM_SERVED, 10, null, 0.1f));
 		Land(match.ball, new Vector3(4.5f, 18.3f, 0f), new Vector3(4.5f, 18.0f, 0f));
-		TestHost.More("click challengeBtn1", "wait 9", "call ChallengeController Close", "wait 0.1");
+		TestHost.More("click challengeBtn1", "wait 9", "click buttonOk", "wait 0.1");
 		Assert.Equal(1, match.matchInfo.result.GetChallengesLeft(user));
 		Assert.Equal(1, match.matchInfo.result.team1Points);
 		Assert.Equal(1, match.matchInfo.result.team2Points);

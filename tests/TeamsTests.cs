@@ -23,8 +23,9 @@ public class TeamsTests
 		Assert.Equal(new[] { "4.20", "1.93", "Jump" }, new[] { Shell.Texts(output, "tAgility").Single(), Shell.Texts(output, "tHeight").Single(), Shell.Texts(output, "tServe").Single() });
 	}
 
-	// Job 11: with team editing owned (the test's own setup of the saved unlock), a changed jersey is saved
-	// after the question and is there after a restart. Without it the team opens read-only and saving is off.
+	// Job 11: with team editing owned (the test's own setup of the saved unlock), a changed jersey and the first
+	// player's height and short name, moved on the player editor's controls, are saved after the question and are
+	// there after a restart. Without it the team opens read-only and saving is off.
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
@@ -44,18 +45,23 @@ public class TeamsTests
 			Assert.Contains("not interactable", TestHost.More("click btnSave"));
 			return;
 		}
-		string players = "select group_concat(short_name || long_name || agility || height, ',') from players where team_id = 4";
-		string before = (string)Shell.Sql(players);
+		string others = "select group_concat(short_name || agility || height, ',') from players where team_id = 4 and position <> 'left_hitter_1'";
+		string before = (string)Shell.Sql(others);
 		object colors = Shell.Sql("select jersey_color || libero_color from teams where id = 4");
-		output = TestHost.More("call TeamEditor ChangeJerseyType 2", "call TeamEditor SaveTeam", "click yesButton", "screen");
+		output = TestHost.More("call TeamEditor ChangeJerseyType 2", "call TeamEditor ShowPlayersPage", "call TeamEditor intalizePlayerEditor Edit",
+			"set SliderHeight 205", "set EditShortName abc", "call TeamEditor SaveTeam", "click yesButton", "screen");
 		Assert.Contains(": Your changes have been saved.", output);
 		Assert.Equal(2L, Shell.Sql("select jersey_type from teams where id = 4"));
-		// What was not changed is saved as it was: player names, the libero's agility, the colours.
-		Assert.Equal(before, Shell.Sql(players));
+		Assert.Equal("abc 2.05", Shell.Sql("select short_name || ' ' || height from players where team_id = 4 and position = 'left_hitter_1'"));
+		// What was not changed is saved as it was: the other players (the libero's agility among them), the colours.
+		Assert.Equal(before, Shell.Sql(others));
 		Assert.Equal(colors, Shell.Sql("select jersey_color || libero_color from teams where id = 4"));
 
-		output = TestHost.Continue("Intro", "wait 3", "call MenuControl ShowTeamEditorPage", "wait 0.5", "screen");
+		output = TestHost.Continue("Intro", "wait 3", "call MenuControl ShowTeamEditorPage", "wait 0.5", "call TeamEditor ShowPlayersPage", "screen",
+			"key Escape", "wait 1", "call MenuControl ShowTeamsPage", "wait 1", "screen");
 		Assert.Contains("teamJerseyType/Text: Vertical stripes", output);
-		Assert.Equal(2, Shell.Active<TeamEditor>().team.jersey_type);
+		Assert.Contains("Player1/Labels/Name: It@ly Left hitter 1 - abc", output);
+		Assert.Contains("Player1/Labels/Height: 2.05", output);
+		Assert.Contains("abc", Shell.Texts(output, "Player1/name"));
 	}
 }

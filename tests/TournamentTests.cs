@@ -27,15 +27,16 @@ public class TournamentTests
 		Assert.Equal(Match.MatchType.TOURNAMENT, GameControl.control.currentMatchType);
 	}
 
-	// The user's current match ends as a match does at its end, won by the user.
-	static void UserWins(Tournament tournament)
+	// The user's current match ends as a match does at its end, won by the user (or lost).
+	static void UserWins(Tournament tournament, bool won = true)
 	{
 		TournamentRound round = tournament.rounds[tournament.currentRound];
 		TournamentMatch match = round.groups[round.currentGroup].matches[round.groups[round.currentGroup].currentMatch];
 		Assert.True(tournament.isUserMatch(match));
 		Result result = new Result(match.team1.id, match.team2.id, tournament.nrSets, tournament.nrPoints, true);
+		int opponent = match.team1.id == tournament.userTeamId ? match.team2.id : match.team1.id;
 		while (!result.IsEndOfMatch())
-			result.update(tournament.userTeamId);
+			result.update(won ? tournament.userTeamId : opponent);
 		tournament.UserMatchFinished(result);
 	}
 
@@ -64,25 +65,29 @@ public class TournamentTests
 		Assert.Equal(1, GameControl.control.tournament.currentRound);
 	}
 
-	// A league with playoffs won by the user: the semifinals are seeded from the standings, the semifinal
-	// losers meet for third place, the user wins the final (in the Game scene, where a match ends), earns the
-	// tournament's stars, and the page shows the winner.
-	[Fact]
-	public void PlayoffsSeedFromTheStandingsAndTheWinnerIsShown()
+	// A league with playoffs: the semifinals are seeded from the standings, the semifinal losers meet for third
+	// place, the user plays the final (in the Game scene, where a match ends); won, it earns the tournament's stars
+	// and the page shows the winner's popup and trophy; lost, neither.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void PlayoffsSeedFromTheStandingsAndTheWinnerIsShown(bool finalWon)
 	{
 		Shell.Returning("wait 3", "call InitalizeTournamentFirstpage setTournamentType 3", "call InitalizeTournamentFirstpage createNewTournament",
 			"click Play", "wait 1");
 		Tournament tournament = GameControl.control.tournament;
 		for (int match = 0; match < 5 && tournament.state != Tournament.STATE_FINISHED; match++)
-			UserWins(tournament);
+			UserWins(tournament, match < 4 || finalWon);
 		Assert.Equal(Tournament.STATE_FINISHED, tournament.state);
-		Assert.Equal(tournament.userTeamId, tournament.getWinnerId());
-		Assert.Equal(3, GameControl.control.unlock.starsCount);
+		Assert.Equal(finalWon, tournament.userTeamId == tournament.getWinnerId());
+		Assert.Equal(finalWon ? 3 : 0, GameControl.control.unlock.starsCount);
 		GameControl.control.SaveTournament();
 
 		string output = TestHost.Continue("Intro", "wait 3", "call TournamentMenu ContinueTournament", "screen");
-		Assert.Contains("infoTextState: Finished, Winner: IT@LY", output);
-		Assert.True(Shell.Active<InitalizeTournamentInfoPage>().winnerPopup.activeSelf);
+		Assert.Contains("infoTextState: Finished, Winner: " + Team.GetById(tournament.getWinnerId()).name.ToUpper(), output);
+		InitalizeTournamentInfoPage page = Shell.Active<InitalizeTournamentInfoPage>();
+		Assert.Equal(finalWon, page.winnerPopup.activeSelf);
+		Assert.Equal(finalWon, page.trophy.activeSelf);
 		Assert.Equal(new[] { " Round 1", " Round 2", " Round 3", " Semifinals", " Third place match", " Final" }, Shell.Texts(output, "RoundTitle/Text"));
 		string[] rows = Shell.Texts(output, "ResultPanel(Clone)/Text");
 		Assert.Equal(10, rows.Count(row => Regex.IsMatch(row, " \\d+:\\d+$")));
