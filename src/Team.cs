@@ -206,7 +206,7 @@ public class Team : RandomGenUser {
 	public void ResetInput() {
 		// The AI team clears the opponent's chosen destinations when it starts defending, so stale
 		// user input is not reused.
-		if (!IsUserTeam () && state == Team.State.DEFENCING_SHOT && (opponent.userSelectedAttackDestination != null || opponent.oppSelectedAttackDestination != null || userSelectedAttack != null)) {
+		if (!IsUserTeam () && state == Team.State.DEFENCING_SHOT && (opponent.userSelectedAttackDestination != null || opponent.oppSelectedAttackDestination != null || opponent.userSelectedAttack != null)) {
 			opponent.userSelectedAttackDestination = null;
 			opponent.oppSelectedAttackDestination = null;
 			opponent.userSelectedAttack = null;
@@ -1068,7 +1068,7 @@ public class Team : RandomGenUser {
 	public ReceptionType DetermineReceptionType (Player player, CourtPoint ballDestAtHeight) {
 
 		// Hard receptions need ball speed over 5, the ball 0.2 to 0.7 to either side of the player
-		// and -1.1 to 0.6 ahead, a 50 percent roll, and a heading delta below 25.
+		// and -1.1 to 0.6 ahead, a 50 percent roll, and a heading delta below 25 either way.
 		if (ball.HSpeed () > 5f) {
 			Vector3 relativeBallLocation = player.transform.InverseTransformPoint (ballDestAtHeight.vector);
 			if ((relativeBallLocation.x < 0.7f && relativeBallLocation.x > 0.2f) 
@@ -1078,7 +1078,7 @@ public class Team : RandomGenUser {
 					float playerHeading = player.Heading ();
 					float headingTowardBall = player.move.GetHeadingTowardBall ();
 					float headingDelta = Mathf.DeltaAngle (playerHeading, headingTowardBall);
-					if (headingDelta < 25) {
+					if (Mathf.Abs (headingDelta) < 25) {
 						if (relativeBallLocation.x > 0) {
 							return ReceptionType.HARD_RECEPTION_LEFT;
 						} else {
