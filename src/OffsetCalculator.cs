@@ -75,16 +75,17 @@ public class OffsetCalculator {
         }
 
         Vector3 vectorPlayerToBall = ballDestinationPosition - playerLocation.vector;
-        // convert radians to degrees
-        float angle = -1.0f * Mathf.Atan2(offsetX, vectorPlayerToBall.magnitude)  * 57.29578f; // 360.0f / (PI * 2) degrees
+        // The angle whose sine is offsetX / distance, so the ball passes offsetX beside the run
+        // line; convert radians to degrees
+        float angle = -1.0f * Mathf.Atan2(offsetX, Mathf.Sqrt(Mathf.Max(0f, vectorPlayerToBall.sqrMagnitude - offsetX * offsetX)))  * 57.29578f; // 360.0f / (PI * 2) degrees
 
         // By Pythagoras the run length is shortened so the sideways offset fits: distance 5 and
-        // offsetX 3 give 4, minus offsetY. If offsetX is larger than the distance, the root is
-        // NaN.
-        float adjustedVectorMagnitude = Mathf.Sqrt(
+        // offsetX 3 give 4, minus offsetY. If offsetX is larger than the distance, that part is
+        // 0.
+        float adjustedVectorMagnitude = Mathf.Sqrt(Mathf.Max(0f,
             vectorPlayerToBall.magnitude * vectorPlayerToBall.magnitude - 
             offsetX * offsetX
-        ) - offsetY;
+        )) - offsetY;
         Quaternion rot = Quaternion.AngleAxis(angle, Vector3.forward);
         Vector3 newPlayerLocationDelta = rot * (vectorPlayerToBall.normalized * adjustedVectorMagnitude);
         return new SidePoint(playerLocation.vector + newPlayerLocationDelta);

@@ -161,6 +161,21 @@ public class MatchRuleTests
 		}
 	}
 
+	// A hitter running toward the ball ends at the sideways offset from it, even when it starts nearer the ball
+	// than that offset.
+	[Fact]
+	public void RunTowardTheBallFromCloserThanTheSidewaysOffset()
+	{
+		Match match = Play.Start();
+		Player hitter = match.userTeam.currentRotation.GetQuickHitter();
+		SidePoint from = new SidePoint(hitter.X(), hitter.Y());
+		SidePoint ballSpot = new SidePoint(hitter.X() + 0.3f, hitter.Y() + 0.1f);
+		SidePoint spot = OffsetCalculator.GetLocationWithOffset(from, ballSpot, match.ball, 0.6f, 0.2f,
+			PlayerMove.RotationType.RUN_TOWARD_BALL, match.userTeam.side);
+		Assert.False(float.IsNaN(spot.vector.x) || float.IsNaN(spot.vector.y), spot.vector.ToString());
+		Assert.True((spot.vector - ballSpot.vector).magnitude < 0.7f, spot.vector.ToString());
+	}
+
 	[Fact]
 	public void NotificationsAreDispatchedAtOnceInRegistrationOrder()
 	{
