@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using System.IO;
 using System.Xml;
@@ -363,11 +364,11 @@ public class Rotation
             // Positions without x keep (0, 0) and use only the heading.
             if (reader.GetAttribute("x") != null) 
 						{
-              pos.vector.x = float.Parse(reader.GetAttribute("x"));
-              pos.vector.y = float.Parse(reader.GetAttribute("y"));
+              pos.vector.x = float.Parse(reader.GetAttribute("x"), CultureInfo.InvariantCulture);
+              pos.vector.y = float.Parse(reader.GetAttribute("y"), CultureInfo.InvariantCulture);
 						}
 						
-						pos.Heading = float.Parse(reader.GetAttribute("heading"));
+						pos.Heading = float.Parse(reader.GetAttribute("heading"), CultureInfo.InvariantCulture);
 						
 						// Cas ou il y a specificite par rapport a la position d'attaque gauche/droite
 						PlayerLocation posLoc = new PlayerLocation();
@@ -376,9 +377,9 @@ public class Rotation
 						if (reader.GetAttribute("xl") != null)
 						{
 							SidePoint posl = new SidePoint(Vector3.zero);
-            				posl.vector.x = float.Parse(reader.GetAttribute("xl"));
-							posl.vector.y = float.Parse(reader.GetAttribute("yl"));	
-							posl.Heading = float.Parse(reader.GetAttribute("headingl"));
+            				posl.vector.x = float.Parse(reader.GetAttribute("xl"), CultureInfo.InvariantCulture);
+							posl.vector.y = float.Parse(reader.GetAttribute("yl"), CultureInfo.InvariantCulture);	
+							posl.Heading = float.Parse(reader.GetAttribute("headingl"), CultureInfo.InvariantCulture);
 							posLoc.spLeft = posl;
 						}
 						
@@ -396,10 +397,10 @@ public class Rotation
               // position without all four makes float.Parse throw.
               if (type.Equals("min_max"))
               {               
-                posLoc.min_x = float.Parse(reader.GetAttribute("min_x"));
-                posLoc.max_x = float.Parse(reader.GetAttribute("max_x"));
-                posLoc.min_y = float.Parse(reader.GetAttribute("min_y"));
-                posLoc.max_y = float.Parse(reader.GetAttribute("max_y"));
+                posLoc.min_x = float.Parse(reader.GetAttribute("min_x"), CultureInfo.InvariantCulture);
+                posLoc.max_x = float.Parse(reader.GetAttribute("max_x"), CultureInfo.InvariantCulture);
+                posLoc.min_y = float.Parse(reader.GetAttribute("min_y"), CultureInfo.InvariantCulture);
+                posLoc.max_y = float.Parse(reader.GetAttribute("max_y"), CultureInfo.InvariantCulture);
               }
             }
 					}

@@ -161,6 +161,52 @@ public class MatchRuleTests
 		}
 	}
 
+	// The rotation files write dotted decimals; a system whose culture writes a decimal comma reads them the same.
+	[Fact]
+	public void RotationsReadTheSameUnderADecimalCommaCulture()
+	{
+		Match match = Play.Start();
+		Team team = match.userTeam;
+		List<Rotation> dotted = Rotation.LoadRotations(team), comma;
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo german = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+		german.NumberFormat.NumberDecimalSeparator = ",";
+		german.NumberFormat.NumberGroupSeparator = ".";
+		System.Globalization.CultureInfo.CurrentCulture = german;
+		try
+		{
+			comma = Rotation.LoadRotations(team);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
+		MovingPattern.PatternType[] patterns = { MovingPattern.PatternType.RECEIVING_SERVE_FROM_RIGHT,
+			MovingPattern.PatternType.ATTACK_FIRST_BALL, MovingPattern.PatternType.ATACK_FROM_ZONE_3_ALMA };
+		for (int i = 0; i < 6; i++)
+		{
+			dotted[i].CheckLibero(team, false);
+			comma[i].CheckLibero(team, false);
+			foreach (MovingPattern.PatternType pattern in patterns)
+			{
+				dotted[i].SetPlayerLocations(pattern);
+				comma[i].SetPlayerLocations(pattern);
+				foreach (int position in dotted[i].currentMovingPattern.playerLocations.Keys)
+				{
+					PlayerLocation expected = dotted[i].currentMovingPattern.playerLocations[position];
+					PlayerLocation actual = comma[i].currentMovingPattern.playerLocations[position];
+					Assert.Equal(expected.sp.vector, actual.sp.vector);
+					Assert.Equal(expected.sp.Heading, actual.sp.Heading);
+					Assert.Equal(expected.spLeft?.vector, actual.spLeft?.vector);
+					Assert.Equal(expected.spLeft?.Heading, actual.spLeft?.Heading);
+				}
+			}
+		}
+		dotted[0].SetPlayerLocations(MovingPattern.PatternType.RECEIVING_SERVE_FROM_RIGHT);
+		Assert.Equal(new Vector3(7.6f, 3.4f, 0f), dotted[0].currentMovingPattern.playerLocations[2].sp.vector);
+		Assert.Equal(3.79f, dotted[0].currentMovingPattern.playerLocations[2].sp.Heading);
+	}
+
 	// A hitter running toward the ball ends at the sideways offset from it, even when it starts nearer the ball
 	// than that offset.
 	[Fact]
