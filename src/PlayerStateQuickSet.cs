@@ -84,7 +84,7 @@ public class PlayerStateQuickSet : FSMPlayerState
 
         finalAlmaLocation = (SidePoint)parameters[Parameter.ParameterType.ALMA_FINAL_LOCATION];
         // With no alma location timeToPerformAlma keeps its last value, but GoesToAlma returns
-        // false then, so it is never read.
+        // false then, so the quick set still starts at its own moment.
         if (finalAlmaLocation != null)
         {
             timeToPerformAlma = 1f;
@@ -104,9 +104,9 @@ public class PlayerStateQuickSet : FSMPlayerState
     {
         if (phase == Phase.GOINT_TO_START_POSITION)
         {
-            // The alma or quick choice is made once, at the earlier quick-set moment, so it is
-            // settled before either timing check can fire.
-            if (!almaDecided && IsTimeForQuickSet())
+            // The alma or quick choice is made once, at the earlier of the alma and quick-set
+            // moments, so it is settled before either timing check can fire.
+            if (!almaDecided && (IsTimeForAlma() || IsTimeForQuickSet()))
             {
                 goesToAlma = GoesToAlma();
                 almaDecided = true;

@@ -222,6 +222,27 @@ public class MatchRuleTests
 		Assert.True((spot.vector - ballSpot.vector).magnitude < 0.7f, spot.vector.ToString());
 	}
 
+	// The quick hitter asked for the alma starts the run when 0.6 s of the ball's flight are left, before the quick
+	// set's 0.53 s.
+	[Fact]
+	public void AlmaRunStartsWhenSixTenthsOfTheFlightAreLeft()
+	{
+		Match match = Play.Start();
+		Team team = match.userTeam;
+		Player hitter = team.currentRotation.GetQuickHitter();
+		SidePoint alma = new SidePoint(hitter.X() + 1.5f, hitter.Y() + 0.5f);
+		team.userSelectedAttack = Attack.GetByType(Attack.AttackType.ZONE3_ALMA);
+		match.ball.remainingTravelingTime = 1.0;
+		hitter.SetDesiredState(Transition.QUICKSET, new Dictionary<Parameter.ParameterType, object> {
+			{ Parameter.ParameterType.QUICK_SET_START_LOCATION, new SidePoint(hitter.X(), hitter.Y()) },
+			{ Parameter.ParameterType.QUICK_SET_FINAL_LOCATION, new SidePoint(hitter.X() + 0.5f, hitter.Y() + 0.5f) },
+			{ Parameter.ParameterType.ALMA_FINAL_LOCATION, alma } });
+		Assert.Equal(PlayerStateID.QUICKSET, hitter.StateID());
+		while (hitter.State().destination != alma && match.ball.remainingTravelingTime > 0)
+			TestHost.More("wait 0.02");
+		Assert.InRange(match.ball.remainingTravelingTime, 0.56, 0.62);
+	}
+
 	[Fact]
 	public void NotificationsAreDispatchedAtOnceInRegistrationOrder()
 	{
