@@ -35,8 +35,8 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
     private float horizontalSpeedOnFirstFloorHit;
  
     // the sprite of the ball
-    private Sprite spriteItalian;
-    private Sprite spriteOfficial;
+    public Sprite spriteItalian;
+    public Sprite spriteOfficial;
     private Animator anim;
     public void Awake()
     {

@@ -190,6 +190,17 @@ public class MatchTests
 		Assert.True(Play.Until(() => match.state == Match.State.USER_TEAM_STARTS_POINT, 6, null));
 	}
 
+	// Job 12 into job 6: the ball type chosen in the Settings shows on the match ball and on the challenge replay's ball.
+	[Fact]
+	public void ChosenBallTypeShowsOnTheChallengeBall()
+	{
+		Shell.Returning("wait 3", "call InitalizeSettings ShowBallTypeList", "call InitalizeSettings setBallType Italian",
+			"call LoadScene StartNewSingleMatch", "wait 1");
+		ChallengeController dialog = GameObject.Find("ChallengeController").GetComponent<ChallengeController>();
+		Assert.Equal("spriteItalian", Play.Match.ball.GetComponent<SpriteRenderer>().sprite?.name);
+		Assert.Equal("spriteItalian", dialog.ballChalenge.GetComponent<SpriteRenderer>().sprite?.name);
+	}
+
 	// The ball's first floor contact, as Ball.FixedUpdate records it: the actual spot, the called spot, the post.
 	static void Land(Ball ball, Vector3 actual, Vector3 called)
 	{
