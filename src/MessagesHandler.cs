@@ -232,8 +232,10 @@ public class MessagesHandler : MonoBehaviour
             if (match.state != Match.State.END_OF_POINT)
             {
                 match.state = Match.State.END_OF_POINT;
-                match.stateDuration = 0;
             }
+            // The point is decided now, so the end-of-point steps (match end, 4 s wait) count
+            // from here.
+            match.stateDuration = 0;
         }
 
         isOppFinishPoen = true;
