@@ -331,9 +331,10 @@ public class WiFiNetwork {
     {
         // Example: id "ab" gives a 4-byte header [2,'a','b',type]; CreateMessage then adds 6 bytes
         // plus content.
-        byte[] header = new byte[userId.Length + 1 + 1]; // idSize + id + msgType
-        header[0] = (byte)userId.Length;
-        Buffer.BlockCopy(Encoding.UTF8.GetBytes(userId), 0, header, 1, userId.Length);
+        byte[] id = Encoding.UTF8.GetBytes(userId);
+        byte[] header = new byte[id.Length + 1 + 1]; // idSize + id + msgType
+        header[0] = (byte)id.Length;
+        Buffer.BlockCopy(id, 0, header, 1, id.Length);
         header[header.Length - 1] = msgType;
         return header;
     }
