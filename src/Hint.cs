@@ -56,8 +56,7 @@ public class Hint : MonoBehaviour
 		gameObject.transform.RotateAround (transform.position, transform.up, 180.0f);
 		if (type == HintType.BALL_DESTINATION) {
 			hintSprite = ballDestinationSpriteMedium;
-		}
-		if (type == HintType.OPPONENT_FIELD) {
+		} else if (type == HintType.OPPONENT_FIELD) {
 			hintSprite = fieldSprite;
 			transform.localScale = new Vector3 (2f, 2f, 1f);
 		} else if (type == HintType.ZONE2_BLOCK ||
