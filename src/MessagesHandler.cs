@@ -758,8 +758,8 @@ public class MessagesHandler : MonoBehaviour
             {
                 if (sentNumber < 3)
                 {
-                    // Serve resends fire every 200 ms, but sentTimestamp is not updated here, so
-                    // after the first 200 ms each following call may resend.
+                    // Serve resends fire every 200 ms; SendServis stamps sentTimestamp on each
+                    // send.
                     if (TimeSpan.FromTicks(currentTimeTicks - WiFiNetwork.sentTimestamp).TotalMilliseconds > 200)
                     {
                         CourtPoint cp = serveCourtPoint.Clone();
