@@ -53,7 +53,8 @@ public class TestVektoraPlayer : MonoBehaviour {
                 //dole
                 sp3 = OffsetCalculator.GetOffsetPoint2(GameObject.Find("BallDestination").transform.position, transform.localRotation.eulerAngles.z, offsetX, offsetY);
                 resultCp = sp3.toCourtPoint(courtSide);
-                
+                Debug.DrawLine(transform.position, resultCp.vector, Color.red, 20);//result
+                Debug.DrawLine(transform.position, bcp.vector, Color.yellow, 20);
                 break;
             case TestType.GET_OFFSET_POINT_UP:
                 //gore
