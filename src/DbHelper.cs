@@ -410,9 +410,10 @@ public class DbHelper : SQLiteOpenHelper{
 			SQLiteDB con = getConnection();
 			
 			try {
-				string sql = "SELECT name FROM sqlite_master WHERE type='table' AND name='stats'";
+				string sql = "SELECT name FROM sqlite_master WHERE type='table' AND name=?";
 			
 				SQLiteQuery db_sql = executeTwoWaySqlCommand(sql, con);
+				db_sql.Bind(tableName);
 				while (db_sql.Step()) {
 					string name = db_sql.GetString ("name");
 					exists = true;

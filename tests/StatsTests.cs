@@ -63,4 +63,14 @@ public class StatsTests
 		Assert.StartsWith("It@ly ", Shell.Texts(output, "Player1/Text")[0]);
 		Assert.Empty(Shell.Texts(output, "Player3/Value"));
 	}
+
+	// The table check (which the upgrade from the old app asks about its stats table) answers for the table named.
+	[Fact]
+	public void TableCheckAnswersForTheNamedTable()
+	{
+		Shell.Returning("wait 3");
+		DbHelper db = DbHelper.getInstance();
+		Assert.True(db.TableExists("matches"));
+		Assert.False(db.TableExists("tournaments"));
+	}
 }

@@ -1,5 +1,6 @@
 // Stands in for the SQLiteKit plugin's SQLiteQuery (one prepared statement, stepped row by row), over Microsoft.Data.Sqlite.
 using System;
+using System.Text;
 using Microsoft.Data.Sqlite;
 using SQLitePCL;
 
@@ -10,6 +11,7 @@ public class SQLiteQuery
 	private SqliteCommand command;
 	private SqliteDataReader reader;
 	private bool done, hasRow;
+	private int bound;
 
 	// Prepares the first statement of sql (the rest is ignored); SQL errors throw here.
 	public SQLiteQuery(SQLiteDB db, string sql)
@@ -24,7 +26,33 @@ public class SQLiteQuery
 			}
 		}
 		command = db.Connection.CreateCommand();
-		command.CommandText = sql.Substring(0, sql.Length - (tail ?? string.Empty).Length);
+		command.CommandText = Numbered(sql.Substring(0, sql.Length - (tail ?? string.Empty).Length));
+	}
+
+	// The plugin binds the "?" placeholders by position; Microsoft.Data.Sqlite binds by name, so each "?" outside a
+	// quoted string becomes "?1", "?2", ... (the same parameter index in SQLite).
+	private static string Numbered(string sql)
+	{
+		StringBuilder text = new StringBuilder();
+		char quote = '\0';
+		int n = 0;
+		foreach (char c in sql) {
+			text.Append(c);
+			if (quote != '\0') {
+				if (c == quote) quote = '\0';
+			} else if (c == '\'' || c == '"') {
+				quote = c;
+			} else if (c == '?') {
+				text.Append(++n);
+			}
+		}
+		return text.ToString();
+	}
+
+	// Binds the next "?" of the statement, before the first step.
+	public void Bind(string value)
+	{
+		command.Parameters.AddWithValue("?" + (++bound), (object)value ?? DBNull.Value);
 	}
 
 	// Steps once: true when a row is available, false when done. A statement without result columns runs fully on
