@@ -99,12 +99,16 @@ public class DbHelper : SQLiteOpenHelper{
 
 	/// <summary>
 	/// Exceptions are logged and swallowed, so callers never learn that a statement failed. During
-	/// an upgrade, the remaining statements still run after one fails.
+	/// an upgrade, the remaining statements still run after one fails. The values are bound to the
+	/// statement's ? placeholders in order.
 	/// </summary>
-	private void executeOneWaySqlCommand(string sql, SQLiteDB con)
+	private void executeOneWaySqlCommand(string sql, SQLiteDB con, params string[] values)
 	{
 		try {
 			SQLiteQuery db_sql = new SQLiteQuery(con, sql);
+			foreach (string value in values) {
+				db_sql.Bind(value);
+			}
 			db_sql.Step(); //Step to end, only for non-selects
 		} catch (Exception e) {
 			Debug.Log(e.Message);
@@ -329,17 +333,17 @@ public class DbHelper : SQLiteOpenHelper{
 		long rows_affected = 0;
 		try {
 			// positionId is 1-based, and the position name fills both the position and long_name
-			// columns.
+			// columns. serve_position and laterality are bound last.
 			string sql = "insert into players values('" + team.id.ToString() + "','" + 
 				Team.getPlayersPositionNames()[p.positionId - 1] + "','" + EscapeSql(p.short_name) +
 				"','" + Team.getPlayersPositionNames()[p.positionId - 1] + "','" + 
-						EscapeSql(p.real_name) + "', " + p.agility + ", " + p.height + ", " + p.spikeHeight + 
+						EscapeSql(p.real_name) + "', " + (p.positionId == 7 ? p.agility - 5 : p.agility) + ", " + p.height + ", " + p.spikeHeight + 
 						", " + p.blockHeight + ", " + p.precision + ", '" + p.serveType + "', " +
-						p.ballDistributionPercent + ", " + p.skin_color + ", " + p.hair_color + ")";
+						p.ballDistributionPercent + ", " + p.skin_color + ", " + p.hair_color + ", ?, ?)";
 			
 			SQLiteDB con = getConnection();
 
-				executeOneWaySqlCommand(sql, con);
+				executeOneWaySqlCommand(sql, con, p.servePosition, p.lefty ? "left" : "right");
 			
 			
 		} catch (UnityException e) {

@@ -64,4 +64,19 @@ public class TeamsTests
 		Assert.Contains("Player1/Labels/Height: 2.05", output);
 		Assert.Contains("abc", Shell.Texts(output, "Player1/name"));
 	}
+
+	// A team read from the database and saved as a new one with its players gets its seven player rows on the
+	// current schema: the same serve positions, laterality and agility (the libero's without the +5 of the load).
+	[Fact]
+	public void TeamSavedAsNewKeepsItsPlayers()
+	{
+		Shell.Returning("wait 3");
+		DbHelper db = DbHelper.getInstance();
+		Team team = db.GetTeamsFromDB().First(t => t.id == 1);
+		team.id = System.Convert.ToInt32(Shell.Sql("select max(id) + 1 from teams"));
+		db.SaveTeam(team, true);
+		string players = "select group_concat(position || ' ' || agility || ' ' || serve_position || ' ' || laterality, ',') from " +
+			"(select * from players where team_id = {0} order by position)";
+		Assert.Equal(Shell.Sql(string.Format(players, 1)), Shell.Sql(string.Format(players, team.id)));
+	}
 }
