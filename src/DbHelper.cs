@@ -98,11 +98,11 @@ public class DbHelper : SQLiteOpenHelper{
 	}
 
 	/// <summary>
-	/// Exceptions are logged and swallowed, so callers never learn that a statement failed. During
-	/// an upgrade, the remaining statements still run after one fails. The values are bound to the
-	/// statement's ? placeholders in order.
+	/// Exceptions are logged and swallowed; the result tells callers whether the statement ran.
+	/// During an upgrade, the remaining statements still run after one fails. The values are
+	/// bound to the statement's ? placeholders in order.
 	/// </summary>
-	private void executeOneWaySqlCommand(string sql, SQLiteDB con, params string[] values)
+	private bool executeOneWaySqlCommand(string sql, SQLiteDB con, params string[] values)
 	{
 		try {
 			SQLiteQuery db_sql = new SQLiteQuery(con, sql);
@@ -110,8 +110,10 @@ public class DbHelper : SQLiteOpenHelper{
 				db_sql.Bind(value);
 			}
 			db_sql.Step(); //Step to end, only for non-selects
+			return true;
 		} catch (Exception e) {
 			Debug.Log(e.Message);
+			return false;
 		}
 	}
 
@@ -267,8 +269,8 @@ public class DbHelper : SQLiteOpenHelper{
 	}
 
 	/// <summary>
-	/// The return value is 10 for the team insert plus one for each player whose save did not
-	/// return -1. It is 0 only if building the SQL throws.
+	/// The return value is 10 if the team insert ran, plus one for each player whose save did not
+	/// return -1.
 	/// </summary>
 	public long SaveTeam(Team t, bool savePlayers)
 	{
@@ -281,9 +283,9 @@ public class DbHelper : SQLiteOpenHelper{
 						"','" + this.GetStringFromColor(t.libero_color) + "'," + t.strength_type + ");";
 
 				SQLiteDB con = getConnection();
-				executeOneWaySqlCommand(sql, con);
+				bool ran = executeOneWaySqlCommand(sql, con);
 				// The value is fixed because executeOneWaySqlCommand reports no row count.
-				rows_affected = 10;
+				rows_affected = ran ? 10 : 0;
 				if (savePlayers) { 
 					// go thru player, update them too
 					foreach (Player p in t.players) {
@@ -311,8 +313,8 @@ public class DbHelper : SQLiteOpenHelper{
 						"',strength_type=" + t.strength_type + " where id=" + t.id + ";";
 
 				SQLiteDB con = getConnection();
-				executeOneWaySqlCommand(sql, con);
-				rows_affected = 10;
+				bool ran = executeOneWaySqlCommand(sql, con);
+				rows_affected = ran ? 10 : 0;
 				if (updatePlayers) {
 					// go thru player, update them too
 					foreach (Player p in t.players) {
@@ -343,7 +345,9 @@ public class DbHelper : SQLiteOpenHelper{
 			
 			SQLiteDB con = getConnection();
 
-				executeOneWaySqlCommand(sql, con, p.servePosition, p.lefty ? "left" : "right");
+				if (!executeOneWaySqlCommand(sql, con, p.servePosition, p.lefty ? "left" : "right")) {
+					rows_affected = -1;
+				}
 			
 			
 		} catch (UnityException e) {
@@ -376,7 +380,9 @@ public class DbHelper : SQLiteOpenHelper{
 			
 			SQLiteDB con = getConnection();
 
-			executeOneWaySqlCommand(sql, con);
+			if (!executeOneWaySqlCommand(sql, con)) {
+				rows_affected = -1;
+			}
 		} catch (UnityException e) {
 			Debug.Log(e);
 		}
