@@ -113,6 +113,7 @@ public abstract class SQLiteOpenHelper
                 version = qry.GetInteger("user_version");
                 break;
             }
+            qry.Release();
 
             // user_version 0 means a new file, so onCreate runs. The new version is written only
             // after the callback returns without throwing.
@@ -164,14 +165,17 @@ public abstract class SQLiteOpenHelper
     /// </summary>
     public void close()
     {
-        if (this.mIsInitializing)
+        lock (this)
         {
-            throw new UnityEngine.UnityException("Closed during initialization");
-        }
-        if (this.mDatabase != null)
-        {
-            this.mDatabase.Close();
-            this.mDatabase = null;
+            if (this.mIsInitializing)
+            {
+                throw new UnityEngine.UnityException("Closed during initialization");
+            }
+            if (this.mDatabase != null)
+            {
+                this.mDatabase.Close();
+                this.mDatabase = null;
+            }
         }
     }
 
@@ -195,6 +199,7 @@ public abstract class SQLiteOpenHelper
     {
         SQLiteQuery qry = new SQLiteQuery(con, sql);
         qry.Step();
+        qry.Release();
     }
 
     private SQLiteQuery executeTwoWaySqlCommand(string sql, SQLiteDB con)

@@ -55,6 +55,13 @@ public class SQLiteQuery
 		command.Parameters.AddWithValue("?" + (++bound), (object)value ?? DBNull.Value);
 	}
 
+	// Finalizes the statement; the query is not used after it.
+	public void Release()
+	{
+		reader?.Dispose();
+		command.Dispose();
+	}
+
 	// Steps once: true when a row is available, false when done. A statement without result columns runs fully on
 	// its first step. A finished reader is disposed, so it holds nothing on the connection.
 	public bool Step()
