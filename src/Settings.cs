@@ -253,8 +253,10 @@ public class Settings {
     /// registered.
     /// </summary>
     public static bool register_device_for_push_notification() {
-        // Skips the request entirely when the last connectivity check did not succeed.
+        // Skips the request entirely when the last connectivity check did not succeed, and starts
+        // a new check for the next call.
         if (!isNetworkAvailable) {
+            GameControl.control.StartCoroutine(new Settings().CheckConnectionToMasterServer());
             return false;
         }
         List < KeyValuePair < String, String >> param 
@@ -288,8 +290,8 @@ public class Settings {
     }
 
     /// <summary>
-    /// Builds a form from the pairs in list order. Exceptions are swallowed, so the caller sees
-    /// only the returned string.
+    /// Builds a form from the pairs in list order, waits for the reply and returns its text.
+    /// Exceptions are swallowed, so the caller sees only the returned string.
     /// </summary>
     private static String postRequest(string URL, List < KeyValuePair < String, String >> 
     nameValuePairList) {
@@ -301,7 +303,10 @@ public class Settings {
                 form.AddField(nameValuePair.Key, nameValuePair.Value);
             }
 
-            WWW www = new WWW(URL, form);
+            using (WWW www = new WWW(URL, form)) {
+                while (!www.isDone) { }
+                response = www.text;
+            }
         } catch (Exception e) {  }
         return response;
     }

@@ -1,12 +1,14 @@
 // Stand-in for the Unity engine: WWW, WWWForm and Ping. Nothing is contacted: WWW fails at once, Ping never ends.
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction
+	public class WWW : CustomYieldInstruction, System.IDisposable
 	{
 		public WWW(string url) { }
 		public WWW(string url, WWWForm form) { }
 		public string error { get { return "Cannot connect to destination host"; } }
 		public string text { get { return ""; } }
+		public bool isDone { get { return true; } }
+		public void Dispose() { }
 		public override bool keepWaiting { get { return false; } }
 	}
 
