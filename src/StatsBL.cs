@@ -90,7 +90,7 @@ public class StatsBL {
         foreach (PlayerReceptionPercent entry in playerReceptionList) {
             percentStatList.Add(new StatValue(
             entry.playerId,
-                StatEvent.ATTACK_PERCENT.Id,
+                StatEvent.RECEPTION_PERCENT.Id,
                 entry.ReceptionPercent()));
             // Same cutoff: at most 21 entries when matchId is 0 or less.
             if (matchId <= 0 && ++counter > 20) {

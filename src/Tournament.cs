@@ -472,6 +472,7 @@ public class Tournament
         foreach (TournamentGroup g in rounds[index].groups)
         {
             rounds[index].currentGroup = gr;
+            mat = 0;
             foreach (TournamentMatch m in g.matches)
             {
                 g.currentMatch = mat;

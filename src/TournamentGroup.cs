@@ -28,7 +28,7 @@ public class TournamentGroup
         int i = 1;
         foreach (TournamentMatch m in matches)
         {
-            tournamentGroupPrint += string.Format("match " + i + ": " + m.toString()) + "|";
+            tournamentGroupPrint += string.Format("match {0}: {1}", i, m.toString()) + "|";
             i++;
         }
     }
