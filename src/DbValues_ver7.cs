@@ -380,7 +380,7 @@ public class DbValues_ver7
 
 		"INSERT INTO players VALUES ('58', 'left_hitter_1', 'lh1', 'Left Hitter 1', '', '4.0', '1.94', '3.3', '3.15', '2.5', 'ground', '0.15', '2', '2', '1.5;-3.00', 'right');",
 		"INSERT INTO players VALUES ('58', 'left_hitter_2', 'lh2', 'Left Hitter 2', '', '3.5', '1.9', '3.3', '3.1', '3.0', 'spike', '0.25', '2', '3', '6;-3.00', 'right');",
-		"INSERT INTO players VALUES ('58', 'libero', 'lb', 'Libero', 'P', '5.0', '1.71', '3.0', '2.9', '1.0', 'spike', '0.0', '2', '5', '8;-3.00', 'right');",
+		"INSERT INTO players VALUES ('58', 'libero', 'lb', 'Libero', '', '5.0', '1.71', '3.0', '2.9', '1.0', 'spike', '0.0', '2', '5', '8;-3.00', 'right');",
 		"INSERT INTO players VALUES ('58', 'middle_blocker_1', 'mb1', 'Middle Blocker 1', '', '4.5', '2.01', '3.55', '3.45', '2.0', 'ground', '0.4', '1', '5', '1.60;-1.00', 'left');",
 		"INSERT INTO players VALUES ('58', 'middle_blocker_2', 'mb2', 'Middle Blocker 2', '', '1.5', '1.95', '3.45', '3.09', '1.5', 'ground', '0.2', '2', '5', '1.60;-1.00', 'right');",
 		"INSERT INTO players VALUES ('58', 'right_hitter', 'rh', 'Right Hitter', '', '2.5', '1.94', '3.5', '3.4', '4.5', 'spike', '0.35', '1', '4', '6;-3.00', 'right');",
@@ -456,7 +456,7 @@ public class DbValues_ver7
 		"INSERT INTO players VALUES ('67', 'middle_blocker_1', 'mb1', 'Middle Blocker 1', '', '3.0', '2.02', '3.68', '3.36', '5.0', 'spike', '0.4', '4', '1', '1.60;-3.00', 'right');",
 		"INSERT INTO players VALUES ('67', 'middle_blocker_2', 'mb2', 'Middle Blocker 2', '', '3.0', '2.01', '3.45', '3.16', '3.5', 'ground', '0.3', '2', '5', '1.60;-1.00', 'right');",
 		"INSERT INTO players VALUES ('67', 'right_hitter', 'rh', 'Right Hitter', '', '3.0', '2.02', '3.48', '3.37', '3.0', 'spike', '0.1', '4', '4', '4.5;-3.00', 'right');",
-		"INSERT INTO players VALUES ('67', 'setter', 's', 'Setter', 'D', '4.0', '2.0', '3.35', '3.2', '2.0', 'ground', '0.15', '2', '2', '8.2;-0.50', 'right');",
+		"INSERT INTO players VALUES ('67', 'setter', 's', 'Setter', '', '4.0', '2.0', '3.35', '3.2', '2.0', 'ground', '0.15', '2', '2', '8.2;-0.50', 'right');",
 
 		"INSERT INTO players VALUES ('68', 'left_hitter_1', 'lh1', 'Left Hitter 1', '', '4.0', '1.94', '3.3', '3.15', '2.5', 'ground', '0.15', '5', '1', '1.60;-1.00', 'left');",
 		"INSERT INTO players VALUES ('68', 'left_hitter_2', 'lh2', 'Left Hitter 2', '', '3.5', '1.9', '3.3', '3.1', '3.0', 'spike', '0.25', '4', '3', '4.5;-3.00', 'right');",
