@@ -10,8 +10,8 @@ public class GoogleVideoAds : MonoBehaviour, IAdMobCaller
 
 	private AdMobControl admobControl;
 	/// <summary>
-	/// Frame counter for retries: readiness is checked when i is 0 or a multiple of 5, and i only
-	/// goes up when the ad is not ready.
+	/// Frame counter for retries: it goes up every frame while no ad is shown, and readiness is
+	/// checked when i is 0 or a multiple of 5.
 	/// </summary>
 	private int i;
 	public int rewardQty = 1;
@@ -66,9 +66,7 @@ public class GoogleVideoAds : MonoBehaviour, IAdMobCaller
 				} 
 				else 
 				{
-					i++;
-					// With i going up by one per failed check, giving up takes 101 failed checks
-					// in all.
+					// With a check every fifth frame, giving up takes the failed check at i 105.
 					if (i > 100) 
 					{
 						adShown = true;
@@ -77,6 +75,7 @@ public class GoogleVideoAds : MonoBehaviour, IAdMobCaller
 			
 				}
 			}
+			i++;
 		}
 	}
 
