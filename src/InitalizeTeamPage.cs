@@ -86,7 +86,7 @@ public class InitalizeTeamPage : MonoBehaviour {
 			i++;
 			teamlist.Add(teamPanel);
 			// Only the first five panels stay visible.
-			if (i > 4){
+			if (i > 5){
 				teamPanel.SetActive(false);
 			}
 		}
