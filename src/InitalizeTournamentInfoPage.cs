@@ -241,9 +241,8 @@ public class InitalizeTournamentInfoPage : MonoBehaviour
 				foreach (TournamentMatch match in group.matches)
 				{
 					ind++;
-					// Only the value for the last match of the round is kept, so the extra 8 units
-					// are added only when the last match row has a button.
-					someButtonAdded = CreateMatchLabel(roundPanelInstance, round, match, userTeamName, indexY);
+					// Any match row of the round with a button adds the extra 8 units.
+					someButtonAdded |= CreateMatchLabel(roundPanelInstance, round, match, userTeamName, indexY);
 					indexY++;
 				}
 			}
