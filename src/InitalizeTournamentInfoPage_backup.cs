@@ -85,6 +85,8 @@ public class InitalizeTournamentInfoPage_backup : MonoBehaviour
 	  float lastoffset = 0;
 	  foreach(string line in GameControl.control.tournament.roundsPrint.Split('|'))
 	  {
+		  if(line.Equals(string.Empty))
+		    break;
 	      count++;
 		  GameObject instance = Instantiate(standingPanel);
 		  instance.transform.parent = panel.transform;
@@ -101,8 +103,6 @@ public class InitalizeTournamentInfoPage_backup : MonoBehaviour
 		      instance.transform.Find("TeamName").GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
 		      instance.transform.Find("TeamName").GetComponent<Text>().color = Color.white;
 		  }
-		  if(line.Equals(string.Empty))
-		    break;
 		  instanceTransform.offsetMin = new Vector2(originalTransform.offsetMin.x, originalTransform.offsetMin.y - 30 * count);
 		  instanceTransform.offsetMax = new Vector2(originalTransform.offsetMax.x, originalTransform.offsetMax.y - 30 * count);
 		  lastoffset = instanceTransform.offsetMin.y;
