@@ -175,11 +175,10 @@ public class StatsPage : MonoBehaviour {
 		RectTransform containerRect = matchContainerPanel.transform.GetComponent<RectTransform> ();
 		float originalContainerHeight = containerRect.rect.height;
 		float minAbsolutePositon = System.Math.Abs (minYPosition);
-		// The container grows by the gap between the last row's depth and its current height, plus
-		// 12 units of padding. Calling this again extends it further, because offsetMin is
-		// decreased relative to its current value.
-		float containerHeightIncrement = System.Math.Abs (minAbsolutePositon - originalContainerHeight);
-		containerRect.offsetMin = new Vector2(containerRect.offsetMin.x, containerRect.offsetMin.y - containerHeightIncrement - 12f);
+		// The container grows by the gap between the last row's depth, plus 12 units of padding,
+		// and its current height; when the rows already fit, it stays as it is.
+		float containerHeightIncrement = System.Math.Max (0f, minAbsolutePositon + 12f - originalContainerHeight);
+		containerRect.offsetMin = new Vector2(containerRect.offsetMin.x, containerRect.offsetMin.y - containerHeightIncrement);
 	}
 
 	/// <summary>
