@@ -646,13 +646,15 @@ public class InitalizeSettings : MonoBehaviour
 	/// Builds one button per team under the scroll view's "Panel" by cloning its "TeamButton"
 	/// template. The panel's bottom edge is moved so its height becomes 70 + 45 × team count; for
 	/// example, 20 teams gives 970. If the panel is already taller, the difference is negative and
-	/// the panel shrinks.
+	/// the panel shrinks. Once the template is hidden the list is built, and a later call keeps it.
 	/// </summary>
 	public void InitalizaScrollViewTeams(GameObject strollView)
 	{
 		int marginBetweenButtons = 45;
 		GameObject panel = strollView.transform.Find("Panel").gameObject;
 		GameObject prefabButton = panel.transform.Find("TeamButton").gameObject;
+		if (!prefabButton.activeSelf)
+			return;
 		RectTransform prefabRectTransform = prefabButton.GetComponent<RectTransform>();
 		float prefabMinX = prefabRectTransform.offsetMin.x;
 		float prefabMinY = prefabRectTransform.offsetMin.y;
@@ -1174,7 +1176,7 @@ public class InitalizeSettings : MonoBehaviour
 
 	/// <summary>
 	/// The language is changed before Start re-runs, so Start's lookups and labels use the new
-	/// language. Start also rebuilds the team lists on each call.
+	/// language. The team lists built by the first run stay as they are.
 	/// </summary>
 	public void setLanguageSettingsPopup(string language)
 	{
