@@ -12,7 +12,10 @@ public class SetLanguageFirstTime : MonoBehaviour {
 		{
             InitalizeSettings.setLanguage(language);
        }
-       catch{}
+       catch (System.Exception e)
+       {
+            Debug.LogException(e);
+       }
        
        if(Settings.getAppStartFirstTime() == 1)
        {
