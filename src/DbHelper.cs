@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -227,9 +228,9 @@ public class DbHelper : SQLiteOpenHelper{
 	/// gives r=0.25, g=0.50, b=0.80 and alpha 1.
 	/// </summary>
 	private Color GetColorFromString(string s) {
-		float r = float.Parse("0." + s.Substring(0, 2));
-		float g = float.Parse("0." + s.Substring(2, 2));
-		float b = float.Parse("0." + s.Substring(4, 2));
+		float r = float.Parse("0." + s.Substring(0, 2), CultureInfo.InvariantCulture);
+		float g = float.Parse("0." + s.Substring(2, 2), CultureInfo.InvariantCulture);
+		float b = float.Parse("0." + s.Substring(4, 2), CultureInfo.InvariantCulture);
 
 		return new Color (r, g, b, 1);
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class Player : RandomGenUser
@@ -99,13 +100,13 @@ public class Player : RandomGenUser
 	}
 
 	/// <summary>
-	/// servePosition is "left;back", written with two decimals by the setters below. It must
-	/// contain a ';', and float.Parse uses the current culture.
+	/// servePosition is "left;back", written with two dotted decimals by the setters below. It
+	/// must contain a ';'.
 	/// </summary>
 	public float getServePositionLeft()
 	{
 		string first = servePosition.Split (';')[0];
-		return float.Parse (first);
+		return float.Parse (first, CultureInfo.InvariantCulture);
 	}
 
 	public string getServePositionLeftString() {
@@ -115,7 +116,7 @@ public class Player : RandomGenUser
 	public float getServePositionBack()
 	{
 		string second = servePosition.Split (';')[1];
-		return float.Parse (second);
+		return float.Parse (second, CultureInfo.InvariantCulture);
 		
 	}
 
@@ -126,7 +127,7 @@ public class Player : RandomGenUser
 
 	public void SetServePositionLeft(float position)
 	{
-		string first = position.ToString ("0.00");
+		string first = position.ToString ("0.00", CultureInfo.InvariantCulture);
 		string second = getServePositionBackString ();
 		servePosition = first + ";" + second;
 	}
@@ -134,7 +135,7 @@ public class Player : RandomGenUser
 	public void SetServePositionBack(float position)
 	{
 		string first = getServePositionLeftString ();
-		string second = position.ToString ("0.00");
+		string second = position.ToString ("0.00", CultureInfo.InvariantCulture);
 		servePosition = first + ";" + second;
 	}
 

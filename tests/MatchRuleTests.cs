@@ -161,12 +161,16 @@ public class MatchRuleTests
 		}
 	}
 
-	// The rotation files write dotted decimals; a system whose culture writes a decimal comma reads them the same.
+	// The rotation files, the players' serve positions and the jersey colours hold dotted decimals; a system whose
+	// culture writes a decimal comma reads them the same.
 	[Fact]
-	public void RotationsReadTheSameUnderADecimalCommaCulture()
+	public void DottedDecimalsReadTheSameUnderADecimalCommaCulture()
 	{
 		Match match = Play.Start();
 		Team team = match.userTeam;
+		Player server = team.currentRotation.GetServer();
+		float serveLeft = server.getServePositionLeft(), serveBack = server.getServePositionBack();
+		Color jersey = DbHelper.getInstance().GetTeamsFromDB().First(t => t.id == team.id).jersey_color;
 		List<Rotation> dotted = Rotation.LoadRotations(team), comma;
 		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
 		System.Globalization.CultureInfo german = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
@@ -176,6 +180,9 @@ public class MatchRuleTests
 		try
 		{
 			comma = Rotation.LoadRotations(team);
+			Assert.Equal(serveLeft, server.getServePositionLeft());
+			Assert.Equal(serveBack, server.getServePositionBack());
+			Assert.Equal(jersey, DbHelper.getInstance().GetTeamsFromDB().First(t => t.id == team.id).jersey_color);
 		}
 		finally
 		{
