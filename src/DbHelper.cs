@@ -192,9 +192,9 @@ public class DbHelper : SQLiteOpenHelper{
 					p.long_name = db_sql.GetString ("long_name");
 					p.real_name = db_sql.GetString ("real_name");
 					p.agility = (float) db_sql.GetDouble ("agility");
-					// setter agility + 5
-					if (p.positionId == 7) { 
-						p.agility += 5;
+					// libero agility + 5
+					if (p.positionId == Team.POSITION_ID_LIBERO) { 
+						p.agility += Player.LIBERO_AGILITY_INCREMENT;
 					}
 					p.height = (float)db_sql.GetDouble ("height");
 					p.spikeHeight = (float)db_sql.GetDouble ("spike");
@@ -340,7 +340,7 @@ public class DbHelper : SQLiteOpenHelper{
 			string sql = "insert into players values('" + team.id.ToString() + "','" + 
 				Team.getPlayersPositionNames()[p.positionId - 1] + "','" + EscapeSql(p.short_name) +
 				"','" + Team.getPlayersPositionNames()[p.positionId - 1] + "','" + 
-						EscapeSql(p.real_name) + "', " + (p.positionId == 7 ? p.agility - 5 : p.agility) + ", " + p.height + ", " + p.spikeHeight + 
+						EscapeSql(p.real_name) + "', " + (p.positionId == Team.POSITION_ID_LIBERO ? p.agility - Player.LIBERO_AGILITY_INCREMENT : p.agility) + ", " + p.height + ", " + p.spikeHeight + 
 						", " + p.blockHeight + ", " + p.precision + ", '" + p.serveType + "', " +
 						p.ballDistributionPercent + ", " + p.skin_color + ", " + p.hair_color + ", ?, ?)";
 			
@@ -371,7 +371,7 @@ public class DbHelper : SQLiteOpenHelper{
 			// per position as far as this update is concerned.
 			string sql = "update players set short_name='" + EscapeSql(p.short_name) + "',long_name='" + 
 				Team.getPlayersPositionNames()[p.positionId - 1] + "',real_name='" + EscapeSql(p.real_name) + 
-				"',agility=" + (p.positionId == 7 ? p.agility - 5 : p.agility) + ",height=" + p.height + 
+				"',agility=" + (p.positionId == Team.POSITION_ID_LIBERO ? p.agility - Player.LIBERO_AGILITY_INCREMENT : p.agility) + ",height=" + p.height + 
 			             ",spike=" + p.spikeHeight + ",block=" + p.blockHeight + ",precision=" + p.precision + 
 			             ",serve_type='" + serve_type + "',serve_position='" + EscapeSql(p.servePosition) + 
 				"', laterality='" + laterality + "',ball_distribution_percent=" +
