@@ -202,7 +202,7 @@ public class DbHelper : SQLiteOpenHelper{
 					p.precision = (float)db_sql.GetDouble ("precision");
 					// Any serve_type other than "ground" (in any case) is read as a jump serve.
 					// updatePlayer writes "spike" for jump.
-					p.serveType = (db_sql.GetString("serve_type").ToLower() == "ground") ? Player.ServeType.GROUND : 
+					p.serveType = (db_sql.GetString("serve_type").ToLower() == Player.GROUND_SERVE_LABEL) ? Player.ServeType.GROUND : 
 					Player.ServeType.JUMP;
 					p.servePosition = db_sql.GetString("serve_position");
 					string laterality = db_sql.GetString("laterality");
@@ -361,9 +361,9 @@ public class DbHelper : SQLiteOpenHelper{
 	{
 		long rows_affected = 0;
 		try {
-			string serve_type = "ground";
+			string serve_type = Player.GROUND_SERVE_LABEL;
 			if (p.serveType == Player.ServeType.JUMP)
-				serve_type = "spike";
+				serve_type = Player.SPIKE_SERVE_LABEL;
 
 			string laterality = p.lefty ? "left" : "right";
 
