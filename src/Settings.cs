@@ -237,9 +237,8 @@ public class Settings {
     public static string getLanguageType() {
         Debug.Log("Zovem get language type: " + PlayerPrefs.GetString(
         LANGUAGE_TYPE, "en-US"));
-        string teamName = PlayerPrefs.GetString(LANGUAGE_TYPE,
+        return PlayerPrefs.GetString(LANGUAGE_TYPE,
         "en-US");
-        return teamName;
     }
 
     public static int getAppStartFirstTime() {
