@@ -123,8 +123,7 @@ public class DbHelper : SQLiteOpenHelper{
 	/// </summary>
 	private SQLiteQuery executeTwoWaySqlCommand(string sql, SQLiteDB con)
 	{		
-		SQLiteQuery db_sql = new SQLiteQuery(con, sql);
-		return db_sql;		
+		return new SQLiteQuery(con, sql);		
 	}
 
 	public List<Team> GetTeamsFromDB()
@@ -259,9 +258,7 @@ public class DbHelper : SQLiteOpenHelper{
 		if (gs.Length == 3)
 			gs = gs + "0";
 		// Characters 2 and 3 skip the leading "0.", keeping two digits per channel.
-		string result = ras.Substring (2, 2) + gs.Substring (2, 2) + bs.Substring (2, 2);
-
-		return result;
+		return ras.Substring (2, 2) + gs.Substring (2, 2) + bs.Substring (2, 2);
 	}
 	
 	public string GetStringFromColor(Color c)

@@ -204,8 +204,7 @@ public abstract class SQLiteOpenHelper
 
     private SQLiteQuery executeTwoWaySqlCommand(string sql, SQLiteDB con)
     {
-        SQLiteQuery qry = new SQLiteQuery(con, sql);
-        return qry;
+        return new SQLiteQuery(con, sql);
     }
 
     public SQLiteDB getConnection()
