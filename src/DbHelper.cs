@@ -727,8 +727,8 @@ public class DbHelper : SQLiteOpenHelper{
 		return list;
 	}
 
-	private static DateTime FromMS(long microSec) {
-		long timestampInSec = microSec / 1000;
+	private static DateTime FromMS(long milliSec) {
+		long timestampInSec = milliSec / 1000;
 		DateTime timestamp = new DateTime(1970, 1, 1);
 		TimeSpan ts = TimeSpan.FromMilliseconds(timestampInSec);
 		return timestamp.Add(ts);
