@@ -399,9 +399,7 @@ public class Tournament
             rounds[rounds.Length - 3] = new TournamentRound();
             TournamentRound r3 = rounds[rounds.Length - 3];
             r3.number = rounds.Length - 2;
-            // Matches ROUND_TYPE_SEMIFINAL, ROUND_TYPE_THIRD_PLACE and ROUND_TYPE_FINAL in
-            // TournamentRound.
-            r3.type = 1;
+            r3.type = TournamentRound.ROUND_TYPE_SEMIFINAL;
             r3.groups = new TournamentGroup[1];
             r3.groups[0] = new TournamentGroup();
             r3.groups[0].matches = new TournamentMatch[2];
@@ -428,7 +426,7 @@ public class Tournament
             rounds[rounds.Length - 2] = new TournamentRound();
             TournamentRound r2 = rounds[rounds.Length - 2];
             r2.number = rounds.Length - 1;
-            r2.type = 2;
+            r2.type = TournamentRound.ROUND_TYPE_THIRD_PLACE;
             r2.groups = new TournamentGroup[1];
             r2.groups[0] = new TournamentGroup();
             r2.groups[0].matches = new TournamentMatch[1];
@@ -439,7 +437,7 @@ public class Tournament
             rounds[rounds.Length - 1] = new TournamentRound();
             TournamentRound r1 = rounds[rounds.Length - 1];
             r1.number = rounds.Length;
-            r1.type = 3;
+            r1.type = TournamentRound.ROUND_TYPE_FINAL;
             r1.groups = new TournamentGroup[1];
             r1.groups[0] = new TournamentGroup();
             r1.groups[0].matches = new TournamentMatch[1];
