@@ -397,53 +397,53 @@ public class Tournament
         if (semifinals)
         {
             rounds[rounds.Length - 3] = new TournamentRound();
-            TournamentRound r3 = rounds[rounds.Length - 3];
-            r3.number = rounds.Length - 2;
-            r3.type = TournamentRound.ROUND_TYPE_SEMIFINAL;
-            r3.groups = new TournamentGroup[1];
-            r3.groups[0] = new TournamentGroup();
-            r3.groups[0].matches = new TournamentMatch[2];
-            r3.groups[0].matches[0] = new TournamentMatch();
-            r3.groups[0].matches[1] = new TournamentMatch();
+            TournamentRound semifinalRound = rounds[rounds.Length - 3];
+            semifinalRound.number = rounds.Length - 2;
+            semifinalRound.type = TournamentRound.ROUND_TYPE_SEMIFINAL;
+            semifinalRound.groups = new TournamentGroup[1];
+            semifinalRound.groups[0] = new TournamentGroup();
+            semifinalRound.groups[0].matches = new TournamentMatch[2];
+            semifinalRound.groups[0].matches[0] = new TournamentMatch();
+            semifinalRound.groups[0].matches[1] = new TournamentMatch();
             if (type == TYPE_PLAYOFFS_DOUBLE_LEG_TWO_GROUPS || type == TYPE_PLAYOFFS_SINGLE_LEG_TWO_GROUPS)
             {
-                r3.groups[0].matches[0].team1 = TournamentTeam.A1; 
-                r3.groups[0].matches[0].team2 = TournamentTeam.B2;
-                r3.groups[0].matches[1].team1 = TournamentTeam.B1;
-                r3.groups[0].matches[1].team2 = TournamentTeam.A2;
+                semifinalRound.groups[0].matches[0].team1 = TournamentTeam.A1; 
+                semifinalRound.groups[0].matches[0].team2 = TournamentTeam.B2;
+                semifinalRound.groups[0].matches[1].team1 = TournamentTeam.B1;
+                semifinalRound.groups[0].matches[1].team2 = TournamentTeam.A2;
             }
             if (type == Tournament.TYPE_PLAYOFFS_DOUBLE_LEG_SINGLE_GROUP
                 || type == Tournament.TYPE_PLAYOFFS_SINGLE_LEG_SINGLE_GROUP)
             {
-                r3.groups[0].matches[0].team1 = TournamentTeam.A1;
-                r3.groups[0].matches[0].team2 = TournamentTeam.A4;
-                r3.groups[0].matches[1].team1 = TournamentTeam.A2;
-                r3.groups[0].matches[1].team2 = TournamentTeam.A3;
+                semifinalRound.groups[0].matches[0].team1 = TournamentTeam.A1;
+                semifinalRound.groups[0].matches[0].team2 = TournamentTeam.A4;
+                semifinalRound.groups[0].matches[1].team1 = TournamentTeam.A2;
+                semifinalRound.groups[0].matches[1].team2 = TournamentTeam.A3;
             }
 
 
 
             rounds[rounds.Length - 2] = new TournamentRound();
-            TournamentRound r2 = rounds[rounds.Length - 2];
-            r2.number = rounds.Length - 1;
-            r2.type = TournamentRound.ROUND_TYPE_THIRD_PLACE;
-            r2.groups = new TournamentGroup[1];
-            r2.groups[0] = new TournamentGroup();
-            r2.groups[0].matches = new TournamentMatch[1];
-            r2.groups[0].matches[0] = new TournamentMatch();
-            r2.groups[0].matches[0].team1 = TournamentTeam.SF1L;
-            r2.groups[0].matches[0].team2 = TournamentTeam.SF2L;
+            TournamentRound thirdPlaceRound = rounds[rounds.Length - 2];
+            thirdPlaceRound.number = rounds.Length - 1;
+            thirdPlaceRound.type = TournamentRound.ROUND_TYPE_THIRD_PLACE;
+            thirdPlaceRound.groups = new TournamentGroup[1];
+            thirdPlaceRound.groups[0] = new TournamentGroup();
+            thirdPlaceRound.groups[0].matches = new TournamentMatch[1];
+            thirdPlaceRound.groups[0].matches[0] = new TournamentMatch();
+            thirdPlaceRound.groups[0].matches[0].team1 = TournamentTeam.SF1L;
+            thirdPlaceRound.groups[0].matches[0].team2 = TournamentTeam.SF2L;
 
             rounds[rounds.Length - 1] = new TournamentRound();
-            TournamentRound r1 = rounds[rounds.Length - 1];
-            r1.number = rounds.Length;
-            r1.type = TournamentRound.ROUND_TYPE_FINAL;
-            r1.groups = new TournamentGroup[1];
-            r1.groups[0] = new TournamentGroup();
-            r1.groups[0].matches = new TournamentMatch[1];
-            r1.groups[0].matches[0] = new TournamentMatch();
-            r1.groups[0].matches[0].team1 = TournamentTeam.SF1W;
-            r1.groups[0].matches[0].team2 = TournamentTeam.SF2W;
+            TournamentRound finalRound = rounds[rounds.Length - 1];
+            finalRound.number = rounds.Length;
+            finalRound.type = TournamentRound.ROUND_TYPE_FINAL;
+            finalRound.groups = new TournamentGroup[1];
+            finalRound.groups[0] = new TournamentGroup();
+            finalRound.groups[0].matches = new TournamentMatch[1];
+            finalRound.groups[0].matches[0] = new TournamentMatch();
+            finalRound.groups[0].matches[0].team1 = TournamentTeam.SF1W;
+            finalRound.groups[0].matches[0].team2 = TournamentTeam.SF2W;
 
         }
 
