@@ -194,8 +194,8 @@ public class Tournament
                 currentRound = i;
                 TournamentRound r = rounds[i];
 
-                // Placeholder teams presumably have non-positive ids; a positive id marks a round
-                // not yet filled with real teams.
+                // Placeholder teams have ids above 1000 and real teams positive ids too, so the
+                // round is filled again each time the loop reaches it.
                 if (r.type == TournamentRound.ROUND_TYPE_SEMIFINAL && r.groups[0].matches[0].team1.id > 0)
                 {
                     replaceSemifinalTeams(r);
