@@ -1,7 +1,7 @@
 /// <summary>
 /// Kinds of two-player messages: the text discovery messages and the match messages. The value is
-/// the type byte of a WiFi message and the event code of a Photon event; MessagesHandler compares
-/// reply bytes with 6, 10 and 12.
+/// the type byte of a WiFi message and the event code of a Photon event; a REPLY carries the type
+/// of the message it answers.
 /// </summary>
 public enum MSG_TYPE : byte
 {

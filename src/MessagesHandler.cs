@@ -482,18 +482,18 @@ public class MessagesHandler : MonoBehaviour
                     break;
                 case MSG_TYPE.REPLY:
                     // Reply codes 10, 12 and 6 answer end-of-point, i-am-here and serve messages.
-                    if ((byte)sortedMsg[2] == 10) // reply for end-of poen
+                    if ((byte)sortedMsg[2] == (byte)MSG_TYPE.END_OF_POINT) // reply for end-of poen
                     {
                         isEndOfPoenReplied = true;
                     }
-                    else if ((byte)sortedMsg[2] == 12) // reply for i-am-here message
+                    else if ((byte)sortedMsg[2] == (byte)MSG_TYPE.OPPONENT_TIMESTAMP) // reply for i-am-here message
                     {
                         if (opponentTickDelay == long.MaxValue)
                         {
                             opponentTickDelay = (long)sortedMsg[3];
                         }
                     }
-                    else if ((byte)sortedMsg[2] == 6) // reply for serve 
+                    else if ((byte)sortedMsg[2] == (byte)MSG_TYPE.SERVE) // reply for serve 
                     {
                         if (serveTickTime == long.MaxValue)
                         {
