@@ -258,10 +258,10 @@ public class MessagesHandler : MonoBehaviour
         {
             // The serve starts 800 ms from now, which leaves time for delivery; the same time is
             // kept as pointSeed so resends carry an equal value.
-            long timeDelta = DateTime.UtcNow.Ticks + GetTicks(800);
-            pointSeed = timeDelta;
+            long serveStartTime = DateTime.UtcNow.Ticks + GetTicks(800);
+            pointSeed = serveStartTime;
 
-            WiFiNetwork.SendServis((short)match.matchInfo.result.totalPoints, (byte)0, cpServe, timeDelta);
+            WiFiNetwork.SendServis((short)match.matchInfo.result.totalPoints, (byte)0, cpServe, serveStartTime);
             sentNumber = 1;
         }
         else
@@ -269,11 +269,11 @@ public class MessagesHandler : MonoBehaviour
             double serverTimeNow = photonTouch.GetNetworkTime();
             // Photon uses the shared server clock, so both clients start near the same moment;
             // serveTickTime is the local equal of that 800 ms.
-            double timeDelta = serverTimeNow + 0.8;
-            pointSeed = (long) timeDelta;
+            double serveStartTime = serverTimeNow + 0.8;
+            pointSeed = (long) serveStartTime;
 
             serveTickTime = DateTime.UtcNow.Ticks + GetTicks(800);
-            photonTouch.SendMessage(MSG_TYPE.SERVE, new object[] { cpServe.vector, cpServe.ballAngle, cpServe.ballSpin, timeDelta });
+            photonTouch.SendMessage(MSG_TYPE.SERVE, new object[] { cpServe.vector, cpServe.ballAngle, cpServe.ballSpin, serveStartTime });
         }
     }
 
