@@ -261,7 +261,7 @@ public class MessagesHandler : MonoBehaviour
             long serveStartTime = DateTime.UtcNow.Ticks + GetTicks(800);
             pointSeed = serveStartTime;
 
-            WiFiNetwork.SendServis((short)match.matchInfo.result.totalPoints, (byte)0, cpServe, serveStartTime);
+            WiFiNetwork.SendServis((short)match.matchInfo.result.totalPoints, 0, cpServe, serveStartTime);
             sentNumber = 1;
         }
         else
@@ -768,7 +768,7 @@ public class MessagesHandler : MonoBehaviour
                             cp.vector.x = 9f - cp.vector.x;
                             cp.vector.y = 18f - cp.vector.y;
                         }
-                        WiFiNetwork.SendServis((short)match.matchInfo.result.totalPoints, (byte)0, cp, pointSeed);
+                        WiFiNetwork.SendServis((short)match.matchInfo.result.totalPoints, 0, cp, pointSeed);
                         sentNumber += 1;
                         return false;
                     }
