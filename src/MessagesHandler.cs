@@ -446,30 +446,30 @@ public class MessagesHandler : MonoBehaviour
     {
         if (WiFiNetwork.receivedMessages.Count > 0)
         {
-            object[] sortedMsg = null;
+            object[] receivedMsg = null;
             lock (WiFiNetwork.receivedMessages)
             {
-                sortedMsg = WiFiNetwork.receivedMessages.Dequeue();
+                receivedMsg = WiFiNetwork.receivedMessages.Dequeue();
             }
 
-            HandleMessage(sortedMsg);
+            HandleMessage(receivedMsg);
         }
     }
 
     /// <summary>
     /// Handles one received message in the WiFi queue's form; PhotonEventTouch hands its events here too.
     /// </summary>
-    public void HandleMessage(object[] sortedMsg)
+    public void HandleMessage(object[] receivedMsg)
     {
         {
-            MSG_TYPE msg_type = (MSG_TYPE)sortedMsg[0];
+            MSG_TYPE msg_type = (MSG_TYPE)receivedMsg[0];
 
             switch (msg_type)
             {
                 case MSG_TYPE.END_OF_POINT:
                     if (!isOppFinishPoen)
                     {
-                        var receivedPointWinner = ((byte)sortedMsg[2] == 1) ? match.opponentTeam.id : match.userTeam.id;
+                        var receivedPointWinner = ((byte)receivedMsg[2] == 1) ? match.opponentTeam.id : match.userTeam.id;
                         EndOfPoenReceive(receivedPointWinner);
                     }
                     break;
@@ -482,18 +482,18 @@ public class MessagesHandler : MonoBehaviour
                     break;
                 case MSG_TYPE.REPLY:
                     // Reply codes 10, 12 and 6 answer end-of-point, i-am-here and serve messages.
-                    if ((byte)sortedMsg[2] == (byte)MSG_TYPE.END_OF_POINT) // reply for end-of poen
+                    if ((byte)receivedMsg[2] == (byte)MSG_TYPE.END_OF_POINT) // reply for end-of poen
                     {
                         isEndOfPoenReplied = true;
                     }
-                    else if ((byte)sortedMsg[2] == (byte)MSG_TYPE.OPPONENT_TIMESTAMP) // reply for i-am-here message
+                    else if ((byte)receivedMsg[2] == (byte)MSG_TYPE.OPPONENT_TIMESTAMP) // reply for i-am-here message
                     {
                         if (opponentTickDelay == long.MaxValue)
                         {
-                            opponentTickDelay = (long)sortedMsg[3];
+                            opponentTickDelay = (long)receivedMsg[3];
                         }
                     }
-                    else if ((byte)sortedMsg[2] == (byte)MSG_TYPE.SERVE) // reply for serve 
+                    else if ((byte)receivedMsg[2] == (byte)MSG_TYPE.SERVE) // reply for serve 
                     {
                         if (serveTickTime == long.MaxValue)
                         {
@@ -502,7 +502,7 @@ public class MessagesHandler : MonoBehaviour
                     }
                     break;
                 case MSG_TYPE.TEAM:
-                    OpponentTeamReceive((byte[])sortedMsg[1], WiFiNetwork.isMasterClient);
+                    OpponentTeamReceive((byte[])receivedMsg[1], WiFiNetwork.isMasterClient);
                     break;
 
 
@@ -510,8 +510,8 @@ public class MessagesHandler : MonoBehaviour
                 default:
 
                     // Touches from another point, or arriving after this side ended the point, are
-                    // dropped by comparing the point counter in sortedMsg[2].
-                    if (isUserFinishPoen || match.matchInfo.result.totalPoints != ((short)sortedMsg[2]))
+                    // dropped by comparing the point counter in receivedMsg[2].
+                    if (isUserFinishPoen || match.matchInfo.result.totalPoints != ((short)receivedMsg[2]))
                     {
                         break;
                     }
@@ -520,8 +520,8 @@ public class MessagesHandler : MonoBehaviour
                     // copy does not shift the scheduled frame.
                     if (msg_type == MSG_TYPE.ATTACK && oppAttackFrame == int.MaxValue)
                     {
-                        oppAttackFrame = (int)sortedMsg[1];
-                        oppAttackZone = (byte)sortedMsg[3];
+                        oppAttackFrame = (int)receivedMsg[1];
+                        oppAttackZone = (byte)receivedMsg[3];
 
                         if (oppAttackFrame < match.currFrame)
                         {
@@ -530,8 +530,8 @@ public class MessagesHandler : MonoBehaviour
                     }
                     else if (msg_type == MSG_TYPE.BLOCK && oppBlockFrame == int.MaxValue)
                     {
-                        oppBlockFrame = (int)sortedMsg[1];
-                        oppBlockZone = (byte)sortedMsg[3];
+                        oppBlockFrame = (int)receivedMsg[1];
+                        oppBlockZone = (byte)receivedMsg[3];
 
                         if (oppBlockFrame < match.currFrame)
                         {
@@ -540,8 +540,8 @@ public class MessagesHandler : MonoBehaviour
                     }
                     else if (msg_type == MSG_TYPE.DESTINATION && oppDestFrame == int.MaxValue)
                     {
-                        oppDestFrame = (int)sortedMsg[1];
-                        oppDestAttack = (Vector3)sortedMsg[3];
+                        oppDestFrame = (int)receivedMsg[1];
+                        oppDestAttack = (Vector3)receivedMsg[3];
 
                         if (oppDestFrame < match.currFrame)
                         {
@@ -552,9 +552,9 @@ public class MessagesHandler : MonoBehaviour
                     {
                         // The sender's start time plus the measured clock offset gives the local
                         // time to serve.
-                        serveTickTime = (long)sortedMsg[4] + opponentTickDelay;
-                        serveCourtPoint = ((CourtPoint)sortedMsg[3]).Clone();
-                        pointSeed = (long)sortedMsg[4];
+                        serveTickTime = (long)receivedMsg[4] + opponentTickDelay;
+                        serveCourtPoint = ((CourtPoint)receivedMsg[3]).Clone();
+                        pointSeed = (long)receivedMsg[4];
 
                         long currentTimeTicks = DateTime.UtcNow.Ticks;
                         if (currentTimeTicks - serveTickTime > 0)
