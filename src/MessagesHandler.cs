@@ -250,8 +250,8 @@ public class MessagesHandler : MonoBehaviour
         if (isMultiplayerOnSameSide)
         {
             // Mirrors across the 9 x 18 court: a serve at (2, 1) is sent as (7, 17).
-            cpServe.vector.x = 9f - cpServe.vector.x;
-            cpServe.vector.y = 18f - cpServe.vector.y;
+            cpServe.vector.x = Constants.courtInnerWidth - cpServe.vector.x;
+            cpServe.vector.y = Constants.courtInnerHeight - cpServe.vector.y;
         }
 
         if (GameControl.control.isWiFiGame)
@@ -331,8 +331,8 @@ public class MessagesHandler : MonoBehaviour
                 // The vector is mirrored after its local copy is stored, so userDestAttack stays
                 // in the user's own coordinates.
                 destination = destination.Clone();
-                destination.vector.x = 9f - destination.vector.x;
-                destination.vector.y = 18f - destination.vector.y;
+                destination.vector.x = Constants.courtInnerWidth - destination.vector.x;
+                destination.vector.y = Constants.courtInnerHeight - destination.vector.y;
             }
 
             if (GameControl.control.isWiFiGame)
@@ -765,8 +765,8 @@ public class MessagesHandler : MonoBehaviour
                         CourtPoint cp = serveCourtPoint.Clone();
                         if (isMultiplayerOnSameSide)
                         {
-                            cp.vector.x = 9f - cp.vector.x;
-                            cp.vector.y = 18f - cp.vector.y;
+                            cp.vector.x = Constants.courtInnerWidth - cp.vector.x;
+                            cp.vector.y = Constants.courtInnerHeight - cp.vector.y;
                         }
                         WiFiNetwork.SendServis((short)match.matchInfo.result.totalPoints, 0, cp, pointSeed);
                         sentNumber += 1;
