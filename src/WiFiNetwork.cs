@@ -199,12 +199,12 @@ public class WiFiNetwork {
                 || msgType == MSG_TYPE.ATTACK)
             {
                 if (!HasBytes(message, counter, 1)) { return; }
-                byte courtSide = message[counter];
+                byte zone = message[counter];
                 // Filled on the listener thread; readers elsewhere must lock the same queue.
                 lock (receivedMessages)
                 {
                     receivedMessages.Enqueue(
-                        new object[] { msgType, targetFrame, totalPoints, courtSide });
+                        new object[] { msgType, targetFrame, totalPoints, zone });
                 }
             }
             else if (msgType == MSG_TYPE.DESTINATION)
