@@ -251,11 +251,11 @@ public class WiFiNetwork {
                 if (!HasBytes(message, counter, 1)) { return; }
                 SendMessage(MSG_TYPE.REPLY, totalPoints, 0,
                     new byte[] { (byte)msgType });
-                byte loser = message[counter];
+                byte pointWinnerByte = message[counter];
                 lock (receivedMessages)
                 {
                     receivedMessages.Enqueue(
-                        new object[] { msgType, totalPoints, loser });
+                        new object[] { msgType, totalPoints, pointWinnerByte });
                 }
             }
             else if (msgType == MSG_TYPE.PLAYER_READY)
