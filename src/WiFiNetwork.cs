@@ -140,19 +140,19 @@ public class WiFiNetwork {
             // Once a match is being entered, all discovery traffic is ignored.
             if (WiFiState == WIFI_STATE.ENTERING_MATCH)
             { return; }
-            string[] editedString = Encoding.UTF8.GetString(message).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            if (editedString.Length < 4)
+            string[] messageFields = Encoding.UTF8.GetString(message).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (messageFields.Length < 4)
             {
                 return;
             }
             byte msgTypeValue;
-            if (!byte.TryParse(editedString[1], out msgTypeValue))
+            if (!byte.TryParse(messageFields[1], out msgTypeValue))
             {
                 return;
             }
             MSG_TYPE msgType = (MSG_TYPE)msgTypeValue;
-            string playerIpAddress = editedString[2];
-            string playerId = editedString[3];
+            string playerIpAddress = messageFields[2];
+            string playerId = messageFields[3];
             switch (msgType)
             {
                 case MSG_TYPE.BROADCAST:
@@ -561,12 +561,12 @@ public class WiFiNetwork {
     }
     private static string[] ReadPingMessage(byte[] message)
     {
-        string[] editedString = Encoding.UTF8.GetString(message).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-        if (editedString.Length < 4)
+        string[] messageFields = Encoding.UTF8.GetString(message).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (messageFields.Length < 4)
         {
             return new string[] { string.Empty, string.Empty };
         }
-        return new string[] { editedString[2], editedString[3] };
+        return new string[] { messageFields[2], messageFields[3] };
     }
     public static string GetIpAddresss(INTERNET_PROTOCOL IPv)
     {
