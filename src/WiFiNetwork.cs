@@ -382,13 +382,13 @@ public class WiFiNetwork {
     }
     public static void SendServis(short totalPoints, int targetFrame, CourtPoint courtPoint, long targetTickTime)
     {
-        byte[] destination = CreateMessage(MSG_TYPE.SERVE, totalPoints, targetFrame, GetBytes(courtPoint.vector));
+        byte[] baseMessage = CreateMessage(MSG_TYPE.SERVE, totalPoints, targetFrame, GetBytes(courtPoint.vector));
         // Appends 16 bytes after the 12-byte vector, matching the receiver's 5 floats + long
         // check.
-        int msgSize = destination.Length + 4 + 4 + 8; // contactPoint(FLOAT 3) + angle + spin + targetTickTime
+        int msgSize = baseMessage.Length + 4 + 4 + 8; // contactPoint(FLOAT 3) + angle + spin + targetTickTime
         byte[] message = new byte[msgSize];
-        Buffer.BlockCopy(destination, 0, message, 0, destination.Length);
-        int pos = destination.Length;
+        Buffer.BlockCopy(baseMessage, 0, message, 0, baseMessage.Length);
+        int pos = baseMessage.Length;
         Buffer.BlockCopy(BitConverter.GetBytes(courtPoint.ballAngle), 0, message, pos, sizeof(float));
         pos += 4;
         Buffer.BlockCopy(BitConverter.GetBytes(courtPoint.ballSpin), 0, message, pos, sizeof(float));
