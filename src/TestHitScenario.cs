@@ -33,9 +33,9 @@ public class TestHitScenario : MonoBehaviour {
         ProbabilityCalculator.init();
         // The calculator must be initialised first; the returned untyped ArrayList is copied into
         // a typed list so the inspector can show it.
-        ArrayList ad = ProbabilityCalculator.getHitScenariosForTypeAndActionSide(type, actionSide);
+        ArrayList scenarios = ProbabilityCalculator.getHitScenariosForTypeAndActionSide(type, actionSide);
         hitScenarios = new List<HitScenario>();
-        foreach (HitScenario h in ad) {
+        foreach (HitScenario h in scenarios) {
             hitScenarios.Add(h);
         }
         int i = 0;
