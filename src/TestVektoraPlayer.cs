@@ -31,9 +31,9 @@ public class TestVektoraPlayer : MonoBehaviour {
 
         switch (testType) {
             case TestType.LOCATION_WITH_OFFSET_WHILE_KEEPING_HEDDING:
-                SidePoint sp3 = OffsetCalculator.GetLocationWithOffsetWhileKeepingHeading(ballsp, ball, offsetX, offsetY, p.team.side);//result
+                SidePoint resultSp = OffsetCalculator.GetLocationWithOffsetWhileKeepingHeading(ballsp, ball, offsetX, offsetY, p.team.side);//result
 
-                CourtPoint resultCp = sp3.toCourtPoint(p.team.side);
+                CourtPoint resultCp = resultSp.toCourtPoint(p.team.side);
                 Debug.Log("Team side: " + p.team.side);
                 Debug.DrawLine(transform.position, resultCp.vector, Color.red, 20);//result
                 Debug.DrawLine(transform.position, bcp.vector, Color.yellow, 20);                
@@ -41,9 +41,9 @@ public class TestVektoraPlayer : MonoBehaviour {
 
             case TestType.LOCATION_WITH_OFFSET_WHILE_RUNNING_TOWARD_BALL:
                 // The player's local position is taken as its starting side point.
-                sp3 = OffsetCalculator.GetLocationWithOffsetWhenRunningTowardBall(new SidePoint(transform.localPosition), ballsp, offsetX, offsetY);//result
+                resultSp = OffsetCalculator.GetLocationWithOffsetWhenRunningTowardBall(new SidePoint(transform.localPosition), ballsp, offsetX, offsetY);//result
 
-                resultCp = sp3.toCourtPoint(p.team.side);
+                resultCp = resultSp.toCourtPoint(p.team.side);
                 Debug.Log("Team side: " + p.team.side);
                 Debug.DrawLine(transform.position, resultCp.vector, Color.red, 20);//result
                 Debug.DrawLine(transform.position, bcp.vector, Color.yellow, 20);
@@ -51,8 +51,8 @@ public class TestVektoraPlayer : MonoBehaviour {
 
             case TestType.GET_OFFSET_POINT_DOWN:
                 //dole
-                sp3 = OffsetCalculator.GetOffsetPoint2(GameObject.Find("BallDestination").transform.position, transform.localRotation.eulerAngles.z, offsetX, offsetY);
-                resultCp = sp3.toCourtPoint(courtSide);
+                resultSp = OffsetCalculator.GetOffsetPoint2(GameObject.Find("BallDestination").transform.position, transform.localRotation.eulerAngles.z, offsetX, offsetY);
+                resultCp = resultSp.toCourtPoint(courtSide);
                 Debug.DrawLine(transform.position, resultCp.vector, Color.red, 20);//result
                 Debug.DrawLine(transform.position, bcp.vector, Color.yellow, 20);
                 break;
@@ -61,11 +61,11 @@ public class TestVektoraPlayer : MonoBehaviour {
                 Vector3 ball0 = new Vector3(9, 18, 0);
                 SidePoint ballsp0 = new SidePoint(ball0 - GameObject.Find("BallDestination").transform.position);
                 Debug.Log("ball sp: " + ballsp0);
-                sp3 = OffsetCalculator.GetOffsetPoint2(ballsp0.vector, transform.localRotation.eulerAngles.z, offsetX, offsetY);
-                Debug.Log("result sp: " + sp3.ToString());
+                resultSp = OffsetCalculator.GetOffsetPoint2(ballsp0.vector, transform.localRotation.eulerAngles.z, offsetX, offsetY);
+                Debug.Log("result sp: " + resultSp.ToString());
 
-                resultCp = sp3.toCourtPoint(courtSide);
-                Debug.DrawLine(ball0 - ballsp0.vector, ball0 - sp3.vector, Color.green, 20);
+                resultCp = resultSp.toCourtPoint(courtSide);
+                Debug.DrawLine(ball0 - ballsp0.vector, ball0 - resultSp.vector, Color.green, 20);
                 break;
                 
             // Does nothing.
