@@ -58,14 +58,14 @@ public class TestVektoraPlayer : MonoBehaviour {
                 break;
             case TestType.GET_OFFSET_POINT_UP:
                 //gore
-                Vector3 ball0 = new Vector3(9, 18, 0);
-                SidePoint ballsp0 = new SidePoint(ball0 - GameObject.Find("BallDestination").transform.position);
+                Vector3 upperCorner = new Vector3(Constants.courtInnerWidth, Constants.courtInnerHeight, 0);
+                SidePoint ballsp0 = new SidePoint(upperCorner - GameObject.Find("BallDestination").transform.position);
                 Debug.Log("ball sp: " + ballsp0);
                 resultSp = OffsetCalculator.GetOffsetPoint2(ballsp0.vector, transform.localRotation.eulerAngles.z, offsetX, offsetY);
                 Debug.Log("result sp: " + resultSp.ToString());
 
                 resultCp = resultSp.toCourtPoint(courtSide);
-                Debug.DrawLine(ball0 - ballsp0.vector, ball0 - resultSp.vector, Color.green, 20);
+                Debug.DrawLine(upperCorner - ballsp0.vector, upperCorner - resultSp.vector, Color.green, 20);
                 break;
                 
             // Does nothing.
