@@ -140,19 +140,19 @@ public class WiFiNetwork {
             // Once a match is being entered, all discovery traffic is ignored.
             if (WiFiState == WIFI_STATE.ENTERING_MATCH)
             { return; }
-            string[] editedString = Encoding.UTF8.GetString(message).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            if (editedString.Length < 4)
+            string[] messageFields = Encoding.UTF8.GetString(message).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (messageFields.Length < 4)
             {
                 return;
             }
             byte msgTypeValue;
-            if (!byte.TryParse(editedString[1], out msgTypeValue))
+            if (!byte.TryParse(messageFields[1], out msgTypeValue))
             {
                 return;
             }
             MSG_TYPE msgType = (MSG_TYPE)msgTypeValue;
-            string playerIpAddress = editedString[2];
-            string playerId = editedString[3];
+            string playerIpAddress = messageFields[2];
+            string playerId = messageFields[3];
             switch (msgType)
             {
                 case MSG_TYPE.BROADCAST:
@@ -199,12 +199,12 @@ public class WiFiNetwork {
                 || msgType == MSG_TYPE.ATTACK)
             {
                 if (!HasBytes(message, counter, 1)) { return; }
-                byte courtSide = message[counter];
+                byte zone = message[counter];
                 // Filled on the listener thread; readers elsewhere must lock the same queue.
                 lock (receivedMessages)
                 {
                     receivedMessages.Enqueue(
-                        new object[] { msgType, targetFrame, totalPoints, courtSide });
+                        new object[] { msgType, targetFrame, totalPoints, zone });
                 }
             }
             else if (msgType == MSG_TYPE.DESTINATION)
@@ -251,11 +251,11 @@ public class WiFiNetwork {
                 if (!HasBytes(message, counter, 1)) { return; }
                 SendMessage(MSG_TYPE.REPLY, totalPoints, 0,
                     new byte[] { (byte)msgType });
-                byte loser = message[counter];
+                byte pointWinnerByte = message[counter];
                 lock (receivedMessages)
                 {
                     receivedMessages.Enqueue(
-                        new object[] { msgType, totalPoints, loser });
+                        new object[] { msgType, totalPoints, pointWinnerByte });
                 }
             }
             else if (msgType == MSG_TYPE.PLAYER_READY)
@@ -382,13 +382,13 @@ public class WiFiNetwork {
     }
     public static void SendServis(short totalPoints, int targetFrame, CourtPoint courtPoint, long targetTickTime)
     {
-        byte[] destination = CreateMessage(MSG_TYPE.SERVE, totalPoints, targetFrame, GetBytes(courtPoint.vector));
+        byte[] baseMessage = CreateMessage(MSG_TYPE.SERVE, totalPoints, targetFrame, GetBytes(courtPoint.vector));
         // Appends 16 bytes after the 12-byte vector, matching the receiver's 5 floats + long
         // check.
-        int msgSize = destination.Length + 4 + 4 + 8; // contactPoint(FLOAT 3) + angle + spin + targetTickTime
+        int msgSize = baseMessage.Length + 4 + 4 + 8; // contactPoint(FLOAT 3) + angle + spin + targetTickTime
         byte[] message = new byte[msgSize];
-        Buffer.BlockCopy(destination, 0, message, 0, destination.Length);
-        int pos = destination.Length;
+        Buffer.BlockCopy(baseMessage, 0, message, 0, baseMessage.Length);
+        int pos = baseMessage.Length;
         Buffer.BlockCopy(BitConverter.GetBytes(courtPoint.ballAngle), 0, message, pos, sizeof(float));
         pos += 4;
         Buffer.BlockCopy(BitConverter.GetBytes(courtPoint.ballSpin), 0, message, pos, sizeof(float));
@@ -561,12 +561,12 @@ public class WiFiNetwork {
     }
     private static string[] ReadPingMessage(byte[] message)
     {
-        string[] editedString = Encoding.UTF8.GetString(message).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-        if (editedString.Length < 4)
+        string[] messageFields = Encoding.UTF8.GetString(message).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (messageFields.Length < 4)
         {
             return new string[] { string.Empty, string.Empty };
         }
-        return new string[] { editedString[2], editedString[3] };
+        return new string[] { messageFields[2], messageFields[3] };
     }
     public static string GetIpAddresss(INTERNET_PROTOCOL IPv)
     {
