@@ -57,7 +57,7 @@ public class DisplayPlayerValues : MonoBehaviour
             body2color.enabled = false;
             body3color.enabled = false;
             // Position 7 takes the libero colour instead of the jersey colour.
-            if(p.positionId == 7)
+            if(p.positionId == Team.POSITION_ID_LIBERO)
             {
                 body1color.color = t.libero_color;
             }
@@ -72,7 +72,7 @@ public class DisplayPlayerValues : MonoBehaviour
             body1color.enabled = false;
             body2color.enabled = true;
             body3color.enabled = false;
-            if (p.positionId == 7)
+            if (p.positionId == Team.POSITION_ID_LIBERO)
             {
                 body2color.color = t.libero_color;
             }
@@ -87,7 +87,7 @@ public class DisplayPlayerValues : MonoBehaviour
             body1color.enabled = false;
             body2color.enabled = false;
             body3color.enabled = true;
-            if (p.positionId == 7)
+            if (p.positionId == Team.POSITION_ID_LIBERO)
             {
                 body3color.color = t.libero_color;
             }
@@ -112,7 +112,7 @@ public class DisplayPlayerValues : MonoBehaviour
         tHeight.text = player.height.ToString(specifier);
 
         // Position 7 has no serve type to show, matching the libero colour rule.
-        if(player.positionId == 7)
+        if(player.positionId == Team.POSITION_ID_LIBERO)
         {
             tServe.text = "-";
         }

@@ -304,7 +304,7 @@ public class TeamEditor : MonoBehaviour
 
             // Position 7 is treated as the libero everywhere in this class: no serve label, no
             // serve controls, and the libero colour instead of the jersey colour.
-            if (p.positionId != 7)
+            if (p.positionId != Team.POSITION_ID_LIBERO)
             {
                 string serveTypeEn = p.serveType.ToString();
                 // The localized serve name is capitalised, for example "jump" becomes "Jump".
@@ -333,7 +333,7 @@ public class TeamEditor : MonoBehaviour
                 playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = true;
                 playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = false;
                 playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = false;
-                if (p.positionId == 7)
+                if (p.positionId == Team.POSITION_ID_LIBERO)
                 {
                     playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().color = team.libero_color;
                 }
@@ -349,7 +349,7 @@ public class TeamEditor : MonoBehaviour
                 playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = false;
                 playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = true;
                 playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = false;
-                if (p.positionId == 7)
+                if (p.positionId == Team.POSITION_ID_LIBERO)
                 {
                     playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().color = team.libero_color;
                 }
@@ -364,7 +364,7 @@ public class TeamEditor : MonoBehaviour
                 playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = false;
                 playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = false;
                 playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = true;
-                if (p.positionId == 7)
+                if (p.positionId == Team.POSITION_ID_LIBERO)
                 {
                     playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().color = team.libero_color;
                 }
@@ -409,7 +409,7 @@ public class TeamEditor : MonoBehaviour
             playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = true;
             playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = false;
             playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = false;
-            if (p.positionId == 7)
+            if (p.positionId == Team.POSITION_ID_LIBERO)
             {
                 playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().color = team.libero_color;
             }
@@ -424,7 +424,7 @@ public class TeamEditor : MonoBehaviour
             playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = false;
             playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = true;
             playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = false;
-            if (p.positionId == 7)
+            if (p.positionId == Team.POSITION_ID_LIBERO)
             {
                 playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().color = team.libero_color;
             }
@@ -439,7 +439,7 @@ public class TeamEditor : MonoBehaviour
             playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = false;
             playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = false;
             playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = true;
-            if (p.positionId == 7)
+            if (p.positionId == Team.POSITION_ID_LIBERO)
             {
                 playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().color = team.libero_color;
             }
@@ -464,7 +464,7 @@ public class TeamEditor : MonoBehaviour
         playerEditor.transform.Find("PanelSliders").Find("SliderHairColor").GetComponent<Slider>().value = p.hair_color;
         playerEditor.transform.Find("PanelSliders").Find("ToggleLefty").GetComponent<Toggle>().isOn = p.lefty;
 
-        if (p.positionId != 7)
+        if (p.positionId != Team.POSITION_ID_LIBERO)
         {
             playerEditor.transform.Find("PanelSliders").Find("SliderServePositionLeftRight").gameObject.SetActive(true);
             playerEditor.transform.Find("PanelSliders").Find("SliderServePositionNearFar").gameObject.SetActive(true);
