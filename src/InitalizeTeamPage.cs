@@ -43,13 +43,12 @@ public class InitalizeTeamPage : MonoBehaviour {
 			}
 		}
 		foreach (Team team in orderedTeamList) {
-			// These hold sums, not averages; SetValues receives the totals together with the
-			// player count in playerIndex.
-			float averageHeight = 0;
-			float averageSpike = 0;
-			float averageBlock = 0;
-			float averageAgility = 0;
-			float averagePrecision = 0;
+			// SetValues receives these sums together with the player count in playerIndex.
+			float heightSum = 0;
+			float spikeSum = 0;
+			float blockSum = 0;
+			float agilitySum = 0;
+			float precisionSum = 0;
 			GameObject teamPanel = Instantiate (teamPrefab);
 			teamPanel.GetComponent<TeamPanel>().teamId = team.id;
 			teamPanel.GetComponent<TeamPanel>().teamIndex = i;
@@ -68,11 +67,11 @@ public class InitalizeTeamPage : MonoBehaviour {
 			}
 			int playerIndex = 0;
 			foreach (Player player in team.players){
-				averageHeight = averageHeight + player.height;
-				averageSpike = averageSpike + player.spikeHeight;
-				averageBlock = averageBlock + player.blockHeight;
-				averageAgility = averageAgility + player.agility;
-				averagePrecision = averagePrecision + player.precision;
+				heightSum = heightSum + player.height;
+				spikeSum = spikeSum + player.spikeHeight;
+				blockSum = blockSum + player.blockHeight;
+				agilitySum = agilitySum + player.agility;
+				precisionSum = precisionSum + player.precision;
 				playerIndex++;
 				// Slots are named "Player1", "Player2"... in roster order, so a team with more
 				// players than slots makes Find return null here.
@@ -82,7 +81,7 @@ public class InitalizeTeamPage : MonoBehaviour {
 				
 				
 			}
-			teamPanel.GetComponent<TeamPanel>().SetValues(team, averageAgility, averagePrecision, averageSpike , averageBlock , playerIndex, averageHeight);
+			teamPanel.GetComponent<TeamPanel>().SetValues(team, agilitySum, precisionSum, spikeSum , blockSum , playerIndex, heightSum);
 			i++;
 			teamlist.Add(teamPanel);
 			// Only the first five panels stay visible.
