@@ -44,8 +44,8 @@ public class DisplayPlayerValues : MonoBehaviour
     public void SetPlayer(Player p, Team t)
     {
         player = p;
-        string l = player.lefty ? " (L)" : string.Empty;
-        name.text = p.short_name + l;
+        string leftyMark = player.lefty ? " (L)" : string.Empty;
+        name.text = p.short_name + leftyMark;
         skin.color = p.GetSkinColor();
         hair.color = p.GetHairColor();
         // Only jersey types 1 to 3 are handled; any other value leaves the sprite and tint images
@@ -137,12 +137,12 @@ public class DisplayPlayerValues : MonoBehaviour
             // This row's bottom edge drops by panelOffset; its top stays put.
             rectTrans.offsetMin = new Vector2(rectTrans.offsetMin.x, rectTrans.offsetMin.y - panelOffset);
             List<GameObject> teams = GameObject.Find("MainPanel").GetComponent<InitalizeTeamPage>().teamlist;
-            bool gotProduct = false;
+            bool pastTeamObject = false;
             // Only rows after this one in teamlist move; if teamObject is not in the list, none
             // do.
             foreach (GameObject team in teams)
             {
-                if (gotProduct)
+                if (pastTeamObject)
                 {
                     RectTransform t = team.GetComponent<RectTransform>();
                     // Both edges shift, so height is kept: with panelOffset 47, -100 and 0 become
@@ -152,7 +152,7 @@ public class DisplayPlayerValues : MonoBehaviour
                 }
                 if (team.Equals(teamObject))
                 {
-                    gotProduct = true;
+                    pastTeamObject = true;
                 }
             }
             RectTransform panelTrans = panel.transform.GetComponent<RectTransform>();
@@ -171,10 +171,10 @@ public class DisplayPlayerValues : MonoBehaviour
         RectTransform rectTrans = teamObject.transform.GetComponent<RectTransform>();
         rectTrans.offsetMin = new Vector2(rectTrans.offsetMin.x, rectTrans.offsetMin.y + panelOffset);
         List<GameObject> teams = GameObject.Find("MainPanel").GetComponent<InitalizeTeamPage>().teamlist;
-        bool gotProduct = false;
+        bool pastTeamObject = false;
         foreach (GameObject team in teams)
         {
-            if (gotProduct)
+            if (pastTeamObject)
             {
                 RectTransform t = team.GetComponent<RectTransform>();
                 t.offsetMin = new Vector2(t.offsetMin.x, t.offsetMin.y + panelOffset);
@@ -182,7 +182,7 @@ public class DisplayPlayerValues : MonoBehaviour
             }
             if (team.Equals(teamObject))
             {
-                gotProduct = true;
+                pastTeamObject = true;
             }
         }
         RectTransform panelTrans = panel.transform.GetComponent<RectTransform>();
