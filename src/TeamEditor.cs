@@ -65,18 +65,18 @@ public class TeamEditor : MonoBehaviour
         // 1 is used, and if that is also absent, team stays unset and the next call fails.
         List<Team> teams = Team.GetTeamsList(true);
 
-        bool isEditableFound = false;
+        bool requestedTeamFound = false;
 
         foreach (Team t in teams)
         {
             if (t.id == GameControl.control.teamToEditId)
             {
                 team = t;
-                isEditableFound = true;
+                requestedTeamFound = true;
                 break;
             }
         }
-        if (!isEditableFound)
+        if (!requestedTeamFound)
         {
             foreach (Team t in teams)
             {
@@ -309,8 +309,8 @@ public class TeamEditor : MonoBehaviour
                 string serveTypeEn = p.serveType.ToString();
                 // The localized serve name is capitalised, for example "jump" becomes "Jump".
                 // Substring(0, 1) throws if the localized text is empty.
-                string serveTypeRu = LanguageManager.Instance.GetTextValue(p.serveType.ToString()).Substring(0, 1).ToUpper() + LanguageManager.Instance.GetTextValue(p.serveType.ToString()).Substring(1).ToLower();
-                playerLabels.transform.Find("Serve").GetComponent<Text>().text = serveTypeRu;
+                string serveTypeLabel = LanguageManager.Instance.GetTextValue(p.serveType.ToString()).Substring(0, 1).ToUpper() + LanguageManager.Instance.GetTextValue(p.serveType.ToString()).Substring(1).ToLower();
+                playerLabels.transform.Find("Serve").GetComponent<Text>().text = serveTypeLabel;
             }
             else
             {
@@ -478,7 +478,7 @@ public class TeamEditor : MonoBehaviour
             // The near/far slider is the negated back position, so a back value of 3 shows as -3.
             playerEditor.transform.Find("PanelSliders").Find("SliderServePositionNearFar").GetComponent<Slider>().value = -1 * p.getServePositionBack();
             // The near/far position only applies to ground serves, so it is hidden for jump
-            // serves. Line 424 activates it first and this overrides it.
+            // serves. It is activated just above and this overrides it.
             if (p.serveType == Player.ServeType.JUMP)
             {
                 playerEditor.transform.Find("PanelSliders").Find("SliderServePositionNearFar").gameObject.SetActive(false);
