@@ -163,30 +163,30 @@ public class ColorPicker : MonoBehaviour {
     public void setHeight() {
         // The slider is in centimetres and is stored in metres, e.g. 195 gives 1.95, shown as
         // "1.95m".
-        teameditor.p.height = (float)GetComponent<Slider>().value * 0.01f;
+        teameditor.p.height = GetComponent<Slider>().value * 0.01f;
         transform.Find("Text").GetComponent<Text>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("HeightLabel") + " " + teameditor.p.height.ToString(specifier1) + "m";
 
     }
 
     public void setSpike() {
-        teameditor.p.spikeHeight = (float)GetComponent<Slider>().value * 0.01f;
+        teameditor.p.spikeHeight = GetComponent<Slider>().value * 0.01f;
         transform.Find("Text").GetComponent<Text>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("SpikeLabel") + " " + teameditor.p.spikeHeight.ToString(specifier1) + "m";
     }
 
     public void setBlock() {
-        teameditor.p.blockHeight = (float)GetComponent<Slider>().value * 0.01f;
+        teameditor.p.blockHeight = GetComponent<Slider>().value * 0.01f;
         transform.Find("Text").GetComponent<Text>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("BlockLabel") + " " + teameditor.p.blockHeight.ToString(specifier1) + "m";
     }
     
     public void setAgility() {
         // The slider is multiplied by 0.1, e.g. 75 gives 7.5, shown with one decimal place.
-        teameditor.p.agility = (float)GetComponent<Slider>().value * 0.1f;
+        teameditor.p.agility = GetComponent<Slider>().value * 0.1f;
         transform.Find("Text").GetComponent<Text>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("AgilityLabel") + " " + teameditor.p.agility.ToString(specifier2);
 
     }
 
     public void setPrecision() {
-        teameditor.p.precision = (float)GetComponent<Slider>().value * 0.1f;
+        teameditor.p.precision = GetComponent<Slider>().value * 0.1f;
         transform.Find("Text").GetComponent<Text>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("PrecisionLabel") + " " + teameditor.p.precision.ToString(specifier2);
     }
 
