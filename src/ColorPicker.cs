@@ -48,8 +48,7 @@ public class ColorPicker : MonoBehaviour {
 		bodyHorizontalColor.GetComponent<Image>().color = selectedColorRgb;
 
         // The string form is only logged here.
-        string newColor = DbHelper.GetStringFromColorStatic(selectedColorRgb);
-        Debug.Log("new color: " + newColor);
+        Debug.Log("new color: " + DbHelper.GetStringFromColorStatic(selectedColorRgb));
         if (libero) {
             teameditor.liberoColor = selectedColorRgb;
         } else {
@@ -193,19 +192,14 @@ public class ColorPicker : MonoBehaviour {
     public void setServePositionLeftRight() {
         float value = GetComponent<Slider>().value;
         // The value is mirrored across 9, so 0 on the slider gives 9 and 9 gives 0.
-        float value2 = 9 - value;
-
-        teameditor.p.SetServePositionLeft(value2);
+        teameditor.p.SetServePositionLeft(9 - value);
     }
 
     public void setServePositionNearFar() {
 
         float value = GetComponent<Slider>().value;
         // The value is made negative before it is stored.
-        float value2 = value * -1;
-
-
-        teameditor.p.SetServePositionBack(value2);
+        teameditor.p.SetServePositionBack(value * -1);
     }
 
     public void setJumpServe(bool on) {
@@ -227,10 +221,6 @@ public class ColorPicker : MonoBehaviour {
     }
 
     public void setName() {
-        String name = transform.GetComponent<InputField>().text;
-
-        
-
-        teameditor.p.short_name = name;
+        teameditor.p.short_name = transform.GetComponent<InputField>().text;
     }
 }
