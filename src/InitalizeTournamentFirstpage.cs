@@ -308,8 +308,8 @@ public class InitalizeTournamentFirstpage : MonoBehaviour {
 		float prefabMinY = prefabRect.offsetMin.y;
 		float prefabMaxX = prefabRect.offsetMax.x;
 		float prefabMaxY = prefabRect.offsetMax.y;
-		Vector2 prefabAM = prefabRect.anchorMax;
-		Vector2 prefabAIN = prefabRect.anchorMin;
+		Vector2 prefabAnchorMax = prefabRect.anchorMax;
+		Vector2 prefabAnchorMin = prefabRect.anchorMin;
 		
 		RectTransform panelContentRect = panel.GetComponent<RectTransform> ();
 		float panelHeight = panelContentRect.rect.height;
@@ -389,10 +389,10 @@ public class InitalizeTournamentFirstpage : MonoBehaviour {
 			groupBLabel.SetActive(true);
 			RectTransform groupALabelRect =  groupALabel.transform.GetComponent<RectTransform>();
 			RectTransform groupBLabelRect =  groupBLabel.transform.GetComponent<RectTransform>();
-			// Integer division, so 8 teams give grAPos 5.
-			int grAPos = numberOfTeams/2+1;
-			groupBLabelRect.offsetMin = new Vector2(groupALabelRect.offsetMin.x ,groupALabelRect.offsetMin.y - teamButtonHeight*grAPos+15);
-			groupBLabelRect.offsetMax = new Vector2(groupALabelRect.offsetMax.x ,groupALabelRect.offsetMax.y - teamButtonHeight*grAPos+15);
+			// Integer division, so 8 teams give groupBRow 5.
+			int groupBRow = numberOfTeams/2+1;
+			groupBLabelRect.offsetMin = new Vector2(groupALabelRect.offsetMin.x ,groupALabelRect.offsetMin.y - teamButtonHeight*groupBRow+15);
+			groupBLabelRect.offsetMax = new Vector2(groupALabelRect.offsetMax.x ,groupALabelRect.offsetMax.y - teamButtonHeight*groupBRow+15);
 		}
 		
 		RectTransform newParentRect =  newParent.GetComponent<RectTransform>();
