@@ -74,7 +74,7 @@ public class InitalizeTournamentFirstpage : MonoBehaviour {
 
 		//tournament type
 		
-		setTournamentType(1);
+		setTournamentType(Tournament.TYPE_LEAGUE_SINGLE_LEG);
 		
 		//user team
 		
@@ -178,22 +178,22 @@ public class InitalizeTournamentFirstpage : MonoBehaviour {
 		tournamentType = type;
 		
 		string textValue = string.Empty;
-		if (type == 1) {
+		if (type == Tournament.TYPE_LEAGUE_SINGLE_LEG) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague1");
 			numberOfGroups = 1;
-		} else if (type == 2) {
+		} else if (type == Tournament.TYPE_LEAGUE_DOUBLE_LEG) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague2");
 			numberOfGroups = 1;
-		} else if (type == 3) {
+		} else if (type == Tournament.TYPE_PLAYOFFS_SINGLE_LEG_SINGLE_GROUP) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague3");
 			numberOfGroups = 1;
-		} else if (type == 4) {
+		} else if (type == Tournament.TYPE_PLAYOFFS_DOUBLE_LEG_SINGLE_GROUP) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague4");
 			numberOfGroups = 1;
-		} else if (type == 5) {
+		} else if (type == Tournament.TYPE_PLAYOFFS_SINGLE_LEG_TWO_GROUPS) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague5");
 			numberOfGroups = 2;
-		} else if (type == 6) {
+		} else if (type == Tournament.TYPE_PLAYOFFS_DOUBLE_LEG_TWO_GROUPS) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague6");
 			numberOfGroups = 2;
 		}
