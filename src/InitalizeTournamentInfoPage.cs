@@ -320,16 +320,16 @@ public class InitalizeTournamentInfoPage : MonoBehaviour
 	public GameObject CreateRoundPanel(TournamentRound round, int indexY) {
 		string roundTitle = string.Empty;
 			switch (round.type) {
-			case 0:
+			case TournamentRound.ROUND_TYPE_GROUP_PHASE:
 				roundTitle = " " + LanguageManager.Instance.GetTextValue("Round") + " " + round.number;
 				break;
-			case 1:
+			case TournamentRound.ROUND_TYPE_SEMIFINAL:
 				roundTitle = " " + LanguageManager.Instance.GetTextValue("Semifinals");
 				break;
-			case 2:
+			case TournamentRound.ROUND_TYPE_THIRD_PLACE:
 				roundTitle = " " + LanguageManager.Instance.GetTextValue("ThirdPlace");
 				break;
-			case 3:
+			case TournamentRound.ROUND_TYPE_FINAL:
 				roundTitle = " " + LanguageManager.Instance.GetTextValue("Final");
 				break;
 			default:
