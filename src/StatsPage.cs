@@ -119,7 +119,7 @@ public class StatsPage : MonoBehaviour {
 
 		StatsBL statsBL = new StatsBL(DbHelper.getInstance());
 
-		List<MatchDBInfo> finishedMatchIds = statsBL.GetFinishedMatchesInfo ();
+		List<MatchDBInfo> finishedMatches = statsBL.GetFinishedMatchesInfo ();
 
 		RectTransform origialtRectTransform = matchPanel.GetComponent<RectTransform> ();
 		int i = 0;
@@ -130,7 +130,7 @@ public class StatsPage : MonoBehaviour {
 		minYPosition = origialtRectTransform.offsetMin.y;
 
 
-		foreach (MatchDBInfo matchDbInfo in finishedMatchIds) {
+		foreach (MatchDBInfo matchDbInfo in finishedMatches) {
 			GameObject newPanel = Instantiate(matchPanel);
 			newPanel.transform.SetParent (matchContainerPanel.transform);
 			RectTransform rect = newPanel.GetComponent<RectTransform> ();
