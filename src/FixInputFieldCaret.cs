@@ -21,8 +21,8 @@ public class FixInputFieldCaret : MonoBehaviour, ISelectHandler
     /// </summary>
     public void OnSelect(BaseEventData eventData)
     {
-        UnityEngine.UI.InputField button = gameObject.GetComponent<UnityEngine.UI.InputField>();
-        if (button != null)
+        UnityEngine.UI.InputField inputField = gameObject.GetComponent<UnityEngine.UI.InputField>();
+        if (inputField != null)
         {
             RectTransform tfText = (RectTransform)transform.Find("Text");
             RectTransform tfCaret = (RectTransform)transform.Find(name + " Input Caret");
