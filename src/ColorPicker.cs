@@ -48,8 +48,7 @@ public class ColorPicker : MonoBehaviour {
 		bodyHorizontalColor.GetComponent<Image>().color = selectedColorRgb;
 
         // The string form is only logged here.
-        string newColor = DbHelper.GetStringFromColorStatic(selectedColorRgb);
-        Debug.Log("new color: " + newColor);
+        Debug.Log("new color: " + DbHelper.GetStringFromColorStatic(selectedColorRgb));
         if (libero) {
             teameditor.liberoColor = selectedColorRgb;
         } else {
@@ -163,49 +162,44 @@ public class ColorPicker : MonoBehaviour {
     public void setHeight() {
         // The slider is in centimetres and is stored in metres, e.g. 195 gives 1.95, shown as
         // "1.95m".
-        teameditor.p.height = (float)GetComponent<Slider>().value * 0.01f;
+        teameditor.p.height = GetComponent<Slider>().value * 0.01f;
         transform.Find("Text").GetComponent<Text>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("HeightLabel") + " " + teameditor.p.height.ToString(specifier1) + "m";
 
     }
 
     public void setSpike() {
-        teameditor.p.spikeHeight = (float)GetComponent<Slider>().value * 0.01f;
+        teameditor.p.spikeHeight = GetComponent<Slider>().value * 0.01f;
         transform.Find("Text").GetComponent<Text>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("SpikeLabel") + " " + teameditor.p.spikeHeight.ToString(specifier1) + "m";
     }
 
     public void setBlock() {
-        teameditor.p.blockHeight = (float)GetComponent<Slider>().value * 0.01f;
+        teameditor.p.blockHeight = GetComponent<Slider>().value * 0.01f;
         transform.Find("Text").GetComponent<Text>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("BlockLabel") + " " + teameditor.p.blockHeight.ToString(specifier1) + "m";
     }
     
     public void setAgility() {
         // The slider is multiplied by 0.1, e.g. 75 gives 7.5, shown with one decimal place.
-        teameditor.p.agility = (float)GetComponent<Slider>().value * 0.1f;
+        teameditor.p.agility = GetComponent<Slider>().value * 0.1f;
         transform.Find("Text").GetComponent<Text>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("AgilityLabel") + " " + teameditor.p.agility.ToString(specifier2);
 
     }
 
     public void setPrecision() {
-        teameditor.p.precision = (float)GetComponent<Slider>().value * 0.1f;
+        teameditor.p.precision = GetComponent<Slider>().value * 0.1f;
         transform.Find("Text").GetComponent<Text>().text = SmartLocalization.LanguageManager.Instance.GetTextValue("PrecisionLabel") + " " + teameditor.p.precision.ToString(specifier2);
     }
 
     public void setServePositionLeftRight() {
         float value = GetComponent<Slider>().value;
         // The value is mirrored across 9, so 0 on the slider gives 9 and 9 gives 0.
-        float value2 = 9 - value;
-
-        teameditor.p.SetServePositionLeft(value2);
+        teameditor.p.SetServePositionLeft(9 - value);
     }
 
     public void setServePositionNearFar() {
 
         float value = GetComponent<Slider>().value;
         // The value is made negative before it is stored.
-        float value2 = value * -1;
-
-
-        teameditor.p.SetServePositionBack(value2);
+        teameditor.p.SetServePositionBack(value * -1);
     }
 
     public void setJumpServe(bool on) {
@@ -227,10 +221,6 @@ public class ColorPicker : MonoBehaviour {
     }
 
     public void setName() {
-        String name = transform.GetComponent<InputField>().text;
-
-        
-
-        teameditor.p.short_name = name;
+        teameditor.p.short_name = transform.GetComponent<InputField>().text;
     }
 }

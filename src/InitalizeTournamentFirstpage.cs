@@ -74,7 +74,7 @@ public class InitalizeTournamentFirstpage : MonoBehaviour {
 
 		//tournament type
 		
-		setTournamentType(1);
+		setTournamentType(Tournament.TYPE_LEAGUE_SINGLE_LEG);
 		
 		//user team
 		
@@ -178,22 +178,22 @@ public class InitalizeTournamentFirstpage : MonoBehaviour {
 		tournamentType = type;
 		
 		string textValue = string.Empty;
-		if (type == 1) {
+		if (type == Tournament.TYPE_LEAGUE_SINGLE_LEG) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague1");
 			numberOfGroups = 1;
-		} else if (type == 2) {
+		} else if (type == Tournament.TYPE_LEAGUE_DOUBLE_LEG) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague2");
 			numberOfGroups = 1;
-		} else if (type == 3) {
+		} else if (type == Tournament.TYPE_PLAYOFFS_SINGLE_LEG_SINGLE_GROUP) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague3");
 			numberOfGroups = 1;
-		} else if (type == 4) {
+		} else if (type == Tournament.TYPE_PLAYOFFS_DOUBLE_LEG_SINGLE_GROUP) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague4");
 			numberOfGroups = 1;
-		} else if (type == 5) {
+		} else if (type == Tournament.TYPE_PLAYOFFS_SINGLE_LEG_TWO_GROUPS) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague5");
 			numberOfGroups = 2;
-		} else if (type == 6) {
+		} else if (type == Tournament.TYPE_PLAYOFFS_DOUBLE_LEG_TWO_GROUPS) {
 			textValue = LanguageManager.Instance.GetTextValue ("TypeLeague6");
 			numberOfGroups = 2;
 		}
@@ -308,8 +308,8 @@ public class InitalizeTournamentFirstpage : MonoBehaviour {
 		float prefabMinY = prefabRect.offsetMin.y;
 		float prefabMaxX = prefabRect.offsetMax.x;
 		float prefabMaxY = prefabRect.offsetMax.y;
-		Vector2 prefabAM = prefabRect.anchorMax;
-		Vector2 prefabAIN = prefabRect.anchorMin;
+		Vector2 prefabAnchorMax = prefabRect.anchorMax;
+		Vector2 prefabAnchorMin = prefabRect.anchorMin;
 		
 		RectTransform panelContentRect = panel.GetComponent<RectTransform> ();
 		float panelHeight = panelContentRect.rect.height;
@@ -389,10 +389,10 @@ public class InitalizeTournamentFirstpage : MonoBehaviour {
 			groupBLabel.SetActive(true);
 			RectTransform groupALabelRect =  groupALabel.transform.GetComponent<RectTransform>();
 			RectTransform groupBLabelRect =  groupBLabel.transform.GetComponent<RectTransform>();
-			// Integer division, so 8 teams give grAPos 5.
-			int grAPos = numberOfTeams/2+1;
-			groupBLabelRect.offsetMin = new Vector2(groupALabelRect.offsetMin.x ,groupALabelRect.offsetMin.y - teamButtonHeight*grAPos+15);
-			groupBLabelRect.offsetMax = new Vector2(groupALabelRect.offsetMax.x ,groupALabelRect.offsetMax.y - teamButtonHeight*grAPos+15);
+			// Integer division, so 8 teams give groupBRow 5.
+			int groupBRow = numberOfTeams/2+1;
+			groupBLabelRect.offsetMin = new Vector2(groupALabelRect.offsetMin.x ,groupALabelRect.offsetMin.y - teamButtonHeight*groupBRow+15);
+			groupBLabelRect.offsetMax = new Vector2(groupALabelRect.offsetMax.x ,groupALabelRect.offsetMax.y - teamButtonHeight*groupBRow+15);
 		}
 		
 		RectTransform newParentRect =  newParent.GetComponent<RectTransform>();

@@ -65,18 +65,18 @@ public class TeamEditor : MonoBehaviour
         // 1 is used, and if that is also absent, team stays unset and the next call fails.
         List<Team> teams = Team.GetTeamsList(true);
 
-        bool isEditableFound = false;
+        bool requestedTeamFound = false;
 
         foreach (Team t in teams)
         {
             if (t.id == GameControl.control.teamToEditId)
             {
                 team = t;
-                isEditableFound = true;
+                requestedTeamFound = true;
                 break;
             }
         }
-        if (!isEditableFound)
+        if (!requestedTeamFound)
         {
             foreach (Team t in teams)
             {
@@ -304,13 +304,13 @@ public class TeamEditor : MonoBehaviour
 
             // Position 7 is treated as the libero everywhere in this class: no serve label, no
             // serve controls, and the libero colour instead of the jersey colour.
-            if (p.positionId != 7)
+            if (p.positionId != Team.POSITION_ID_LIBERO)
             {
                 string serveTypeEn = p.serveType.ToString();
                 // The localized serve name is capitalised, for example "jump" becomes "Jump".
                 // Substring(0, 1) throws if the localized text is empty.
-                string serveTypeRu = LanguageManager.Instance.GetTextValue(p.serveType.ToString()).Substring(0, 1).ToUpper() + LanguageManager.Instance.GetTextValue(p.serveType.ToString()).Substring(1).ToLower();
-                playerLabels.transform.Find("Serve").GetComponent<Text>().text = serveTypeRu;
+                string serveTypeLabel = LanguageManager.Instance.GetTextValue(p.serveType.ToString()).Substring(0, 1).ToUpper() + LanguageManager.Instance.GetTextValue(p.serveType.ToString()).Substring(1).ToLower();
+                playerLabels.transform.Find("Serve").GetComponent<Text>().text = serveTypeLabel;
             }
             else
             {
@@ -333,7 +333,7 @@ public class TeamEditor : MonoBehaviour
                 playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = true;
                 playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = false;
                 playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = false;
-                if (p.positionId == 7)
+                if (p.positionId == Team.POSITION_ID_LIBERO)
                 {
                     playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().color = team.libero_color;
                 }
@@ -349,7 +349,7 @@ public class TeamEditor : MonoBehaviour
                 playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = false;
                 playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = true;
                 playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = false;
-                if (p.positionId == 7)
+                if (p.positionId == Team.POSITION_ID_LIBERO)
                 {
                     playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().color = team.libero_color;
                 }
@@ -364,7 +364,7 @@ public class TeamEditor : MonoBehaviour
                 playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = false;
                 playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = false;
                 playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = true;
-                if (p.positionId == 7)
+                if (p.positionId == Team.POSITION_ID_LIBERO)
                 {
                     playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().color = team.libero_color;
                 }
@@ -409,7 +409,7 @@ public class TeamEditor : MonoBehaviour
             playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = true;
             playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = false;
             playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = false;
-            if (p.positionId == 7)
+            if (p.positionId == Team.POSITION_ID_LIBERO)
             {
                 playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().color = team.libero_color;
             }
@@ -424,7 +424,7 @@ public class TeamEditor : MonoBehaviour
             playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = false;
             playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = true;
             playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = false;
-            if (p.positionId == 7)
+            if (p.positionId == Team.POSITION_ID_LIBERO)
             {
                 playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().color = team.libero_color;
             }
@@ -439,7 +439,7 @@ public class TeamEditor : MonoBehaviour
             playerIcon.transform.Find("BodyVerticalColor").gameObject.GetComponent<Image>().enabled = false;
             playerIcon.transform.Find("BodySolidColor").gameObject.GetComponent<Image>().enabled = false;
             playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().enabled = true;
-            if (p.positionId == 7)
+            if (p.positionId == Team.POSITION_ID_LIBERO)
             {
                 playerIcon.transform.Find("BodyHorizontalColor").gameObject.GetComponent<Image>().color = team.libero_color;
             }
@@ -464,7 +464,7 @@ public class TeamEditor : MonoBehaviour
         playerEditor.transform.Find("PanelSliders").Find("SliderHairColor").GetComponent<Slider>().value = p.hair_color;
         playerEditor.transform.Find("PanelSliders").Find("ToggleLefty").GetComponent<Toggle>().isOn = p.lefty;
 
-        if (p.positionId != 7)
+        if (p.positionId != Team.POSITION_ID_LIBERO)
         {
             playerEditor.transform.Find("PanelSliders").Find("SliderServePositionLeftRight").gameObject.SetActive(true);
             playerEditor.transform.Find("PanelSliders").Find("SliderServePositionNearFar").gameObject.SetActive(true);
@@ -478,7 +478,7 @@ public class TeamEditor : MonoBehaviour
             // The near/far slider is the negated back position, so a back value of 3 shows as -3.
             playerEditor.transform.Find("PanelSliders").Find("SliderServePositionNearFar").GetComponent<Slider>().value = -1 * p.getServePositionBack();
             // The near/far position only applies to ground serves, so it is hidden for jump
-            // serves. Line 424 activates it first and this overrides it.
+            // serves. It is activated just above and this overrides it.
             if (p.serveType == Player.ServeType.JUMP)
             {
                 playerEditor.transform.Find("PanelSliders").Find("SliderServePositionNearFar").gameObject.SetActive(false);
