@@ -104,9 +104,7 @@ public class ProbabilityCalculator {
 	/// 2 = 1.20. Precision above 5 shrinks it and can make it negative.
 	/// </summary>
 	public static float GetMaxLocationDistanceForPrecision(float playerPrecision){
-		float startMax = 0.58f;
-		float maxDeter = 0.31f;
-		return startMax + maxDeter * (5 - playerPrecision);
+		return Constants.probabilityCalculatorMinPlayerPrecisionDistance + Constants.probabilityCalculatorPlayerPrecisionDistanceCoef * (Constants.playerMaxPrecision - playerPrecision);
 	}
 	
 	//Shift a location in a random direction, around the destination point. Location remains in the same side
@@ -146,13 +144,12 @@ public class ProbabilityCalculator {
 		float currProb = 0.0f;
 		
 		//first check if there are general cases for this move type
-		if(hitScenarios[type].ContainsKey((int)3)) {
-			foreach(HitScenario hc in hitScenarios[type][3]) {
+		if(hitScenarios[type].ContainsKey((int)Player.ActionSide.ANY)) {
+			foreach(HitScenario hc in hitScenarios[type][(int)Player.ActionSide.ANY]) {
 				currProb += hc.probability;
 				if(probability <= currProb) {
 					lastHitScenario = hc;
-					CourtPoint newCp = hc.getRandomLocation(player, addExtraAngle, multipleTries, false, userInput);
-					return newCp;
+					return hc.getRandomLocation(player, addExtraAngle, multipleTries, false, userInput);
 				}
 			}
 		}
@@ -216,7 +213,7 @@ public class ProbabilityCalculator {
 						case "any":
 							// Stored under 3 so it cannot clash with the Left, Middle and Right
 							// keys.
-							scenariosByActionSide.Add((int)3, scenariosList);
+							scenariosByActionSide.Add((int)Player.ActionSide.ANY, scenariosList);
 							break;
 						default:
 							break;
