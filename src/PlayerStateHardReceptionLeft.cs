@@ -16,8 +16,8 @@ public class PlayerStateHardReceptionLeft : FSMPlayerState
         canRotate = true;
         ballCollisionMinZ = 0.2f;
         ballCollisionMaxZ = player.height - 0.25f;
-        ballCollisionOffsetX = -0.3f;
-        ballCollisionOffsetY = 0.6f;
+        ballCollisionOffsetX = Constants.playerHardReceptionLeftBallCollisionOffsetX;
+        ballCollisionOffsetY = Constants.playerHardReceptionLeftBallCollisionOffsetY;
         fixedDuration = 1.6f;
     }
 

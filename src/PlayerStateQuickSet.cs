@@ -23,7 +23,7 @@ public class PlayerStateQuickSet : FSMPlayerState
     private float runningDuration = 0;
     // brzina animacije na kojem se vrove spusta u zonu za napad
     // hack - najbolje ga je izracunati od parametara iz PlayerMove scripte
-    private float timeToBrake = (float)1.08;
+    private float timeToBrake = Constants.playerQuickSetTimeToBrake;
 
     public PlayerStateQuickSet(Player player)
         : base(player)
@@ -34,17 +34,17 @@ public class PlayerStateQuickSet : FSMPlayerState
         canRotate = true;
         if (player.lefty)
         {
-            ballCollisionOffsetX = -0.25f;
+            ballCollisionOffsetX = Constants.playerQuickSetBallCollisionOffsetXLeftHand;
         }
         else
         {
-            ballCollisionOffsetX = 0.25f;
+            ballCollisionOffsetX = Constants.playerQuickSetBallCollisionOffsetXRightHand;
         }
-        ballCollisionOffsetY = 0.50f;
+        ballCollisionOffsetY = Constants.playerQuickSetBallCollisionOffsetY;
         // The collision band sits just under spike height, from 0.32 to 0.1 below it, so the ball
         // is met near the top of the jump.
         ballCollisionMinZ = player.spikeHeight - 0.32f;
-        ballCollisionMaxZ = player.spikeHeight - 0.1f;
+        ballCollisionMaxZ = player.spikeHeight - Constants.playerQuickSetBallCollisionMaxZ_subtracted_from_spike_reach;
     }
 
     /// <summary>
@@ -53,14 +53,14 @@ public class PlayerStateQuickSet : FSMPlayerState
     /// </summary>
     protected override void SetMaxSpeed()
     {
-        maxSpeed = 3.93330f;
-        acceleration = 7.6333f;
-        accelerationTime = 0.515f;
-        accelerationDistance = 1.01f;
-        decelaration = 17.35f;
-        brakingTime = 0.226f;
-        brakingDistance = 0.44f;
-        minFullSpeedDistance = 1.45f;
+        maxSpeed = Constants.playerQuickSetMaxSpeed;
+        acceleration = Constants.playerQuickSetAcceleration;
+        accelerationTime = Constants.playerQuickSetAccelerationTime;
+        accelerationDistance = Constants.playerQuickSetAccelerationDistance;
+        decelaration = Constants.playerQuickSetDecelaration;
+        brakingTime = Constants.playerQuickSetBrakingTime;
+        brakingDistance = Constants.playerQuickSetBrakingDistance;
+        minFullSpeedDistance = Constants.playerQuickSetMinFullSpeedDistance;
     }
 
     public override void DoBeforeEntering(Dictionary<Parameter.ParameterType, object> parameters)
@@ -80,14 +80,14 @@ public class PlayerStateQuickSet : FSMPlayerState
         player.move.SetDestinationUnconditional(startLocation, PlayerMove.RotationType.UNKNOWN);
 
         finalQuickSetLocation = (SidePoint)parameters[Parameter.ParameterType.QUICK_SET_FINAL_LOCATION];
-        timeToPerformQuickSet = (float)0.88;
+        timeToPerformQuickSet = Constants.playerQuickSetAnimationTime;
 
         finalAlmaLocation = (SidePoint)parameters[Parameter.ParameterType.ALMA_FINAL_LOCATION];
         // With no alma location timeToPerformAlma keeps its last value, but GoesToAlma returns
         // false then, so the quick set still starts at its own moment.
         if (finalAlmaLocation != null)
         {
-            timeToPerformAlma = 1f;
+            timeToPerformAlma = Constants.playerQuickSetAlmaAnimationTime;
         }
 
         // Long placeholder duration; it is replaced by stateDuration + 1.5 once the run actually
@@ -203,12 +203,12 @@ public class PlayerStateQuickSet : FSMPlayerState
 
     private bool IsTimeForQuickSet()
     {
-        return (ball.remainingTravelingTime + 0.35f) <= timeToPerformQuickSet;
+        return (ball.remainingTravelingTime + Constants.playerQuickSetSecondBallTiming) <= timeToPerformQuickSet;
     }
 
     private bool IsTimeForAlma()
     {
-        return (ball.remainingTravelingTime + 0.4f) <= timeToPerformAlma;
+        return (ball.remainingTravelingTime + Constants.playerQuickSetAlmaSecondBallTiming) <= timeToPerformAlma;
     }
 
     private bool GoesToAlma()
@@ -231,7 +231,7 @@ public class PlayerStateQuickSet : FSMPlayerState
 
         // Without a user-selected alma or quick attack, the alma is picked about 37% of the time.
         float rand = RandomGenerator.GetRange(0f, 1f, player);
-        if (rand < 0.37f)
+        if (rand < Constants.playerQuickSetAlmaProbability)
             return true;
         return false;
     }

@@ -50,7 +50,7 @@ public class PlayerStateRun : FSMPlayerState
            
             {
                 // ni jedan igrac nece da octpa lopticu ako mu se ona ne priblizava u dovoljno bliskom razdoblju
-                if ((travellingTime - ball.remainingTravelingTime >= -0.5) && (travellingTime - ball.remainingTravelingTime <= 1.5) && !pancakeDecided)
+                if ((travellingTime - ball.remainingTravelingTime >= Constants.playerPancakeMinTimeTreshold) && (travellingTime - ball.remainingTravelingTime <= Constants.playerPancakeMaxTimeTreshold) && !pancakeDecided)
                 {
                     pancakeDecided = true;
                     // hit ball in a high jump - either block or spike
@@ -61,10 +61,10 @@ public class PlayerStateRun : FSMPlayerState
 
                     if (player.team.BallDestinationOnOurHalf() && player != player.team.pancakeHelper && !BallDestinationInSetterArea() )
                     {
-                        SidePoint ballDestOnDesiredHeight = ball.GetBallDestinationOnDesiredHeight(0.15f, player.team.side);
+                        SidePoint ballDestOnDesiredHeight = ball.GetBallDestinationOnDesiredHeight(Constants.playerPancakeBallCatchZ, player.team.side);
                         SidePoint target = OffsetCalculator.GetLocationWithOffset(
                             new SidePoint(player.transform.localPosition.x, player.transform.localPosition.y, 0,0),
-                             ballDestOnDesiredHeight, ball, -0.36f, 1.2f,
+                             ballDestOnDesiredHeight, ball, Constants.playerPancakeBallCollisionOffsetX, Constants.playerPancakeBallCollisionOffsetY,
                              PlayerMove.RotationType.RUN_TOWARD_BALL, player.team.side);
                         // Keeps the current heading so the dive goes in the direction the player
                         // already faces.
@@ -97,7 +97,7 @@ public class PlayerStateRun : FSMPlayerState
                         double distance = (target_Vector - player.transform.position).magnitude;
                         // za sada, nece da pravi pancake za manju razdaljinu
                         // prvo, proveriti rastojanje, jer, ako se ne menja, stajaces, a ako je vece od X, mozes da se pomerash
-                        if (distance > 2.2)
+                        if (distance > Constants.playerPancakeJumpDistance)
                         {
                             // Pancake
                             Dictionary<Parameter.ParameterType, object> transitionParams = new Dictionary<Parameter.ParameterType, object>();

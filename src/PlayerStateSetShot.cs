@@ -14,8 +14,8 @@ public class PlayerStateSetShot : FSMPlayerState
         canMove = true;
         canRotate = true;
 
-        ballCollisionMinZ = 2.3f;
-        ballCollisionMaxZ = 2.9f;
+        ballCollisionMinZ = Constants.playerSetShotBallCollisionMinZ;
+        ballCollisionMaxZ = Constants.playerSetShotBallCollisionMaxZ;
         fixedDuration = 0.75f;
     }
 

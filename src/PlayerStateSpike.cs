@@ -19,14 +19,14 @@ public class PlayerStateSpike : FSMPlayerState
         // hack, treba biti tacno visina udarca
         if (player.lefty)
         {
-            ballCollisionOffsetX = -0.6f;
+            ballCollisionOffsetX = Constants.playerSpikeBallCollisionOffsetXLeftHand;
         }
         else
         {
-            ballCollisionOffsetX = 0.6f;
+            ballCollisionOffsetX = Constants.playerSpikeBallCollisionOffsetXRightHand;
         }
-        ballCollisionOffsetY = 0.2f;
-        ballCollisionMinZ = 2.5f;
+        ballCollisionOffsetY = Constants.playerSpikeBallCollisionOffsetY;
+        ballCollisionMinZ = Constants.playerSpikeBallCollisionMinZ;
         ballCollisionMaxZ = player.spikeHeight;
         fixedDuration = 10.0f;
     }
