@@ -27,8 +27,8 @@ public class PlayerStateSpikeServe : FSMPlayerState
         {
             ballCollisionOffsetX = 0.6f;
         }
-        ballCollisionOffsetY = 0.6f;
-        ballCollisionMinZ = 2.5f;
+        ballCollisionOffsetY = Constants.playerSpikeServeBallCollisionOffsetY;
+        ballCollisionMinZ = Constants.playerSpikeServeBallCollisionMinZ;
         // The second assignment replaces the 2.5 value, so the lower bound is 1.5 above the
         // player's height.
         ballCollisionMinZ = 1.5f + player.height;
@@ -81,7 +81,7 @@ public class PlayerStateSpikeServe : FSMPlayerState
     public override void Act()
     {
         duration += Time.deltaTime;
-        if (!firstBallHit && duration < 0.4f)
+        if (!firstBallHit && duration < Constants.playerSpikeServeFirstBallHitOffset)
         {
             // Lifts the ball in the team's frame for the first 0.4 s, in step with the toss
             // animation.
@@ -89,7 +89,7 @@ public class PlayerStateSpikeServe : FSMPlayerState
         }
         lastDuration = duration;
         // hit the ball
-        if (!firstBallHit && duration >= 0.4f)
+        if (!firstBallHit && duration >= Constants.playerSpikeServeFirstBallHitOffset)
         {
             SidePoint ballDest = SidePoint.fromCourtPoint(new CourtPoint(ball.transform.position), player.team.side);
             float x;
@@ -102,23 +102,23 @@ public class PlayerStateSpikeServe : FSMPlayerState
                 x = ballDest.vector.x + 0.2f;
             }
             float y = player.transform.localPosition.y + 3.8f;
-            float z = 3.05f;
-            float heading = 71;
-            float pitch = 1.1f;
+            float z = Constants.playerSpikeServeBallThrowZHeight;
+            float ballAngle = 71;
+            float ballSpin = Constants.playerSpikeServeBallThrowSpin;
 
             // Sets a point 3.8 m ahead and 3.05 high, offset 0.2 m to the hitting-hand side, and
             // hits the ball there.
-            SidePoint spiker = new SidePoint(x,y,z, 0,heading,pitch);
-            CourtPoint cOurtPoint = spiker.toCourtPoint(player.team.side);
-            ball.Hit(cOurtPoint, player);
+            SidePoint tossPoint = new SidePoint(x,y,z, 0,ballAngle,ballSpin);
+            CourtPoint courtPoint = tossPoint.toCourtPoint(player.team.side);
+            ball.Hit(courtPoint, player);
             firstBallHit = true;
         }
 
         // moze da se krece jel je neko dosao do njega
-        if (!player.move.braking && firstBallHit && !canMove && duration >= 0.35f)
+        if (!player.move.braking && firstBallHit && !canMove && duration >= Constants.playerSpikeServeStartRunningOffset)
         {
             SidePoint myTempNextBallDest = SidePoint.fromCourtPoint(ball.destination, player.team.side);
-            myTempNextBallDest.vector = myTempNextBallDest.vector + new Vector3(0, 0.5f, 0);
+            myTempNextBallDest.vector = myTempNextBallDest.vector + new Vector3(0, Constants.playerSpikeServePlayerYDestinationOffset, 0);
             
             // moze da pocne da se krece
             SidePoint target = null;
@@ -131,7 +131,7 @@ public class PlayerStateSpikeServe : FSMPlayerState
 
 
         // ostvariti jos jedan hit - sa sekundom pauze - hvatanje povratak u fokus i 
-        if (firstBallHit && !secondBallHit && duration >= 1.4f)
+        if (firstBallHit && !secondBallHit && duration >= Constants.playerSpikeServeSecondBallHitOffset)
         {
             ball.Hit(ballDestination, player);
             sound.Play(Sound.Melody.BALL_SPIKE_SERVE);
