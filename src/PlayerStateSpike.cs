@@ -69,16 +69,16 @@ public class PlayerStateSpike : FSMPlayerState
     /// </summary>
     private void DetermineMaxSpeed(float t, float a, float s)
     {
-        // Example: t = 1.04, s = 2, a = 8 gives num = 1.0816 - 0.5 = 0.5816, so v = 8 * (1.04 -
+        // Example: t = 1.04, s = 2, a = 8 gives discriminant = 1.0816 - 0.5 = 0.5816, so v = 8 * (1.04 -
         // 0.763) ≈ 2.22.
-        float num = t * t - 2f * s / a;
-        if (num < 0)
+        float discriminant = t * t - 2f * s / a;
+        if (discriminant < 0)
         {
             // nepoznato, poslati max brzinu
             return;
         }
 
-        if (num < 0.00001 && num > -0.000001)
+        if (discriminant < 0.00001 && discriminant > -0.000001)
         {
             maxSpeed = a * t;
         }
@@ -86,7 +86,7 @@ public class PlayerStateSpike : FSMPlayerState
         {
             // prvi koren - (t-sqrt)
             float v;
-            v = a * (t - Mathf.Sqrt(num));
+            v = a * (t - Mathf.Sqrt(discriminant));
             // Only a root reachable within t is taken, because acceleration time v/a has to be
             // shorter than the whole window.
             if ((v / a) < t)
@@ -95,7 +95,7 @@ public class PlayerStateSpike : FSMPlayerState
                 return;
             }
             // drugi koren - (t+sqrt)
-            v = a * (t + Mathf.Sqrt(num));
+            v = a * (t + Mathf.Sqrt(discriminant));
             if ((v / a) < t)
             {
                 maxSpeed = v;
