@@ -123,7 +123,7 @@ public class PlayerStateControl : MonoBehaviour
     /// </summary>
     private void MakeFSM()
     {
-        PlayerStateIdle move = new PlayerStateIdle(player);
+        PlayerStateIdle idle = new PlayerStateIdle(player);
         PlayerStateRun run = new PlayerStateRun(player);
         PlayerStateBump bump = new PlayerStateBump(player);
         PlayerStateBlock block = new PlayerStateBlock(player);
@@ -140,17 +140,17 @@ public class PlayerStateControl : MonoBehaviour
 
         // Only idle and run lead into actions; each action can only go back to idle, and only idle
         // can start a serve.
-        move.AddTransition(Transition.RUN, PlayerStateID.RUN);
-        move.AddTransition(Transition.BUMP, PlayerStateID.BUMP);
-        move.AddTransition(Transition.BLOCK, PlayerStateID.BLOCK);
-        move.AddTransition(Transition.GROUNDSERVE, PlayerStateID.GROUNDSERVE);
-        move.AddTransition(Transition.SPIKESERVE, PlayerStateID.SPIKESERVE);
-        move.AddTransition(Transition.SETSHOT, PlayerStateID.SETSHOT);
-        move.AddTransition(Transition.SETTERDUMP, PlayerStateID.SETTERDUMP);
-        move.AddTransition(Transition.HARDRECEPTIONRIGHT, PlayerStateID.HARDRECEPTIONRIGHT);
-        move.AddTransition(Transition.HARDRECEPTIONLEFT, PlayerStateID.HARDRECEPTIONLEFT);
-        move.AddTransition(Transition.SPIKE, PlayerStateID.SPIKE);
-        move.AddTransition(Transition.QUICKSET, PlayerStateID.QUICKSET);
+        idle.AddTransition(Transition.RUN, PlayerStateID.RUN);
+        idle.AddTransition(Transition.BUMP, PlayerStateID.BUMP);
+        idle.AddTransition(Transition.BLOCK, PlayerStateID.BLOCK);
+        idle.AddTransition(Transition.GROUNDSERVE, PlayerStateID.GROUNDSERVE);
+        idle.AddTransition(Transition.SPIKESERVE, PlayerStateID.SPIKESERVE);
+        idle.AddTransition(Transition.SETSHOT, PlayerStateID.SETSHOT);
+        idle.AddTransition(Transition.SETTERDUMP, PlayerStateID.SETTERDUMP);
+        idle.AddTransition(Transition.HARDRECEPTIONRIGHT, PlayerStateID.HARDRECEPTIONRIGHT);
+        idle.AddTransition(Transition.HARDRECEPTIONLEFT, PlayerStateID.HARDRECEPTIONLEFT);
+        idle.AddTransition(Transition.SPIKE, PlayerStateID.SPIKE);
+        idle.AddTransition(Transition.QUICKSET, PlayerStateID.QUICKSET);
         run.AddTransition(Transition.IDLE, PlayerStateID.IDLE);
         run.AddTransition(Transition.BUMP, PlayerStateID.BUMP);
         run.AddTransition(Transition.BLOCK, PlayerStateID.BLOCK);
@@ -174,7 +174,7 @@ public class PlayerStateControl : MonoBehaviour
         quickSet.AddTransition(Transition.IDLE, PlayerStateID.IDLE);
 
         fsm = new FSMSystem(anim);
-        fsm.AddState(move);
+        fsm.AddState(idle);
         fsm.AddState(run);
         fsm.AddState(bump);
         fsm.AddState(block);
