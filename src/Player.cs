@@ -280,8 +280,8 @@ public class Player : RandomGenUser
 		CourtPoint actionPoint = hitPoint.toCourtPoint(team.side);
 		// The ball must be within 0.35 on both x and y of the contact point, and its z must lie
 		// between the state's minimum and maximum collision heights.
-		if (Mathf.Abs(ball.transform.position.x - actionPoint.vector.x) <= 0.35) {
-			if (Mathf.Abs(ball.transform.position.y - actionPoint.vector.y) <= 0.35) {
+		if (Mathf.Abs(ball.transform.position.x - actionPoint.vector.x) <= Constants.playerCollisionDistance) {
+			if (Mathf.Abs(ball.transform.position.y - actionPoint.vector.y) <= Constants.playerCollisionDistance) {
 				if (ball.transform.position.z >= State().ballCollisionMinZ) {
 					if (ball.transform.position.z <= State().ballCollisionMaxZ) {
 						// This is set before the block roll, so a failed block still uses up this
@@ -296,20 +296,20 @@ public class Player : RandomGenUser
 							// higher base only when the chosen defence zone matches the attack.
 							if (team.IsUserTeam() == false && !GameControl.control.isMultiplayer)
 							{
-								probability = 0.57f;
+								probability = Constants.playerBlockProbabilityForComputer;
 							} else {
 								if (GoodBlockPrediction())
 								{
-									probability = 0.7f;
+									probability = Constants.playerBlockProbabilityForUserGoodPrediction;
 								} else {
-									probability = 0.29f;
+									probability = Constants.playerBlockProbabilityForUserBasic;
 								}
 							}
 
 							// Each metre of height above 1.9 adds a full 1.0 to the chance. For
 							// example, height 2.0 adds 0.1, so a good prediction gives 0.8. A
 							// height of 1.8 takes 0.1 away.
-							probability += (height-1.9f) * 1f;
+							probability += (height-1.9f) * Constants.playerBlockCmToPercentRate;
 
 							if (ProbabilityCalculator.getProbabilityResult(probability, this)) {
 								// Clearing nextHitter after a touch keeps the same player from
@@ -550,7 +550,7 @@ public class Player : RandomGenUser
                             // of arc, but only on passes already below 80 degrees.
                             if (team.currentRotation.GetSetter() != this && secondBallDestination.ballAngle < 80)
                             {
-                                secondBallDestination.ballAngle += RandomGenerator.GetRange(0, 5, this, false);
+                                secondBallDestination.ballAngle += RandomGenerator.GetRange(0, Constants.playerSetShotAddedAngleForNonSetter, this, false);
                             }
 							
 							// After a bad reception, the set destination drifts in proportion to
@@ -662,7 +662,7 @@ public class Player : RandomGenUser
 							// Automatic aims for the user's team and in multiplayer get up to 20
 							// more degrees of angle, capped at 85.
 							if (team == team.match.userTeam || GameControl.control.isMultiplayer) {
-								ballDestination.ballAngle += RandomGenerator.GetRange(0, 1, this, false) * 20;
+								ballDestination.ballAngle += RandomGenerator.GetRange(0, 1, this, false) * Constants.playerMaxAngleIncreaseWhenUserDidntSelectLocation;
 								if (ballDestination.ballAngle > 85) {
 									ballDestination.ballAngle = 85;
 								}
@@ -714,7 +714,7 @@ public class Player : RandomGenUser
 							}
 
 							if (team == team.match.userTeam || GameControl.control.isMultiplayer) {
-								ballDestination.ballAngle += RandomGenerator.GetRange(0, 1, this, false) * 20;
+								ballDestination.ballAngle += RandomGenerator.GetRange(0, 1, this, false) * Constants.playerMaxAngleIncreaseWhenUserDidntSelectLocation;
 								if (ballDestination.ballAngle > 85) {
 									ballDestination.ballAngle = 85;
 								}
@@ -762,7 +762,7 @@ public class Player : RandomGenUser
 		// under 0.6 and the blocker has 1 or less of distance left to move.
 		if (team.opponent.state == Team.State.ATTACK_SECOND_BALL) {
 			if (IsBlocker() && StateID () != PlayerStateID.BLOCK) {
-				if (ball.remainingTravelingTime < 0.6f && move.GetRemainingDistance() <= 1) {
+				if (ball.remainingTravelingTime < Constants.playerBlockJumpPreTime && move.GetRemainingDistance() <= Constants.playerBlockMaxDistance) {
 					Dictionary<Parameter.ParameterType, System.Object> parameters = new Dictionary<Parameter.ParameterType, System.Object> ();
 					parameters.Add (Parameter.ParameterType.DESTINATION, DesiredLocation());
 					SetDesiredState (Transition.BLOCK, parameters);
@@ -778,18 +778,18 @@ public class Player : RandomGenUser
 				    || team.state == Team.State.ATTACK_SECOND_BALL || this == team.pancakeHelper) {
 					if (StateID () == PlayerStateID.RUN || StateID () == PlayerStateID.IDLE) {
 						if (this != ball.lastTouchedBy) {
-							float travelingTime = ball.GetTravellingTimeToDesiredHeight (1); //is above the reception height
+							float travelingTime = ball.GetTravellingTimeToDesiredHeight (Constants.playerBumpShotZ); //is above the reception height
 							// Only enter a reception when the ball reaches height 1 within 0.4,
 							// and at least 400 ms after the last bump state, so receptions cannot
 							// start again on back-to-back frames.
-							if (travelingTime > 0 && travelingTime <= 0.4f
+							if (travelingTime > 0 && travelingTime <= Constants.playerBumpShotTiming
 							    && Time.time - lastTimeInBumpState >= 0.4f) {
 
 								// A ball still on the opponent's half is received only if it
 								// reaches reception height somewhere, and at y 9 or less on our
 								// side. The pancake helper skips this check.
 								if (!team.BallOnOurHalf () && this != team.pancakeHelper) {
-									SidePoint ballDestination = ball.GetBallDestinationOnDesiredHeight (2.43f, team.side); // reception height
+									SidePoint ballDestination = ball.GetBallDestinationOnDesiredHeight (Constants.playerBumpShotCheckBallDestinationAtHeight, team.side); // reception height
 									if (ballDestination == null) {
 										return;
 									}
@@ -827,9 +827,9 @@ public class Player : RandomGenUser
 		// Being too late or too far falls back to a bump.
 		if (team.state == Team.State.ATTACK_FIRST_BALL && !setShotDecided && this == team.nextHitter && this != ball.lastTouchedBy) {
 			if (StateID () == PlayerStateID.RUN || StateID () == PlayerStateID.IDLE) {
-				float travelingTime = ball.GetTravellingTimeToDesiredHeight (2.7f); //the reception height
+				float travelingTime = ball.GetTravellingTimeToDesiredHeight (Constants.playerSetShotDesiredHeight); //the reception height
 				
-				SidePoint receptionBallDestination = ball.GetBallDestinationOnDesiredHeight (2.7f, team.side);
+				SidePoint receptionBallDestination = ball.GetBallDestinationOnDesiredHeight (Constants.playerSetShotDesiredHeight, team.side);
 				float distanceFromBall = 0f;
 				if (receptionBallDestination != null) {
 					distanceFromBall = (transform.localPosition - new Vector3(receptionBallDestination.vector.x, receptionBallDestination.vector.y, 0)).magnitude;
@@ -847,8 +847,8 @@ public class Player : RandomGenUser
 					return;
 				}
 
-				if ((transform.position - new Vector3(ball.transform.position.x, ball.transform.position.y)).magnitude < 2.5f && 
-				    distanceFromBall < 2.5f && travelingTime > 0 && travelingTime <= 0.45f)
+				if ((transform.position - new Vector3(ball.transform.position.x, ball.transform.position.y)).magnitude < Constants.playerBumpOrSetShotMaxBallDistance && 
+				    distanceFromBall < Constants.playerBumpOrSetShotMaxBallDistance && travelingTime > 0 && travelingTime <= Constants.playerSetShotTiming)
 				{
 					team.DetermineAttackType (true);
 
