@@ -453,8 +453,8 @@ public class Player : RandomGenUser
 
 							float preferedAngle = hitLocation.ballAngle;
 
-							float uhu = 0f;
-							float preferedAngle2 = 0f;
+							float setterBonus = 0f;
+							float minAngle = 0f;
 							// If the pass lands in the setter area (x from 0 to 6, y from 6 to 9
 							// on our side), the pass is lifted higher. A receiver far from the
 							// landing spot gets a flatter floor angle, and a setter far from it
@@ -469,19 +469,19 @@ public class Player : RandomGenUser
 								// Floor angle from the receiver's distance p. With p = 2, 89.5 -
 								// 2.3*4 = 80.3. From about p = 6.2 the result goes negative and
 								// stops mattering.
-								preferedAngle2 = 89.5f - (2.3f * p * p);
+								minAngle = 89.5f - (2.3f * p * p);
 								// The setter's distance s adds s squared, capped at 12 once s goes
 								// past 4. For example, s = 3 adds 9.
-								uhu = (s > 4f) ? 12f : (s*s*1f);
-								hitLocation.ballAngle += uhu;
+								setterBonus = (s > 4f) ? 12f : (s*s*1f);
+								hitLocation.ballAngle += setterBonus;
 
-								// The angle is capped at 88. The floor from preferedAngle2 applies
+								// The angle is capped at 88. The floor from minAngle applies
 								// only when the cap was not hit.
 								if (hitLocation.ballAngle > 88f) {
 									hitLocation.ballAngle = 88f;
 								} else {
-									if (preferedAngle2 > hitLocation.ballAngle) {
-										hitLocation.ballAngle = preferedAngle2;
+									if (minAngle > hitLocation.ballAngle) {
+										hitLocation.ballAngle = minAngle;
 									}
 								}
 							}
@@ -559,37 +559,37 @@ public class Player : RandomGenUser
 							// drift at most 8/16 = 0.5, in a random direction.
 							if (!team.IsGoodReception ()) {
 
-							    var value = SidePoint.fromCourtPoint(new CourtPoint(ball.transform.position), team.side);
-								float maxDistancce = Vector3.Distance(value.vector, new Vector3(2.05f, 8.2f, value.vector.z));
+							    var ballOnSide = SidePoint.fromCourtPoint(new CourtPoint(ball.transform.position), team.side);
+								float maxDistancce = Vector3.Distance(ballOnSide.vector, new Vector3(Constants.perfectXForGoodReception, Constants.perfectYForGoodReception, ballOnSide.vector.z));
 
 								if (maxDistancce > 8f)
 								{
 									maxDistancce = 8f;
 								}
 
-                                float maxDistanceX = RandomGenerator.GetRange(0, maxDistancce, this, false);
+                                float drift = RandomGenerator.GetRange(0, maxDistancce, this, false);
 							
-								const float iftax = 5;
-							    float ytand = maxDistanceX/iftax;
-                                maxDistanceX = RandomGenerator.GetRange(0, maxDistancce, this, false);
+								const float yDriftDivisor = 5;
+							    float yDrift = drift/yDriftDivisor;
+                                drift = RandomGenerator.GetRange(0, maxDistancce, this, false);
 
-                                const float iftay = 16;
-							    float xtand = maxDistanceX/iftay;
+                                const float xDriftDivisor = 16;
+							    float xDrift = drift/xDriftDivisor;
 
 								if (RandomGenerator.GetRange(0, 1, this, false) > 0.5f)
 								{								
-									xtand *= -1;
+									xDrift *= -1;
 								}
 
                                 // Side coordinates flip between the two halves, so the same drift
                                 // is subtracted on the down side and added on the up side.
                                 if (team.side == Court.Side.DOWN)
                                 {
-                                    secondBallDestination.vector.x -= xtand;
-                                    secondBallDestination.vector.y -= ytand;
+                                    secondBallDestination.vector.x -= xDrift;
+                                    secondBallDestination.vector.y -= yDrift;
                                 } else {
-									secondBallDestination.vector.x += xtand;
-									secondBallDestination.vector.y += ytand;
+									secondBallDestination.vector.x += xDrift;
+									secondBallDestination.vector.y += yDrift;
                                 }
 							}
 
@@ -601,13 +601,13 @@ public class Player : RandomGenUser
 								// run-up, so the ball arrives when they jump. If that hitter is
 								// not in QUICKSET, a normal set is used instead.
 								if (quickHitter != null && quickHitter.StateID() == PlayerStateID.QUICKSET) {
-									PlayerStateQuickSet sState = (PlayerStateQuickSet)quickHitter.stateManager.CurrentState();
+									PlayerStateQuickSet quickSetState = (PlayerStateQuickSet)quickHitter.stateManager.CurrentState();
 									
 									float waitTime = 0.1f;
 									if (team.attack.GetAttackType() == Attack.AttackType.ZONE3_QUICKSET) {
-										waitTime = sState.remainingTimeForQuickSet();
+										waitTime = quickSetState.remainingTimeForQuickSet();
 									} else {
-										waitTime = sState.remainingTimeForAlma();
+										waitTime = quickSetState.remainingTimeForAlma();
 									}
 
 									ball.Hit (secondBallDestination, waitTime, 1, this);
@@ -675,11 +675,11 @@ public class Player : RandomGenUser
                         // 7.15 to 9.24), the spike angle rises by a random amount up to 0.6 times
                         // the distance to (2.05, 8.2).
                         if (prevHit.vector.x < 1.15f || prevHit.vector.x > 2.95f || prevHit.vector.y < 7.15f || prevHit.vector.y > 9.24f) {
-						    float distance = Vector3.Distance(prevHit.vector, new Vector3(2.05f, 8.2f, prevHit.vector.z));
+						    float distance = Vector3.Distance(prevHit.vector, new Vector3(Constants.perfectXForGoodReception, Constants.perfectYForGoodReception, prevHit.vector.z));
 
-							float xTan = RandomGenerator.GetRange(0, distance * 0.6f, this, false);
-							Debug.Log("Smec, povecaj ugao zbog loseg prijema, distance: " + distance + ", angle increase: " + xTan);
-							ballDestination.ballAngle += xTan;
+							float angleIncrease = RandomGenerator.GetRange(0, distance * 0.6f, this, false);
+							Debug.Log("Smec, povecaj ugao zbog loseg prijema, distance: " + distance + ", angle increase: " + angleIncrease);
+							ballDestination.ballAngle += angleIncrease;
 						}
 						
 						ball.Hit (ballDestination, this);
