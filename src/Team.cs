@@ -454,18 +454,18 @@ public class Team : RandomGenUser {
 			// Lefties take the opposite sideways offset (-0.25 instead of 0.25), so the hitter
 			// ends up on the other side of the ball.
 			if (quickHitter.lefty) {
-				qsFinalLoc = OffsetCalculator.GetLocationWithOffset (new SidePoint (quickHitter.transform.localPosition.x, quickHitter.transform.localPosition.y, 0, 0), quickSetBallLocation, ball, -0.25f, 0.5f, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
+				qsFinalLoc = OffsetCalculator.GetLocationWithOffset (new SidePoint (quickHitter.transform.localPosition.x, quickHitter.transform.localPosition.y, 0, 0), quickSetBallLocation, ball, Constants.playerQuickSetBallCollisionOffsetXLeftHand, Constants.playerQuickSetBallCollisionOffsetY, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
 			} else {
-				qsFinalLoc = OffsetCalculator.GetLocationWithOffset (new SidePoint (quickHitter.transform.localPosition.x, quickHitter.transform.localPosition.y, 0, 0), quickSetBallLocation, ball, 0.25f, 0.5f, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
+				qsFinalLoc = OffsetCalculator.GetLocationWithOffset (new SidePoint (quickHitter.transform.localPosition.x, quickHitter.transform.localPosition.y, 0, 0), quickSetBallLocation, ball, Constants.playerQuickSetBallCollisionOffsetXRightHand, Constants.playerQuickSetBallCollisionOffsetY, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
 			}
 			SidePoint almaFinalLoc = null;
 			// almaBallLocation is null for inverted quick sets, so ALMA_FINAL_LOCATION may be
 			// passed as null.
 			if (almaBallLocation != null) {
 				if (quickHitter.lefty) {
-					almaFinalLoc = OffsetCalculator.GetLocationWithOffset (new SidePoint (quickHitter.X (), quickHitter.Y (), 0, 0), almaBallLocation, ball, -0.25f, 0.5f, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
+					almaFinalLoc = OffsetCalculator.GetLocationWithOffset (new SidePoint (quickHitter.X (), quickHitter.Y (), 0, 0), almaBallLocation, ball, Constants.playerQuickSetBallCollisionOffsetXLeftHand, Constants.playerQuickSetBallCollisionOffsetY, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
 				} else {
-					almaFinalLoc = OffsetCalculator.GetLocationWithOffset (new SidePoint (quickHitter.X (), quickHitter.Y (), 0, 0), almaBallLocation, ball, 0.25f, 0.5f, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
+					almaFinalLoc = OffsetCalculator.GetLocationWithOffset (new SidePoint (quickHitter.X (), quickHitter.Y (), 0, 0), almaBallLocation, ball, Constants.playerQuickSetBallCollisionOffsetXRightHand, Constants.playerQuickSetBallCollisionOffsetY, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
 				}
 			}
 
@@ -555,7 +555,7 @@ public class Team : RandomGenUser {
 	public bool QuickSetterInGoodPosition (Player quickHitter) {
 		// Heading must lie within 30 degrees of 0 on either side, so both below 30 and above 330
 		// count.
-		if (quickHitter.StateID () == PlayerStateID.IDLE && (quickHitter.Heading () < 30 || quickHitter.Heading () + 30 > 360)) {
+		if (quickHitter.StateID () == PlayerStateID.IDLE && (quickHitter.Heading () < Constants.playerQuickSetMaxHeadingDiff || quickHitter.Heading () + Constants.playerQuickSetMaxHeadingDiff > 360)) {
 			return true;
 		} else {
 			return false;
@@ -587,7 +587,7 @@ public class Team : RandomGenUser {
 			return false;
 		}
 		SidePoint sp = SidePoint.fromCourtPoint (ball.destination, side);
-		if (sp.vector.y > 7.4f && sp.vector.y < 8.99f && sp.vector.x > 1.4f && sp.vector.x < 2.7f) {
+		if (sp.vector.y > Constants.minYForGoodReception && sp.vector.y < Constants.maxYForGoodReception && sp.vector.x > Constants.minXForGoodReception && sp.vector.x < Constants.maxXForGoodReception) {
 			return true;
 		} else {
 			return false;
@@ -874,14 +874,13 @@ public class Team : RandomGenUser {
 
 				float courtToleranceX = 0f;
 				if (IsUserTeam () || GameControl.control.isMultiplayer) {
-					courtToleranceX = 0.24f;
+					courtToleranceX = Constants.playerUserTeamBallOutTreshold;
 				} else {
-					courtToleranceX = 0.14f;
+					courtToleranceX = Constants.playerComputerTeamBallOutTreshold;
 				}
-				float precisionToleranceDelta = 0.08f;
 				// Out-of-court tolerance grows 0.08 for each point of precision below 5. Example:
 				// a user receiver with precision 3 gets 0.24 + 0.16 = 0.40.
-				courtToleranceX += precisionToleranceDelta * (5 - receiver.precision);
+				courtToleranceX += Constants.playerBallOutPrecisionDistanceCoef * (Constants.playerMaxPrecision - receiver.precision);
 
 				SidePoint ballDestSP = SidePoint.fromCourtPoint(ball.destination, side);
 				// A destination above the floor is replaced by the point at height 0, so the out
@@ -915,7 +914,7 @@ public class Team : RandomGenUser {
 				hintManager.AddHint(Hint.HintType.ZONE2_SETTER_ATTACK);
 			}
 
-			SidePoint setactual = ball.GetBallDestinationOnDesiredHeight(2.7f, side);
+			SidePoint setactual = ball.GetBallDestinationOnDesiredHeight(Constants.playerSetShotDesiredHeight, side);
 
 			//ideally setter should be withing ball destination
 			if (setactual != null)
@@ -985,10 +984,10 @@ public class Team : RandomGenUser {
 					SidePoint spikeLocation;
 					if (attacker.lefty) {
 						spikeLocation = OffsetCalculator.GetLocationWithOffset (new SidePoint (attacker.X (), attacker.Y ()), 
-							SidePoint.fromCourtPoint (ball.destination, side), ball, -0.6f, 0.2f, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
+							SidePoint.fromCourtPoint (ball.destination, side), ball, Constants.playerSpikeBallCollisionOffsetXLeftHand, Constants.playerSpikeBallCollisionOffsetY, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
 					} else {
 						spikeLocation = OffsetCalculator.GetLocationWithOffset (new SidePoint (attacker.X (), attacker.Y ()), 
-							SidePoint.fromCourtPoint (ball.destination, side), ball, 0.6f, 0.2f, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
+							SidePoint.fromCourtPoint (ball.destination, side), ball, Constants.playerSpikeBallCollisionOffsetXRightHand, Constants.playerSpikeBallCollisionOffsetY, PlayerMove.RotationType.RUN_TOWARD_BALL, side);
 					}
 					// As with the setter, a spike point past the net is clamped to y 8.8.
 					if (spikeLocation.vector.y > 9 && spikeLocation.vector.x > -1 && spikeLocation.vector.x < 10) {
@@ -1023,7 +1022,7 @@ public class Team : RandomGenUser {
 				}
 			}
 
-			if (min_distance >= 2) {
+			if (min_distance >= Constants.playerPancakeMinHelpDistance) {
 				SidePoint nextHitterPos = SidePoint.fromCourtPoint (ball.destination, side);
 				float headingTowardBallNext = nextHitter.move.GetHeadingTowardBall ();
 				float headingTowardBallNow = pancakeHelper.move.GetHeadingTowardBall ();
@@ -1054,7 +1053,7 @@ public class Team : RandomGenUser {
 
 				// Helper targets a point 1.4 from where nextHitter is heading, turned 90 degrees
 				// from its own heading toward the ball.
-				SidePoint pancakeDestination = GetPointWithDistanceAndHeading (pancakePoint, 1.4f, headingToGo);
+				SidePoint pancakeDestination = GetPointWithDistanceAndHeading (pancakePoint, Constants.playerPancakeHelperDistance, headingToGo);
 				pancakeHelper.SetDesiredDestination (pancakeDestination);
 			}
 
@@ -1162,7 +1161,7 @@ public class Team : RandomGenUser {
 		receiver = null;
 		float min_distance = 100f;
 		foreach (Player p in currentRotation.activePlayers.Values) {
-			if (match.pointDuration < 1.5f && p == currentRotation.GetSetter()) {
+			if (match.pointDuration < Constants.matchPointDurationForSetterToReceiveBalls && p == currentRotation.GetSetter()) {
 				continue;
 			}
 
@@ -1204,11 +1203,11 @@ public class Team : RandomGenUser {
 		
 		float playerDestDistance = (attacker.transform.position - 
 		                       new Vector3(ball.destination.vector.x, ball.destination.vector.y, 0)).magnitude;
-		if (playerDestDistance <= 1.4f + attacker.move.defaultAccelerationTime) {
+		if (playerDestDistance <= Constants.playerSpikeMinDistanceToSpike + attacker.move.defaultAccelerationTime) {
 			return false;
 		}
 		
-		if (playerDestDistance >= 4.0f ) {
+		if (playerDestDistance >= Constants.playerSpikeMaxDistanceToSpike ) {
 			
 			return false;
 		} 
@@ -1216,7 +1215,7 @@ public class Team : RandomGenUser {
 		if (ball.remainingTravelingTime < 0.8f + 0.24f) {
 			return false;
 		} 
-		if (ball.remainingTravelingTime > attacker.move.GetTravellingTimeWithoutBraking (playerDestDistance, 0.8f)) {
+		if (ball.remainingTravelingTime > attacker.move.GetTravellingTimeWithoutBraking (playerDestDistance, Constants.playerSpikeSpeedCoef)) {
 			res = true;
 		} else {
 			return false;
