@@ -261,9 +261,8 @@ public class Team : RandomGenUser {
 
 	public static string GetTeamAnPlayerNameById (int playerId) {
 		// Spaces are removed from the long name to form the localization key.
-		string n = playersByIds [playerId].long_name.Replace (" ", string.Empty);
-		string s = playersByIds[playerId].team.name + " " + LanguageManager.Instance.GetTextValue (n);
-		return s;
+		string nameKey = playersByIds [playerId].long_name.Replace (" ", string.Empty);
+		return playersByIds[playerId].team.name + " " + LanguageManager.Instance.GetTextValue (nameKey);
 	}
 
 	public void AddPlayer(Player player, string position){
@@ -1097,8 +1096,7 @@ public class Team : RandomGenUser {
 	public SidePoint GetPointWithDistanceAndHeading(SidePoint original, float distance, float heading) {
 		float x = Mathf.Sin (heading * Mathf.Deg2Rad) * distance;
 		float y = Mathf.Cos (heading * Mathf.Deg2Rad) * distance;
-		SidePoint offset = new SidePoint (original.vector.x + x, original.vector.y + y, 0);
-		return offset;
+		return new SidePoint (original.vector.x + x, original.vector.y + y, 0);
 	}
 
 	/// <summary>
