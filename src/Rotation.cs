@@ -172,7 +172,7 @@ public class Rotation
 			if (pl.type == "approximate")
 			{
 				// Pour les joueurs qui ont une marge de manoeuvre
-				SidePoint res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.sp, 0.7f, p);
+				SidePoint res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.sp, Constants.playerMovingPatternTypeAproximateMaxDistance, p);
 				
 				// A jitter of 0.7 around the point can leave the 0 to 9 court square, so each axis
 				// is clamped back; e.g. x = -0.3 becomes 0.
@@ -200,12 +200,12 @@ public class Rotation
 				
 				if (p.lefty)
 				{
-					res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.spLeft, 0.25f, p);
+					res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.spLeft, Constants.playerMovingPatternTypeAttackStartMaxDistance, p);
 					res.Heading = pl.spLeft.Heading;
 				}
 				else
 				{
-					res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.sp, 0.25f, p);
+					res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.sp, Constants.playerMovingPatternTypeAttackStartMaxDistance, p);
 					res.Heading = pl.sp.Heading;
 				}
 				
@@ -224,7 +224,7 @@ public class Rotation
       else if (pl.type == "block")
       {
         // Spreads the blocker between x - 0.15 and x + 0.15; y and heading are kept.
-        float x = pl.sp.vector.x - 0.15f + RandomGenerator.GetRange(0, 0.3f, p, false);
+        float x = pl.sp.vector.x - 0.15f + RandomGenerator.GetRange(0, Constants.playerMovingPatternBlockXSpan, p, false);
         float y = pl.sp.vector.y;
 
         SidePoint res = new SidePoint(new Vector3(x, y, 0), pl.sp.Heading);
