@@ -375,16 +375,16 @@ public class Result {
 
   private static Set randomizeSet(float team1Strength, float team2Strength, Result result) {
 
-    int firstTeam = 0; // winning team
+    int winningTeam = 0;
     double relativeAdvantage = 0.15; // advantage of the slightly stronger team
     // The set winner is drawn in proportion to strength. With strengths 3 and 1, team 1 wins about
     // three sets in four.
     double randomResult = RandomGenerator.GetRangeNoSeed(0f, team1Strength + team2Strength); // random number 0 to team1Strength + team2Strength
 
     if (randomResult <= team1Strength) {
-      firstTeam = 1;
+      winningTeam = 1;
     } else {
-      firstTeam = 2;
+      winningTeam = 2;
     }
 
     double defaultPoints = 0;
@@ -416,7 +416,7 @@ public class Result {
      */
 
     double extraPointsForWeakerTeam = 0;
-    if (firstTeam == 1) {
+    if (winningTeam == 1) {
       extraPointsForWeakerTeam = team2Strength - team1Strength;
     } else {
       extraPointsForWeakerTeam = team1Strength - team2Strength;
@@ -426,21 +426,19 @@ public class Result {
     // strengths 3 and 1 and team 1 winning, the loser's mean of 22 becomes 21.7.
     defaultPoints += relativeAdvantage * extraPointsForWeakerTeam;
 
-    double bSetScore = RandomGaussian.getGaussian(defaultPoints, defaultDeviation);
-
-    int aScore = (int)Math.Round(bSetScore);
-    // aScore is the loser's score. The winner takes the target, or two more than the loser if the
+    int loserScore = (int)Math.Round(RandomGaussian.getGaussian(defaultPoints, defaultDeviation));
+    // loserScore is the loser's score. The winner takes the target, or two more than the loser if the
     // loser gets close. At target 25, loser 23 gives 25:23 and loser 24 gives 26:24.
-    int subScore = (aScore + 2 <= correctedNrPoints) ? correctedNrPoints : aScore + 2;
+    int winnerScore = (loserScore + 2 <= correctedNrPoints) ? correctedNrPoints : loserScore + 2;
 
     Set set = new Set();
 
-    if (firstTeam == 1) {
-      set.team1Points = subScore;
-      set.team2Points = aScore;
+    if (winningTeam == 1) {
+      set.team1Points = winnerScore;
+      set.team2Points = loserScore;
     } else {
-      set.team2Points = subScore;
-      set.team1Points = aScore;
+      set.team2Points = winnerScore;
+      set.team1Points = loserScore;
     }
 
     return set;
