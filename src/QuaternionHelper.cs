@@ -11,11 +11,11 @@ public static class QuaternionHelper {
         mag += q.y * q.y;
         mag += q.z * q.z;
         mag += q.w * q.w;
-        double vector = 1f / Mathf.Sqrt((float)mag);
-        normalized.x = (float)((double)q.x * vector);
-        normalized.y = (float)((double)q.y * vector);
-        normalized.z = (float)((double)q.z * vector);
-        normalized.w = (float)((double)q.w * vector);
+        double invMagnitude = 1f / Mathf.Sqrt((float)mag);
+        normalized.x = (float)((double)q.x * invMagnitude);
+        normalized.y = (float)((double)q.y * invMagnitude);
+        normalized.z = (float)((double)q.z * invMagnitude);
+        normalized.w = (float)((double)q.w * invMagnitude);
         return normalized;
     }
 }
