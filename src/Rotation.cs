@@ -301,33 +301,33 @@ public class Rotation
 					{
 						// Positions of a formation must come after the formation tag so levelName
 						// is set; a position before any section makes levelName.Equals throw.
-						int num = Convert.ToInt32(reader.GetAttribute("name"));
+						int positionNr = Convert.ToInt32(reader.GetAttribute("name"));
 						string playerName = reader.GetAttribute("player");
             string alternate = reader.GetAttribute("alternate");
 
             if (playerName.Equals("setter"))
 						{
-							rotation.standardPlayers.Add(num, team.f_setter);
+							rotation.standardPlayers.Add(positionNr, team.f_setter);
 						}
 						else if (playerName.Equals("middle_blocker_1"))
 						{
-							rotation.standardPlayers.Add(num, team.f_middle_blocker_1);
+							rotation.standardPlayers.Add(positionNr, team.f_middle_blocker_1);
 						}
 						else if (playerName.Equals("middle_blocker_2"))
 						{
-							rotation.standardPlayers.Add(num, team.f_middle_blocker_2);
+							rotation.standardPlayers.Add(positionNr, team.f_middle_blocker_2);
 						}
 						else if (playerName.Equals("left_hitter_1"))
 						{
-							rotation.standardPlayers.Add(num, team.f_left_hitter_1);
+							rotation.standardPlayers.Add(positionNr, team.f_left_hitter_1);
 						}
 						else if (playerName.Equals("right_hitter"))
 						{
-							rotation.standardPlayers.Add(num, team.f_right_hitter);
+							rotation.standardPlayers.Add(positionNr, team.f_right_hitter);
 						}
             else if (playerName.Equals("left_hitter_2"))
             {
-              rotation.standardPlayers.Add(num, team.f_left_hitter_2);
+              rotation.standardPlayers.Add(positionNr, team.f_left_hitter_2);
             }
 
             if (reader.GetAttribute("attack_zone") != null)
@@ -342,7 +342,7 @@ public class Rotation
                 { 
                   // The attacking zone points at the player already added for this position
                   // number; an unmatched player name leaves no entry and this lookup throws.
-                  rotation.attackerFromZone.Add(attackZoneAsInt, rotation.standardPlayers[num]);
+                  rotation.attackerFromZone.Add(attackZoneAsInt, rotation.standardPlayers[positionNr]);
                 }
               }
             }                   
@@ -359,7 +359,7 @@ public class Rotation
 					if (nodeName.Equals("position") && levelName.Equals("moving_patterns"))
 					{
 						SidePoint pos = new SidePoint(Vector3.zero);
-						int num = Convert.ToInt32(reader.GetAttribute("name"));
+						int positionNr = Convert.ToInt32(reader.GetAttribute("name"));
 
             // Positions without x keep (0, 0) and use only the heading.
             if (reader.GetAttribute("x") != null) 
@@ -383,7 +383,7 @@ public class Rotation
 							posLoc.spLeft = posl;
 						}
 						
-						movingPattern.playerLocations.Add(num, posLoc);
+						movingPattern.playerLocations.Add(positionNr, posLoc);
 
 						// Read for its own node, but the test below uses the type read when the
 						// element was reached; for a position element both hold the same
