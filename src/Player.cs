@@ -280,8 +280,8 @@ public class Player : RandomGenUser
 		CourtPoint actionPoint = hitPoint.toCourtPoint(team.side);
 		// The ball must be within 0.35 on both x and y of the contact point, and its z must lie
 		// between the state's minimum and maximum collision heights.
-		if (Mathf.Abs(ball.transform.position.x - actionPoint.vector.x) <= 0.35) {
-			if (Mathf.Abs(ball.transform.position.y - actionPoint.vector.y) <= 0.35) {
+		if (Mathf.Abs(ball.transform.position.x - actionPoint.vector.x) <= Constants.playerCollisionDistance) {
+			if (Mathf.Abs(ball.transform.position.y - actionPoint.vector.y) <= Constants.playerCollisionDistance) {
 				if (ball.transform.position.z >= State().ballCollisionMinZ) {
 					if (ball.transform.position.z <= State().ballCollisionMaxZ) {
 						// This is set before the block roll, so a failed block still uses up this
@@ -296,20 +296,20 @@ public class Player : RandomGenUser
 							// higher base only when the chosen defence zone matches the attack.
 							if (team.IsUserTeam() == false && !GameControl.control.isMultiplayer)
 							{
-								probability = 0.57f;
+								probability = Constants.playerBlockProbabilityForComputer;
 							} else {
 								if (GoodBlockPrediction())
 								{
-									probability = 0.7f;
+									probability = Constants.playerBlockProbabilityForUserGoodPrediction;
 								} else {
-									probability = 0.29f;
+									probability = Constants.playerBlockProbabilityForUserBasic;
 								}
 							}
 
 							// Each metre of height above 1.9 adds a full 1.0 to the chance. For
 							// example, height 2.0 adds 0.1, so a good prediction gives 0.8. A
 							// height of 1.8 takes 0.1 away.
-							probability += (height-1.9f) * 1f;
+							probability += (height-1.9f) * Constants.playerBlockCmToPercentRate;
 
 							if (ProbabilityCalculator.getProbabilityResult(probability, this)) {
 								// Clearing nextHitter after a touch keeps the same player from
@@ -453,8 +453,8 @@ public class Player : RandomGenUser
 
 							float preferedAngle = hitLocation.ballAngle;
 
-							float uhu = 0f;
-							float preferedAngle2 = 0f;
+							float setterBonus = 0f;
+							float minAngle = 0f;
 							// If the pass lands in the setter area (x from 0 to 6, y from 6 to 9
 							// on our side), the pass is lifted higher. A receiver far from the
 							// landing spot gets a flatter floor angle, and a setter far from it
@@ -469,19 +469,19 @@ public class Player : RandomGenUser
 								// Floor angle from the receiver's distance p. With p = 2, 89.5 -
 								// 2.3*4 = 80.3. From about p = 6.2 the result goes negative and
 								// stops mattering.
-								preferedAngle2 = 89.5f - (2.3f * p * p);
+								minAngle = 89.5f - (2.3f * p * p);
 								// The setter's distance s adds s squared, capped at 12 once s goes
 								// past 4. For example, s = 3 adds 9.
-								uhu = (s > 4f) ? 12f : (s*s*1f);
-								hitLocation.ballAngle += uhu;
+								setterBonus = (s > 4f) ? 12f : (s*s*1f);
+								hitLocation.ballAngle += setterBonus;
 
-								// The angle is capped at 88. The floor from preferedAngle2 applies
+								// The angle is capped at 88. The floor from minAngle applies
 								// only when the cap was not hit.
 								if (hitLocation.ballAngle > 88f) {
 									hitLocation.ballAngle = 88f;
 								} else {
-									if (preferedAngle2 > hitLocation.ballAngle) {
-										hitLocation.ballAngle = preferedAngle2;
+									if (minAngle > hitLocation.ballAngle) {
+										hitLocation.ballAngle = minAngle;
 									}
 								}
 							}
@@ -550,7 +550,7 @@ public class Player : RandomGenUser
                             // of arc, but only on passes already below 80 degrees.
                             if (team.currentRotation.GetSetter() != this && secondBallDestination.ballAngle < 80)
                             {
-                                secondBallDestination.ballAngle += RandomGenerator.GetRange(0, 5, this, false);
+                                secondBallDestination.ballAngle += RandomGenerator.GetRange(0, Constants.playerSetShotAddedAngleForNonSetter, this, false);
                             }
 							
 							// After a bad reception, the set destination drifts in proportion to
@@ -559,37 +559,37 @@ public class Player : RandomGenUser
 							// drift at most 8/16 = 0.5, in a random direction.
 							if (!team.IsGoodReception ()) {
 
-							    var value = SidePoint.fromCourtPoint(new CourtPoint(ball.transform.position), team.side);
-								float maxDistancce = Vector3.Distance(value.vector, new Vector3(2.05f, 8.2f, value.vector.z));
+							    var ballOnSide = SidePoint.fromCourtPoint(new CourtPoint(ball.transform.position), team.side);
+								float maxDistancce = Vector3.Distance(ballOnSide.vector, new Vector3(Constants.perfectXForGoodReception, Constants.perfectYForGoodReception, ballOnSide.vector.z));
 
 								if (maxDistancce > 8f)
 								{
 									maxDistancce = 8f;
 								}
 
-                                float maxDistanceX = RandomGenerator.GetRange(0, maxDistancce, this, false);
+                                float drift = RandomGenerator.GetRange(0, maxDistancce, this, false);
 							
-								const float iftax = 5;
-							    float ytand = maxDistanceX/iftax;
-                                maxDistanceX = RandomGenerator.GetRange(0, maxDistancce, this, false);
+								const float yDriftDivisor = 5;
+							    float yDrift = drift/yDriftDivisor;
+                                drift = RandomGenerator.GetRange(0, maxDistancce, this, false);
 
-                                const float iftay = 16;
-							    float xtand = maxDistanceX/iftay;
+                                const float xDriftDivisor = 16;
+							    float xDrift = drift/xDriftDivisor;
 
 								if (RandomGenerator.GetRange(0, 1, this, false) > 0.5f)
 								{								
-									xtand *= -1;
+									xDrift *= -1;
 								}
 
                                 // Side coordinates flip between the two halves, so the same drift
                                 // is subtracted on the down side and added on the up side.
                                 if (team.side == Court.Side.DOWN)
                                 {
-                                    secondBallDestination.vector.x -= xtand;
-                                    secondBallDestination.vector.y -= ytand;
+                                    secondBallDestination.vector.x -= xDrift;
+                                    secondBallDestination.vector.y -= yDrift;
                                 } else {
-									secondBallDestination.vector.x += xtand;
-									secondBallDestination.vector.y += ytand;
+									secondBallDestination.vector.x += xDrift;
+									secondBallDestination.vector.y += yDrift;
                                 }
 							}
 
@@ -601,13 +601,13 @@ public class Player : RandomGenUser
 								// run-up, so the ball arrives when they jump. If that hitter is
 								// not in QUICKSET, a normal set is used instead.
 								if (quickHitter != null && quickHitter.StateID() == PlayerStateID.QUICKSET) {
-									PlayerStateQuickSet sState = (PlayerStateQuickSet)quickHitter.stateManager.CurrentState();
+									PlayerStateQuickSet quickSetState = (PlayerStateQuickSet)quickHitter.stateManager.CurrentState();
 									
 									float waitTime = 0.1f;
 									if (team.attack.GetAttackType() == Attack.AttackType.ZONE3_QUICKSET) {
-										waitTime = sState.remainingTimeForQuickSet();
+										waitTime = quickSetState.remainingTimeForQuickSet();
 									} else {
-										waitTime = sState.remainingTimeForAlma();
+										waitTime = quickSetState.remainingTimeForAlma();
 									}
 
 									ball.Hit (secondBallDestination, waitTime, 1, this);
@@ -662,7 +662,7 @@ public class Player : RandomGenUser
 							// Automatic aims for the user's team and in multiplayer get up to 20
 							// more degrees of angle, capped at 85.
 							if (team == team.match.userTeam || GameControl.control.isMultiplayer) {
-								ballDestination.ballAngle += RandomGenerator.GetRange(0, 1, this, false) * 20;
+								ballDestination.ballAngle += RandomGenerator.GetRange(0, 1, this, false) * Constants.playerMaxAngleIncreaseWhenUserDidntSelectLocation;
 								if (ballDestination.ballAngle > 85) {
 									ballDestination.ballAngle = 85;
 								}
@@ -675,11 +675,11 @@ public class Player : RandomGenUser
                         // 7.15 to 9.24), the spike angle rises by a random amount up to 0.6 times
                         // the distance to (2.05, 8.2).
                         if (prevHit.vector.x < 1.15f || prevHit.vector.x > 2.95f || prevHit.vector.y < 7.15f || prevHit.vector.y > 9.24f) {
-						    float distance = Vector3.Distance(prevHit.vector, new Vector3(2.05f, 8.2f, prevHit.vector.z));
+						    float distance = Vector3.Distance(prevHit.vector, new Vector3(Constants.perfectXForGoodReception, Constants.perfectYForGoodReception, prevHit.vector.z));
 
-							float xTan = RandomGenerator.GetRange(0, distance * 0.6f, this, false);
-							Debug.Log("Smec, povecaj ugao zbog loseg prijema, distance: " + distance + ", angle increase: " + xTan);
-							ballDestination.ballAngle += xTan;
+							float angleIncrease = RandomGenerator.GetRange(0, distance * 0.6f, this, false);
+							Debug.Log("Smec, povecaj ugao zbog loseg prijema, distance: " + distance + ", angle increase: " + angleIncrease);
+							ballDestination.ballAngle += angleIncrease;
 						}
 						
 						ball.Hit (ballDestination, this);
@@ -714,7 +714,7 @@ public class Player : RandomGenUser
 							}
 
 							if (team == team.match.userTeam || GameControl.control.isMultiplayer) {
-								ballDestination.ballAngle += RandomGenerator.GetRange(0, 1, this, false) * 20;
+								ballDestination.ballAngle += RandomGenerator.GetRange(0, 1, this, false) * Constants.playerMaxAngleIncreaseWhenUserDidntSelectLocation;
 								if (ballDestination.ballAngle > 85) {
 									ballDestination.ballAngle = 85;
 								}
@@ -762,7 +762,7 @@ public class Player : RandomGenUser
 		// under 0.6 and the blocker has 1 or less of distance left to move.
 		if (team.opponent.state == Team.State.ATTACK_SECOND_BALL) {
 			if (IsBlocker() && StateID () != PlayerStateID.BLOCK) {
-				if (ball.remainingTravelingTime < 0.6f && move.GetRemainingDistance() <= 1) {
+				if (ball.remainingTravelingTime < Constants.playerBlockJumpPreTime && move.GetRemainingDistance() <= Constants.playerBlockMaxDistance) {
 					Dictionary<Parameter.ParameterType, System.Object> parameters = new Dictionary<Parameter.ParameterType, System.Object> ();
 					parameters.Add (Parameter.ParameterType.DESTINATION, DesiredLocation());
 					SetDesiredState (Transition.BLOCK, parameters);
@@ -778,18 +778,18 @@ public class Player : RandomGenUser
 				    || team.state == Team.State.ATTACK_SECOND_BALL || this == team.pancakeHelper) {
 					if (StateID () == PlayerStateID.RUN || StateID () == PlayerStateID.IDLE) {
 						if (this != ball.lastTouchedBy) {
-							float travelingTime = ball.GetTravellingTimeToDesiredHeight (1); //is above the reception height
+							float travelingTime = ball.GetTravellingTimeToDesiredHeight (Constants.playerBumpShotZ); //is above the reception height
 							// Only enter a reception when the ball reaches height 1 within 0.4,
 							// and at least 400 ms after the last bump state, so receptions cannot
 							// start again on back-to-back frames.
-							if (travelingTime > 0 && travelingTime <= 0.4f
+							if (travelingTime > 0 && travelingTime <= Constants.playerBumpShotTiming
 							    && Time.time - lastTimeInBumpState >= 0.4f) {
 
 								// A ball still on the opponent's half is received only if it
 								// reaches reception height somewhere, and at y 9 or less on our
 								// side. The pancake helper skips this check.
 								if (!team.BallOnOurHalf () && this != team.pancakeHelper) {
-									SidePoint ballDestination = ball.GetBallDestinationOnDesiredHeight (2.43f, team.side); // reception height
+									SidePoint ballDestination = ball.GetBallDestinationOnDesiredHeight (Constants.playerBumpShotCheckBallDestinationAtHeight, team.side); // reception height
 									if (ballDestination == null) {
 										return;
 									}
@@ -827,9 +827,9 @@ public class Player : RandomGenUser
 		// Being too late or too far falls back to a bump.
 		if (team.state == Team.State.ATTACK_FIRST_BALL && !setShotDecided && this == team.nextHitter && this != ball.lastTouchedBy) {
 			if (StateID () == PlayerStateID.RUN || StateID () == PlayerStateID.IDLE) {
-				float travelingTime = ball.GetTravellingTimeToDesiredHeight (2.7f); //the reception height
+				float travelingTime = ball.GetTravellingTimeToDesiredHeight (Constants.playerSetShotDesiredHeight); //the reception height
 				
-				SidePoint receptionBallDestination = ball.GetBallDestinationOnDesiredHeight (2.7f, team.side);
+				SidePoint receptionBallDestination = ball.GetBallDestinationOnDesiredHeight (Constants.playerSetShotDesiredHeight, team.side);
 				float distanceFromBall = 0f;
 				if (receptionBallDestination != null) {
 					distanceFromBall = (transform.localPosition - new Vector3(receptionBallDestination.vector.x, receptionBallDestination.vector.y, 0)).magnitude;
@@ -847,8 +847,8 @@ public class Player : RandomGenUser
 					return;
 				}
 
-				if ((transform.position - new Vector3(ball.transform.position.x, ball.transform.position.y)).magnitude < 2.5f && 
-				    distanceFromBall < 2.5f && travelingTime > 0 && travelingTime <= 0.45f)
+				if ((transform.position - new Vector3(ball.transform.position.x, ball.transform.position.y)).magnitude < Constants.playerBumpOrSetShotMaxBallDistance && 
+				    distanceFromBall < Constants.playerBumpOrSetShotMaxBallDistance && travelingTime > 0 && travelingTime <= Constants.playerSetShotTiming)
 				{
 					team.DetermineAttackType (true);
 

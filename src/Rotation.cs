@@ -172,7 +172,7 @@ public class Rotation
 			if (pl.type == "approximate")
 			{
 				// Pour les joueurs qui ont une marge de manoeuvre
-				SidePoint res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.sp, 0.7f, p);
+				SidePoint res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.sp, Constants.playerMovingPatternTypeAproximateMaxDistance, p);
 				
 				// A jitter of 0.7 around the point can leave the 0 to 9 court square, so each axis
 				// is clamped back; e.g. x = -0.3 becomes 0.
@@ -200,12 +200,12 @@ public class Rotation
 				
 				if (p.lefty)
 				{
-					res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.spLeft, 0.25f, p);
+					res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.spLeft, Constants.playerMovingPatternTypeAttackStartMaxDistance, p);
 					res.Heading = pl.spLeft.Heading;
 				}
 				else
 				{
-					res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.sp, 0.25f, p);
+					res = ProbabilityCalculator.GetRandomLocationAroundPoint(pl.sp, Constants.playerMovingPatternTypeAttackStartMaxDistance, p);
 					res.Heading = pl.sp.Heading;
 				}
 				
@@ -224,7 +224,7 @@ public class Rotation
       else if (pl.type == "block")
       {
         // Spreads the blocker between x - 0.15 and x + 0.15; y and heading are kept.
-        float x = pl.sp.vector.x - 0.15f + RandomGenerator.GetRange(0, 0.3f, p, false);
+        float x = pl.sp.vector.x - 0.15f + RandomGenerator.GetRange(0, Constants.playerMovingPatternBlockXSpan, p, false);
         float y = pl.sp.vector.y;
 
         SidePoint res = new SidePoint(new Vector3(x, y, 0), pl.sp.Heading);
@@ -301,33 +301,33 @@ public class Rotation
 					{
 						// Positions of a formation must come after the formation tag so levelName
 						// is set; a position before any section makes levelName.Equals throw.
-						int num = Convert.ToInt32(reader.GetAttribute("name"));
+						int positionNr = Convert.ToInt32(reader.GetAttribute("name"));
 						string playerName = reader.GetAttribute("player");
             string alternate = reader.GetAttribute("alternate");
 
             if (playerName.Equals("setter"))
 						{
-							rotation.standardPlayers.Add(num, team.f_setter);
+							rotation.standardPlayers.Add(positionNr, team.f_setter);
 						}
 						else if (playerName.Equals("middle_blocker_1"))
 						{
-							rotation.standardPlayers.Add(num, team.f_middle_blocker_1);
+							rotation.standardPlayers.Add(positionNr, team.f_middle_blocker_1);
 						}
 						else if (playerName.Equals("middle_blocker_2"))
 						{
-							rotation.standardPlayers.Add(num, team.f_middle_blocker_2);
+							rotation.standardPlayers.Add(positionNr, team.f_middle_blocker_2);
 						}
 						else if (playerName.Equals("left_hitter_1"))
 						{
-							rotation.standardPlayers.Add(num, team.f_left_hitter_1);
+							rotation.standardPlayers.Add(positionNr, team.f_left_hitter_1);
 						}
 						else if (playerName.Equals("right_hitter"))
 						{
-							rotation.standardPlayers.Add(num, team.f_right_hitter);
+							rotation.standardPlayers.Add(positionNr, team.f_right_hitter);
 						}
             else if (playerName.Equals("left_hitter_2"))
             {
-              rotation.standardPlayers.Add(num, team.f_left_hitter_2);
+              rotation.standardPlayers.Add(positionNr, team.f_left_hitter_2);
             }
 
             if (reader.GetAttribute("attack_zone") != null)
@@ -342,7 +342,7 @@ public class Rotation
                 { 
                   // The attacking zone points at the player already added for this position
                   // number; an unmatched player name leaves no entry and this lookup throws.
-                  rotation.attackerFromZone.Add(attackZoneAsInt, rotation.standardPlayers[num]);
+                  rotation.attackerFromZone.Add(attackZoneAsInt, rotation.standardPlayers[positionNr]);
                 }
               }
             }                   
@@ -359,7 +359,7 @@ public class Rotation
 					if (nodeName.Equals("position") && levelName.Equals("moving_patterns"))
 					{
 						SidePoint pos = new SidePoint(Vector3.zero);
-						int num = Convert.ToInt32(reader.GetAttribute("name"));
+						int positionNr = Convert.ToInt32(reader.GetAttribute("name"));
 
             // Positions without x keep (0, 0) and use only the heading.
             if (reader.GetAttribute("x") != null) 
@@ -383,7 +383,7 @@ public class Rotation
 							posLoc.spLeft = posl;
 						}
 						
-						movingPattern.playerLocations.Add(num, posLoc);
+						movingPattern.playerLocations.Add(positionNr, posLoc);
 
 						// Read for its own node, but the test below uses the type read when the
 						// element was reached; for a position element both hold the same
