@@ -73,7 +73,7 @@ public class Ball : RandomGenUser
 
 	public override int getFixedSeed ()
 	{
-		return 150;
+		return Constants.randomGenFixedSeedBall;
 	}
 
 	public void Awake()
@@ -101,7 +101,7 @@ public class Ball : RandomGenUser
     public void SetPosition(float x, float y, float z)
     {
         transform.position = new Vector3(x, y, z);
-        SetSpin(0.85f);
+        SetSpin(Constants.ballNoSpin);
         transform.rotation = Quaternion.Euler(0, 0, 180f * RandomGenerator.GetRange(0, 1f, this));
     }
 
@@ -137,7 +137,7 @@ public class Ball : RandomGenUser
         scale = (((scaleO * ponderO) + (scaleS * ponderS)) / (ponderO + ponderS));
         transform.localScale = new Vector3(scale, scale, scale);
 
-        if (transform.position.z < 0.4f)
+        if (transform.position.z < Constants.ballMaxZBelowPlayers)
         {
             if (spriteRenderer.sortingLayerName != "BallLow")
                 spriteRenderer.sortingLayerName = "BallLow";
@@ -160,7 +160,7 @@ public class Ball : RandomGenUser
 
             // z(t) = z0 + vz0*t - g*spin*t^2/2, with g = 9.9. Spin above 1 makes the ball fall
             // faster.
-            double heightOnProjectile = z0 + (vz0 * travellingTime) - (9.9f * spin * travellingTime * travellingTime) / 2;
+            double heightOnProjectile = z0 + (vz0 * travellingTime) - (Constants.ballGravity * spin * travellingTime * travellingTime) / 2;
             transform.position += new Vector3 ((float) speedX * Time.deltaTime,
                                                          (float) speedY * Time.deltaTime, 
                                                          (float) (heightOnProjectile - transform.position.z));
@@ -168,7 +168,7 @@ public class Ball : RandomGenUser
                 if (previousPosition.z > transform.position.z)
                     climbing = false;
 
-            speedZ = (float)(vz0 - (9.9f * spin * travellingTime));
+            speedZ = (float)(vz0 - (Constants.ballGravity * spin * travellingTime));
 
             if (transform.position.z <= 0)
             {
@@ -197,17 +197,17 @@ public class Ball : RandomGenUser
                 floorHitCount++;
 
                 z0 = 0;
-                double justBeforeFloorHit = speedZ + 9.9f * spin * Time.deltaTime;
+                double justBeforeFloorHit = speedZ + Constants.ballGravity * spin * Time.deltaTime;
                 // Restitution: 86% of the vertical speed, and 72% of the horizontal speed below.
-                vz0 = System.Math.Abs(justBeforeFloorHit) * 0.86f;
+                vz0 = System.Math.Abs(justBeforeFloorHit) * Constants.ballVerticalFrictionCoef;
                 travellingTime = 0;
-                speedX = speedX * 0.72f;
-                speedY = speedY * 0.72f;
+                speedX = speedX * Constants.ballHorizontalFrictionCoef;
+                speedY = speedY * Constants.ballHorizontalFrictionCoef;
                 speedZ = vz0;
                 currentSpeed = new Vector3((float)speedX, (float)speedY, (float)speedZ);
 
                 // Below 0.05 the ball stops. This is the only place bounces end.
-                if (currentSpeed.magnitude < 0.05)
+                if (currentSpeed.magnitude < Constants.ballStopTreshold)
                 {
                     speedZ = 0;
                     SetState(State.STOP);
@@ -219,7 +219,7 @@ public class Ball : RandomGenUser
                 if (floorHitCount == 1)
                 {
                     horizontalSpeedOnFirstFloorHit = xy.magnitude;
-                    SetSpin(1.12f * spin);
+                    SetSpin(Constants.ballSpinIncreaseOnFirstFloorHit * spin);
                 }
 
                 if (floorHitCount > 1)
@@ -227,7 +227,7 @@ public class Ball : RandomGenUser
                     double currentMagnitude = xy.magnitude;
                     // After later bounces, spin decays toward 0.85 in proportion to the remaining
                     // horizontal speed.
-                    SetSpin(0.85f + (float)(currentMagnitude / horizontalSpeedOnFirstFloorHit) * (spin - 0.85f));
+                    SetSpin(Constants.ballNoSpin + (float)(currentMagnitude / horizontalSpeedOnFirstFloorHit) * (spin - Constants.ballNoSpin));
                 }
             }
         }
@@ -271,10 +271,10 @@ public class Ball : RandomGenUser
         
         double vzInGradus = 2 * System.Math.Tan(Mathf.Deg2Rad * destination.ballAngle) * distance;
         double over = ((vzInGradus) - 2 * (destination.vector.z - transform.position.z));
-        double inSqrt = over / (9.9f * spin);
+        double inSqrt = over / (Constants.ballGravity * spin);
         double t = System.Math.Sqrt(inSqrt);
 
-        if (distance < 0.52f || System.Double.IsNaN(t) || t < 0.25)
+        if (distance < Constants.ballMinHitHorizontalDistance || System.Double.IsNaN(t) || t < Constants.ballMinBallTravelTime)
         {
             if (destination.ballAngle < 0)
             {
@@ -284,7 +284,7 @@ public class Ball : RandomGenUser
             }
             
             t = 2;
-            vz0 = (2 * destination.vector.z - 2 * transform.position.z + 9.9f * spin * t * t) / (2 * t);
+            vz0 = (2 * destination.vector.z - 2 * transform.position.z + Constants.ballGravity * spin * t * t) / (2 * t);
             speedX = (destination.vector.x - transform.position.x) / t;
             speedY = (destination.vector.y - transform.position.y) / t;
         }
@@ -297,9 +297,9 @@ public class Ball : RandomGenUser
 
             double up;
             if (secondBall)
-                up = System.Math.Sqrt(2 * 9.9f * spin * 6.0);
+                up = System.Math.Sqrt(2 * Constants.ballGravity * spin * Constants.ballMaxSecondBallHeight);
             else
-                up = System.Math.Sqrt(2 * 9.9f * spin * 8.4);
+                up = System.Math.Sqrt(2 * Constants.ballGravity * spin * Constants.ballMaxHitHeight);
             
             if (vz0 > up)
             {
@@ -336,9 +336,9 @@ public class Ball : RandomGenUser
         if (hitter != null && hitter == hitter.team.pancakeHelper)
             hitter.team.pancakeHelper = null;
 
-        double c = System.Math.Sqrt(vz0 * vz0 - 2 * (destHeight - transform.position.z) * 9.9f * spin);
-        double t1 = (vz0 + c) / (9.9f * spin);
-        double t2 = (vz0 - c) / (9.9f * spin);
+        double c = System.Math.Sqrt(vz0 * vz0 - 2 * (destHeight - transform.position.z) * Constants.ballGravity * spin);
+        double t1 = (vz0 + c) / (Constants.ballGravity * spin);
+        double t2 = (vz0 - c) / (Constants.ballGravity * spin);
 
         double t = 0;
         if (t1 > 0 && t1 > t2)
@@ -391,7 +391,7 @@ public class Ball : RandomGenUser
         if (hitter != null && hitter == hitter.team.pancakeHelper)
             hitter.team.pancakeHelper = null;
 
-        speedZ = dh / time + (time * 9.9f * spin) / 2;
+        speedZ = dh / time + (time * Constants.ballGravity * spin) / 2;
         vz0 = speedZ;
         z0 = transform.position.z;
         speedX = (dest.vector.x - transform.position.x) / time;
@@ -422,7 +422,7 @@ public class Ball : RandomGenUser
     public void SetSpin(float spin)
     {
         // Animation speed grows with spin above 0.85. Values under 0.02 are treated as no spin.
-        anim.speed = (spin - 0.85f) * 5;
+        anim.speed = (spin - Constants.ballNoSpin) * 5;
         if (anim.speed < 0.02)
             anim.speed = 0;
         this.spin = spin;
@@ -432,7 +432,7 @@ public class Ball : RandomGenUser
     {
         this.state = state;
         if (state == State.STOP)
-            SetSpin(0.85f);
+            SetSpin(Constants.ballNoSpin);
 
         if (state != State.STOP)
             anim.SetTrigger("Move");
@@ -481,9 +481,9 @@ public class Ball : RandomGenUser
 
     public float GetTravellingTimeToDesiredHeight(double height)
     {
-        double c = System.Math.Sqrt(speedZ * speedZ - 2 * (height - transform.position.z) * 9.9f * spin);
-        double t1 = (speedZ + c) / (9.9f * spin);
-        double t2 = (speedZ - c) / (9.9f * spin);
+        double c = System.Math.Sqrt(speedZ * speedZ - 2 * (height - transform.position.z) * Constants.ballGravity * spin);
+        double t1 = (speedZ + c) / (Constants.ballGravity * spin);
+        double t2 = (speedZ - c) / (Constants.ballGravity * spin);
 
         double t = 0;
         if (t1 > 0 && t1 > t2)

@@ -83,7 +83,7 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
     public void SetSpin(float spin)
     {
         //sets spin
-        anim.speed = (spin - 0.85f) * 5 / m_slowDownFactor;
+        anim.speed = (spin - Constants.ballNoSpin) * 5 / m_slowDownFactor;
         if (anim.speed < (0.02 / m_slowDownFactor))
         {
             anim.speed = 0;
@@ -99,7 +99,7 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
         if (state == Ball.State.STOP)
         {
             // STOP resets the animator to the 0.85 spin, which is zero speed.
-            SetSpin(0.85f);
+            SetSpin(Constants.ballNoSpin);
         }
  
         if (state == Ball.State.MOVING)
@@ -145,10 +145,10 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
             // Position is recomputed from the closed form z0 + vz0*t - g*spin*t²/2 and applied as
             // a delta, so z follows the parabola exactly instead of accumulating per-frame error;
             // spin scales gravity.
-            double deltaZ = z0 + vz0 * t - 9.9f * m_spin * t * t * 0.5f - this.transform.localPosition.z;
+            double deltaZ = z0 + vz0 * t - Constants.ballGravity * m_spin * t * t * 0.5f - this.transform.localPosition.z;
             this.transform.localPosition = this.transform.localPosition + new Vector3(speedX * (Time.deltaTime / m_slowDownFactor), speedY * (Time.deltaTime / m_slowDownFactor), (float)deltaZ);         
          
-            speedZ = vz0 - 9.9f * m_spin * t;
+            speedZ = vz0 - Constants.ballGravity * m_spin * t;
 
 
             // A bounce fires only when the ball is at or below 0.05 and still falling, so a ball
@@ -167,16 +167,16 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
                 // Undoes the last frame's gravity step to get the downward speed before impact;
                 // 86% of it, made positive, becomes the rebound speed, e.g. -4 becomes 3.44
                 // upward.
-                float previousVz = (speedZ + 9.9f * m_spin * (Time.deltaTime / m_slowDownFactor));
-                vz0 = previousVz * 0.86f;
+                float previousVz = (speedZ + Constants.ballGravity * m_spin * (Time.deltaTime / m_slowDownFactor));
+                vz0 = previousVz * Constants.ballVerticalFrictionCoef;
                 if (vz0 < 0)
                 {
                     vz0 = -1 * vz0;
                 }
                 // Each bounce keeps 72% of the horizontal speed, so after two bounces it is about
                 // 52%.
-                speedX = speedX * 0.72f;
-                speedY = speedY * 0.72f;
+                speedX = speedX * Constants.ballHorizontalFrictionCoef;
+                speedY = speedY * Constants.ballHorizontalFrictionCoef;
                 speedZ = vz0;
                 // Restarting t with z0 at 0 begins a new parabola from the floor at the rebound
                 // speed.
@@ -185,7 +185,7 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
                 Vector3 currentSpeed = new Vector3(speedX, speedY, speedZ);
                 // Once the combined speed falls below 0.05 the ball is put in STOP, but the loop
                 // keeps running until m_animationDuration elapses.
-                if (currentSpeed.magnitude < 0.05)
+                if (currentSpeed.magnitude < Constants.ballStopTreshold)
                 {
                     speedZ = 0;
                     SetState(Ball.State.STOP);
@@ -197,7 +197,7 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
                 if (floorHitCount == 1)
                 {
                     horizontalSpeedOnFirstFloorHit = horizontalMovement.magnitude;
-                    SetSpin(1.12f * m_spin);
+                    SetSpin(Constants.ballSpinIncreaseOnFirstFloorHit * m_spin);
                 }
                 if (floorHitCount > 1)
                 {
@@ -206,7 +206,7 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
                     // Spin after later bounces moves from 0.85 toward m_spin in step with the
                     // horizontal speed left, measured against the first bounce; a zero
                     // first-bounce speed makes this a division by zero.
-                    SetSpin(0.85f + (float)(e / horizontalSpeedOnFirstFloorHit) * (m_spin - 0.85f));
+                    SetSpin(Constants.ballNoSpin + (float)(e / horizontalSpeedOnFirstFloorHit) * (m_spin - Constants.ballNoSpin));
                 }
             }
             yield return new WaitForFixedUpdate();
@@ -230,7 +230,7 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
         float cpy = m_challengePoint.y;
         float cpz = m_challengePoint.z;
         float rollbackTime = m_rollbackTime;
-        float g = 9.9f;
+        float g = Constants.ballGravity;
         float x0 = cpx - vx0 * rollbackTime;
         float y0 = cpy - vy0 * rollbackTime;
         // Runs the motion backward m_rollbackTime from the challenge point so that Move lands the
