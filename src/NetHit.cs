@@ -32,7 +32,7 @@ public class NetHit : MonoBehaviour {
       // Time.deltaTime returns the fixed step when read in FixedUpdate, so the 0.3 s cooldown runs
       // on physics time.
       currentCollisionDuration += Time.deltaTime;
-      if (currentCollisionDuration >= 0.3f)
+      if (currentCollisionDuration >= Constants.netCollisionDuration)
       {
         state = State.NORMAL;
         NetCollideAnimationStop();
@@ -61,16 +61,16 @@ public class NetHit : MonoBehaviour {
 
 		// Below this height the ball bounces back; at or above it the ball tips over. Detection
 		// reaches 2.465, so balls between 2.42 and 2.465 tip over.
-		if (ballHeight < 2.42f)
+		if (ballHeight < Constants.netMaxBallCollisionZReturn)
 		{
 			/* ball hit the net softly - calculate bounch back */
 			float
 				// X speed is reduced to 60%
-				speedX = (float) (ball.speedX * 0.6f),
+				speedX = (float) (ball.speedX * Constants.netFrictionXCoef),
 
 				// Y after collision is negative some way for ball to go back to player.
 				// Ball speed Y is reduced to 22 percent and direction is reverted
-				speedY = (float) (-1.0f * ball.speedY * 0.22f),
+				speedY = (float) (-1.0f * ball.speedY * Constants.netFrictionYCoef),
 
 				// Ball speed Z is reduced by 8 percent.
 				speedZ = (float) (ball.speedZ - Mathf.Abs((float) ball.speedZ * 0.07999998f));
@@ -110,12 +110,12 @@ public class NetHit : MonoBehaviour {
   /// <returns><c>true</c>, if ball net collision is deteceted, <c>false</c> otherwise.</returns>
   private bool BallNetCollision() {
     // The zone spans 0.56 across y = 9 (8.72 to 9.28) and reaches 2.465 high.
-    return  ball.transform.position.y >= 8.72f
-    && ball.transform.position.y <= 9.28f
-    && ball.transform.position.z >= 0.1f
-    && ball.transform.position.z <= 2.465f 
-    && ball.transform.position.x >= -1f 
-    && ball.transform.position.x <= 10f
+    return  ball.transform.position.y >= Constants.netMinBallCollisionY
+    && ball.transform.position.y <= Constants.netMaxBallCollisionY
+    && ball.transform.position.z >= Constants.netMinBallCollisionZ
+    && ball.transform.position.z <= Constants.netMaxBallCollisionZTipOver 
+    && ball.transform.position.x >= Constants.netMinBallCollisionX 
+    && ball.transform.position.x <= Constants.netMaxBallCollisionX
     && ((ball.destination.vector.y > 9f && ball.transform.position.y <= 9f) //collision from up -> down
         || (ball.destination.vector.y < 9f && ball.transform.position.y >= 9f)//collision from down -> up
        );
