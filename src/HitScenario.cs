@@ -185,27 +185,27 @@ public class HitScenario
 				// turns negative.
 				if (player.team == player.team.match.userTeam || GameControl.control.isMultiplayer) {
 					if (player.precision <= 1) {
-						extraAngle = (5 - player.precision) * 3.9f;
+						extraAngle = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionEqualOrLEssThan1ExtraAngleForUser;
 					} else if (player.precision <= 2) {
-						extraAngle = (5 - player.precision) * 3.55f;
+						extraAngle = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionAbove1ExtraAngleForUser;
 					} else if (player.precision <= 3) {
-						extraAngle = (5 - player.precision) * 3.2f;
+						extraAngle = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionAbove2ExtraAngleForUser;
 					} else if (player.precision <= 4) {
-						extraAngle = (5 - player.precision) * 2.1f;
+						extraAngle = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionAbove3ExtraAngleForUser;
 					} else {
-						extraAngle = (5 - player.precision) * 1f;
+						extraAngle = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionAbove4ExtraAngleForUser;
 					}
 				} else {
 					if (player.precision <= 1) {
-						extraAngle = (5 - player.precision) * 3.6f;
+						extraAngle = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionEqualOrLEssThan1ExtraAngleForComputer;
 					} else if (player.precision <= 2) {
-						extraAngle = (5 - player.precision) * 3.4f;
+						extraAngle = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionAbove1ExtraAngleForComputer;
 					} else if (player.precision <= 3) {
-						extraAngle = (5 - player.precision) * 3.1f;
+						extraAngle = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionAbove2ExtraAngleForComputer;
 					} else if (player.precision <= 4) {
-						extraAngle = (5 - player.precision) * 1.7f;
+						extraAngle = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionAbove3ExtraAngleForComputer;
 					} else {
-						extraAngle = (5 - player.precision) * 0.7f;
+						extraAngle = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionAbove4ExtraAngleForComputer;
 					}
 				}
 			}
@@ -248,9 +248,9 @@ public class HitScenario
 			// range and leaves maxSpin as it is.
 			if (minSpin > 1.0f && addExtraAngle) {
 				if (player.team == player.team.match.userTeam || GameControl.control.isMultiplayer) {
-					extraSpin = (5 - player.precision) * 0.06f;
+					extraSpin = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionToBallSpinCoefForUser;
 				} else {
-					extraSpin = (5 - player.precision) * 0.052f;
+					extraSpin = (Constants.playerMaxPrecision - player.precision) * Constants.playerPrecisionToBallSpinCoefForComputer;
 				}				
 				// Keeps the lowest possible spin at 1.0 or more. With minSpin 1.1 and user
 				// precision 1, extraSpin would be 0.24, so it is cut to 0.1.
@@ -317,11 +317,11 @@ public class HitScenario
 
         if (playerPrecision > 4)
         {
-            return 3;
+            return Constants.playerNrRandomPointsForPrecisionAbove4;
         }
         else if (playerPrecision > 3)
         {
-            return 2;
+            return Constants.playerNrRandomPointsForPrecisionAbove3;
         }
         else
         {
