@@ -200,7 +200,7 @@ public abstract class Attack
 
         protected override float GetBallDistributionPercent(Team team)
         {
-            return (GetAttacker(team).ballDistributionPercent * 23);
+            return (GetAttacker(team).ballDistributionPercent * Constants.attackProbabilityPosition3);
         }
 
         public override string ToString()
@@ -247,7 +247,7 @@ public abstract class Attack
 
         protected override float GetBallDistributionPercent(Team team)
         {
-            return (GetAttacker(team).ballDistributionPercent * 23);
+            return (GetAttacker(team).ballDistributionPercent * Constants.attackProbabilityPosition3);
         }
         public override string ToString()
         {
@@ -299,7 +299,7 @@ public abstract class Attack
         {
             // Weight factor 1, against 9 to 34 for the other zones, so this option is rarely
             // chosen.
-            return (team.setter.ballDistributionPercent * 1);
+            return (team.setter.ballDistributionPercent * Constants.attackProbabilitySetter);
         }
 
         public override string ToString()
@@ -371,7 +371,7 @@ public abstract class Attack
 			// Zone weight factors: Zone1 10, Zone2 23, Zone4 34, Zone6 9. They set the relative
 			// chance between zones.
 			if (team.currentRotation.attackerFromZone.ContainsKey(1))
-				return (GetAttacker(team).ballDistributionPercent * 10);
+				return (GetAttacker(team).ballDistributionPercent * Constants.attackProbabilityPosition1);
 			return 0;
 		}
 
@@ -403,7 +403,7 @@ public abstract class Attack
 		protected override float GetBallDistributionPercent (Team team)
 		{
 			if (team.currentRotation.attackerFromZone.ContainsKey(2))
-				return (GetAttacker(team).ballDistributionPercent * 23);
+				return (GetAttacker(team).ballDistributionPercent * Constants.attackProbabilityPosition2);
 			return 0;
 		}
 
@@ -435,7 +435,7 @@ public abstract class Attack
 		protected override float GetBallDistributionPercent (Team team)
 		{
 			if (team.currentRotation.attackerFromZone.ContainsKey(4))
-				return (GetAttacker(team).ballDistributionPercent * 34);
+				return (GetAttacker(team).ballDistributionPercent * Constants.attackProbabilityPosition4);
 			return 0;
 		}
 
@@ -467,7 +467,7 @@ public abstract class Attack
 		protected override float GetBallDistributionPercent (Team team)
 		{
 			if (team.currentRotation.attackerFromZone.ContainsKey(6))
-				return (GetAttacker(team).ballDistributionPercent * 9);
+				return (GetAttacker(team).ballDistributionPercent * Constants.attackProbabilityPosition6);
 			return 0;
 		}
 
