@@ -84,7 +84,7 @@ public class ShotControl : MonoBehaviour
 		}
 	}
 	
-	public void SetState(State newState, UserInput.InputEvent initialTouchEvent, int type, float attackerPosition)
+	public void SetState(State newState, UserInput.InputEvent initialTouchEvent, int type, float precision)
 	{
     this.type = type;
 
@@ -98,11 +98,11 @@ public class ShotControl : MonoBehaviour
       return;
     }
 
-		// Zero keeps the previous precision; otherwise it becomes attackerPosition plus a value
+		// Zero keeps the previous precision; otherwise it becomes the given precision plus a value
 		// from -0.05 to 0.05.
-		if (attackerPosition != 0) 
+		if (precision != 0) 
 		{
-			attackerPrecision = -0.05f + RandomGenerator.GetRangeNoSeed(0, 1) * ShotControl.initialLevel + attackerPosition;
+			attackerPrecision = -0.05f + RandomGenerator.GetRangeNoSeed(0, 1) * ShotControl.initialLevel + precision;
 		}
 	
 
@@ -146,7 +146,7 @@ public class ShotControl : MonoBehaviour
 			{				
 				// Lower precision fills faster; with precision 2 the speed is 3.25 + 3 × 0.56 =
 				// 4.93 per second, so the bar runs 0 to 1 in about 0.2 s.
-				current_level += Time.deltaTime * (speed + (5 - attackerPrecision) * speedPrecisionCoef); 
+				current_level += Time.deltaTime * (speed + (Constants.playerMaxPrecision - attackerPrecision) * speedPrecisionCoef); 
 				
 				if (current_level > max_level)
 				{					
@@ -156,7 +156,7 @@ public class ShotControl : MonoBehaviour
 			}
 			else
 			{				
-				current_level -= Time.deltaTime * (speed + (5 - attackerPrecision) * speedPrecisionCoef);
+				current_level -= Time.deltaTime * (speed + (Constants.playerMaxPrecision - attackerPrecision) * speedPrecisionCoef);
 				
 				if (current_level < min_level)
 				{
@@ -165,7 +165,7 @@ public class ShotControl : MonoBehaviour
 				}			
 			}
 			
-			float level = (float)current_level / max_level;
+			float level = current_level / max_level;
 		  SetRectSize(level);
 		}
 		
