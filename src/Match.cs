@@ -165,7 +165,7 @@ public class Match : MonoBehaviour
 
 		// Single-player only. In multiplayer the opponent's serve comes from the other device, not
 		// from this timer.
-		if (state == Match.State.COMPUTER_TEAM_STARTS_POINT && !GameControl.control.isMultiplayer && stateDuration >= 2.5f)
+		if (state == Match.State.COMPUTER_TEAM_STARTS_POINT && !GameControl.control.isMultiplayer && stateDuration >= Constants.matchComputerTeamServingTime)
 		{
 			//Computer team never uses shot control, always serves to a zero point
 			NotificationCenter.Instance().PostNotification (this, Event.COMPUTER_TEAM_SERVING, getComputerTeamServeDestination());
@@ -248,7 +248,7 @@ public class Match : MonoBehaviour
 		
 		// After 4 s the next point begins and the point winner serves. A finished match returns
 		// early here because END_OF_MATCH is handled above.
-		if (state == Match.State.END_OF_POINT && stateDuration >= 4.0f)
+		if (state == Match.State.END_OF_POINT && stateDuration >= Constants.matchCelebrationTime)
 		{
 			if (matchInfo.result.IsEndOfMatch())
 			{
