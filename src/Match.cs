@@ -1308,16 +1308,16 @@ public class Match : MonoBehaviour
 	{
 		// Seed parity picks the winner, with the roles mirrored. The master wins on even and the
 		// other client wins on odd, so both devices name the same physical team.
-		long half = pointSeed % 2;
+		long parity = pointSeed % 2;
 		bool isMaster = GameControl.control.isWiFiGame ? WiFiNetwork.isMasterClient : Photon.Pun.PhotonNetwork.IsMasterClient;
-		if ((isMaster && half == 0) || (!isMaster && half != 0)) 
+		if ((isMaster && parity == 0) || (!isMaster && parity != 0)) 
 		{
 			pointWinner = userTeam;
-			Debug.Log ("pointSeed " + pointSeed + " result " + half + " isMasterClient " + isMaster + " winner UserTeam");
+			Debug.Log ("pointSeed " + pointSeed + " result " + parity + " isMasterClient " + isMaster + " winner UserTeam");
 		} else 
 		{
 			pointWinner = opponentTeam;
-			Debug.Log ("pointSeed " + pointSeed + " result " + half + " isMasterClient " + isMaster + " winner OpponentTeam");
+			Debug.Log ("pointSeed " + pointSeed + " result " + parity + " isMasterClient " + isMaster + " winner OpponentTeam");
 		}
 		receivedPointWinnerId = pointWinner.id;
 	}
@@ -1347,8 +1347,7 @@ public class Match : MonoBehaviour
 	}
 	public int GetFrameDelay()
 	{
-		int frameDelay = 7;
-		return frameDelay;
+		return 7;
 	}
 
 	/// <returns>The touch delay.
