@@ -103,7 +103,7 @@ public class ChallengeManager : MonoBehaviour
             if (loserId != userTeamId && !floorHit.IsEligibleForChangingOutcome(cpFloorHit.vector))
             {
                 // Computer team only ask for a challenge in ~50% cases when ball is not eligable for changing outcome
-                if (UnityEngine.Random.Range(0.0f, 1.0f) > 0.5)
+                if (UnityEngine.Random.Range(0.0f, 1.0f) > Constants.challengeOpponentPercentForNonEligableFloorHits)
                 {
                     Debug.Log("Ball not eligable for changing outcome. computer will pass this opportunity!");
                     return;

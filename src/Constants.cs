@@ -304,7 +304,7 @@ public class Constants
     /// </summary>
     public const float challengeGoodDecisionPercent = 0.58f;
     /// <summary>
-    /// ChallengeManager hard-codes its own 0.5 for this case rather than reading the constant.
+    /// Chance that the computer challenges a floor hit that cannot change the outcome.
     /// </summary>
     public const float challengeOpponentPercentForNonEligableFloorHits = 0.5f;
 
