@@ -36,21 +36,21 @@ public class ChallengeController : MonoBehaviour
     {
         // Each material array needs at least two entries: index 1 goes to the court front, index 0
         // to the back; any unknown court type falls back to wood.
-        string tmp = Settings.getCourtType();
+        string courtType = Settings.getCourtType();
         //sets material depending on the type of court
-        if (tmp == "Plastic")
+        if (courtType == "Plastic")
         {
             challengeCourt.ChangeMaterials(plasticMaterials[0], plasticMaterials[1]);
         }
-        else if (tmp == "Concrete")
+        else if (courtType == "Concrete")
         {
             challengeCourt.ChangeMaterials(concreteMaterials[0], concreteMaterials[1]);
         }
-        else if (tmp == "Red")
+        else if (courtType == "Red")
         {
             challengeCourt.ChangeMaterials(redMaterials[0], redMaterials[1]);
         }
-        else if(tmp=="Grass")
+        else if(courtType=="Grass")
         {
             challengeCourt.ChangeMaterials(grassMaterials[0], grassMaterials[1]);
         }
