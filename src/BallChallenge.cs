@@ -202,11 +202,11 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
                 if (floorHitCount > 1)
                 {
 
-                    double e = horizontalMovement.magnitude;
+                    double horizontalSpeed = horizontalMovement.magnitude;
                     // Spin after later bounces moves from 0.85 toward m_spin in step with the
                     // horizontal speed left, measured against the first bounce; a zero
                     // first-bounce speed makes this a division by zero.
-                    SetSpin(Constants.ballNoSpin + (float)(e / horizontalSpeedOnFirstFloorHit) * (m_spin - Constants.ballNoSpin));
+                    SetSpin(Constants.ballNoSpin + (float)(horizontalSpeed / horizontalSpeedOnFirstFloorHit) * (m_spin - Constants.ballNoSpin));
                 }
             }
             yield return new WaitForFixedUpdate();
@@ -250,11 +250,10 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
         Vector3 displacement = p - this.transform.localPosition;
         // Atan2(x, y) gives the heading from the +y axis; negating it turns it into a Z-axis
         // rotation in degrees.
-        float rad2deg = -1 * Mathf.Atan2(displacement.x, displacement.y) * 57.29578f;
+        float heading = -1 * Mathf.Atan2(displacement.x, displacement.y) * 57.29578f;
         // Adds an offset in -10..10 from the seeded generator so the ball's facing is only roughly
         // toward the point.
-        float randomAngle = (-1 * 10 + RandomGenerator.GetRange(0, 20, this, false) + rad2deg);
-        return randomAngle;
+        return (-1 * 10 + RandomGenerator.GetRange(0, 20, this, false) + heading);
     }
 
     public override int getFixedSeed()
