@@ -452,9 +452,7 @@ public class Ball : RandomGenUser
         // between -10 and +10 degrees.
         float mapAngle = -1f * Mathf.Atan2(dist.x, dist.y) * 57.29578f;
         float rangeMin = -10;
-        float extraAngle = rangeMin + RandomGenerator.GetRange(0, 20, this) + mapAngle;
-
-        return extraAngle;
+        return rangeMin + RandomGenerator.GetRange(0, 20, this) + mapAngle;
     }
 
     public SidePoint GetBallDestinationOnDesiredHeight(float height, Court.Side side)
