@@ -40,14 +40,14 @@ public class CameraControl : MonoBehaviour {
     {
         // 0.5625 is the target width-to-height ratio. Narrower screens enlarge orthographicSize so
         // the full width stays visible.
-        float gameScreenOrtographicCameraOrtographicSize = 0.5625f;
+        float targetAspect = 0.5625f;
         float screenVerticalSize = 2.0F * Camera.main.orthographicSize;
         
-        float screenHorizontalSize = gameScreenOrtographicCameraOrtographicSize * screenVerticalSize;
+        float screenHorizontalSize = targetAspect * screenVerticalSize;
 
         // Compared in thousandths, so small float differences in the aspect count as equal and
         // leave the size unchanged.
-        var ratio = (int) (gameScreenOrtographicCameraOrtographicSize * 1000.0F);
+        var ratio = (int) (targetAspect * 1000.0F);
         var screenAspect = (int) (Camera.main.aspect * 1000.0F);
 
         if (screenAspect < ratio)
