@@ -89,10 +89,10 @@ public class Hint : MonoBehaviour
 		}
 		gameObject.GetComponent<SpriteRenderer> ().sprite = hintSprite;
 		
-		// s is treated as a radius, so the scale is doubled, e.g. s = 0.75 gives a 1.5 × 1.5
+		// The distance is a radius, so the scale is doubled, e.g. a radius of 0.75 gives a 1.5 × 1.5
 		// marker.
-		float s = ProbabilityCalculator.GetMaxLocationDistanceForPrecision (playerPrecision);
-		gameObject.transform.localScale = new Vector3 (s*2, s*2, 0f);
+		float radius = ProbabilityCalculator.GetMaxLocationDistanceForPrecision (playerPrecision);
+		gameObject.transform.localScale = new Vector3 (radius*2, radius*2, 0f);
 	}
 	
 	public void startRendering(){
