@@ -17,11 +17,9 @@ public class OffsetCalculator {
     ) 
     {
         if (rotationType == PlayerMove.RotationType.RUN_TOWARD_BALL) {
-            SidePoint newLocation = GetLocationWithOffsetWhenRunningTowardBall(playerLocation, ballDestination, offsetX, offsetY);
-            return newLocation;
+            return GetLocationWithOffsetWhenRunningTowardBall(playerLocation, ballDestination, offsetX, offsetY);
         } else {
-            SidePoint newLocation = GetLocationWithOffsetWhileKeepingHeading(ballDestination, ball, offsetX, offsetY, side);
-            return newLocation;
+            return GetLocationWithOffsetWhileKeepingHeading(ballDestination, ball, offsetX, offsetY, side);
         }
     }
 
