@@ -320,19 +320,19 @@ public class MatchBuilderTutorial : MonoBehaviour {
      */
     GameObject jersey = player.gameObject.transform.Find("Jersey").gameObject;
     // Liberos jersey can be a different color
-    if (player.positionId == (int)Player.Position.LIBERO)
+    if (player.positionId == Player.Position.LIBERO)
     {
       jersey.GetComponent<SpriteRenderer>().color = team.libero_color;
     }
-    else if (player.positionId != (int)Player.Position.LIBERO)
+    else if (player.positionId != Player.Position.LIBERO)
     {
       jersey.GetComponent<SpriteRenderer>().color = team.jersey_color;
     }
 
     /* Randomize players starting position X and Y */
     float locationX = RandomGenerator.GetRange(0f, 9f, player);
-    float locationT = RandomGenerator.GetRange(0f, 9f, player);
-    goPlayer.transform.localPosition = new Vector3(locationX, locationT, 0);
+    float locationY = RandomGenerator.GetRange(0f, 9f, player);
+    goPlayer.transform.localPosition = new Vector3(locationX, locationY, 0);
 
     goPlayer.transform.localRotation = Quaternion.Euler(0, 0, 0);
 
@@ -343,42 +343,42 @@ public class MatchBuilderTutorial : MonoBehaviour {
     {
       // The label lives on the floor canvas, not under the player, so PlayerLabel is handed the
       // player object to follow.
-      GameObject skipLabel = Instantiate(prefabPlayerLabel);
+      GameObject playerLabel = Instantiate(prefabPlayerLabel);
 
-      skipLabel.transform.SetParent(canvasFloor.transform, false);
-      skipLabel.GetComponent<Text>().text = player.short_name.ToUpper();
-      skipLabel.GetComponent<PlayerLabel>().player = goPlayer;
+      playerLabel.transform.SetParent(canvasFloor.transform, false);
+      playerLabel.GetComponent<Text>().text = player.short_name.ToUpper();
+      playerLabel.GetComponent<PlayerLabel>().player = goPlayer;
 
       // remove the outline component
       if (!Settings.getShowPlayerShadows())
       {
         // Destroy is deferred to the end of the frame, so the outline still exists for the rest of
         // this call.
-        Destroy(skipLabel.GetComponent<Outline>());
+        Destroy(playerLabel.GetComponent<Outline>());
       }
 
       // set the label color according to the position
-      switch ((int)player.positionId) {
-        case (int)Player.Position.PASSER:
-          skipLabel.GetComponent<Text>().color = colorS;
+      switch (player.positionId) {
+        case Player.Position.PASSER:
+          playerLabel.GetComponent<Text>().color = colorS;
           break;
-        case (int)Player.Position.LEFTY_HITTER_1:
-          skipLabel.GetComponent<Text>().color = colorLH1;
+        case Player.Position.LEFTY_HITTER_1:
+          playerLabel.GetComponent<Text>().color = colorLH1;
           break;
-        case (int)Player.Position.LEFTY_HITTER_2:
-          skipLabel.GetComponent<Text>().color = colorLH2;
+        case Player.Position.LEFTY_HITTER_2:
+          playerLabel.GetComponent<Text>().color = colorLH2;
           break;
-        case (int)Player.Position.MIDDLE_HITTER_1:
-          skipLabel.GetComponent<Text>().color = colorMB1;
+        case Player.Position.MIDDLE_HITTER_1:
+          playerLabel.GetComponent<Text>().color = colorMB1;
           break;
-        case (int)Player.Position.MIDDLE_HITTER_2:
-          skipLabel.GetComponent<Text>().color = colorMB2;
+        case Player.Position.MIDDLE_HITTER_2:
+          playerLabel.GetComponent<Text>().color = colorMB2;
           break;
-        case (int)Player.Position.RIGHT_HITTER:
-          skipLabel.GetComponent<Text>().color = colorRH;
+        case Player.Position.RIGHT_HITTER:
+          playerLabel.GetComponent<Text>().color = colorRH;
           break;
-        case (int)Player.Position.LIBERO:
-          skipLabel.GetComponent<Text>().color = colorLB;
+        case Player.Position.LIBERO:
+          playerLabel.GetComponent<Text>().color = colorLB;
           break;
       }
     }
