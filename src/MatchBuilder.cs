@@ -322,10 +322,10 @@ public class MatchBuilder : MonoBehaviour {
         // Spawn the player
         GameObject goPlayer;
         switch (team.jersey_type) {
-            case 1:
+            case Team.JERSEY_TYPE_SOLID:
                 goPlayer = Instantiate(this.prefabPlayerSolid, new Vector3(0f, 0f, 0f), Quaternion.identity);
                 break;
-            case 3:
+            case Team.JERSEY_TYPE_HORIZONTAL_STRIPES:
                 goPlayer = Instantiate(this.prefabPlayerHorizontal, new Vector3(0f, 0f, 0f), Quaternion.identity);
                 break;
             default:
@@ -403,25 +403,25 @@ public class MatchBuilder : MonoBehaviour {
                 Destroy(goPlayerLabel.GetComponent<UnityEngine.UI.Outline>());
             }
             switch (player.positionId) {
-                case 1:
+                case Team.POSITION_ID_SETTER:
                     goPlayerLabel.GetComponent<Text>().color = this.colorS;
                     break;
-                case 2:
+                case Team.POSITION_ID_LEFT_HITTER_1:
                     goPlayerLabel.GetComponent<Text>().color = this.colorLH1;
                     break;
-                case 3:
+                case Team.POSITION_ID_LEFT_HITTER_2:
                     goPlayerLabel.GetComponent<Text>().color = this.colorLH2;
                     break;
-                case 4:
+                case Team.POSITION_ID_MIDDLE_BLOCKER_1:
                     goPlayerLabel.GetComponent<Text>().color = this.colorMB1;
                     break;
-                case 5:
+                case Team.POSITION_ID_MIDDLE_BLOCKER_2:
                     goPlayerLabel.GetComponent<Text>().color = this.colorMB2;
                     break;
-                case 6:
+                case Team.POSITION_ID_RIGHT_HITTER:
                     goPlayerLabel.GetComponent<Text>().color = this.colorRH;
                     break;
-                case 7:
+                case Team.POSITION_ID_LIBERO:
                     goPlayerLabel.GetComponent<Text>().color = this.colorLB;
                     break;
             }
@@ -550,10 +550,10 @@ public class MatchBuilder : MonoBehaviour {
         // Spawn the player
         GameObject goPlayer;
         switch (team.jersey_type) {
-            case 1:
+            case Team.JERSEY_TYPE_SOLID:
                 goPlayer = Instantiate(this.prefabPlayerSolid, new Vector3(0f, 0f, 0f), Quaternion.identity);
                 break;
-            case 3:
+            case Team.JERSEY_TYPE_HORIZONTAL_STRIPES:
                 goPlayer = Instantiate(this.prefabPlayerHorizontal, new Vector3(0f, 0f, 0f), Quaternion.identity);
                 break;
             default:
@@ -624,25 +624,25 @@ public class MatchBuilder : MonoBehaviour {
                 Destroy(goPlayerLabel.GetComponent<UnityEngine.UI.Outline>());
             }
             switch (dbPlayer.positionId) {
-                case 1:
+                case Team.POSITION_ID_SETTER:
                     goPlayerLabel.GetComponent<Text>().color = this.colorS;
                     break;
-                case 2:
+                case Team.POSITION_ID_LEFT_HITTER_1:
                     goPlayerLabel.GetComponent<Text>().color = this.colorLH1;
                     break;
-                case 3:
+                case Team.POSITION_ID_LEFT_HITTER_2:
                     goPlayerLabel.GetComponent<Text>().color = this.colorLH2;
                     break;
-                case 4:
+                case Team.POSITION_ID_MIDDLE_BLOCKER_1:
                     goPlayerLabel.GetComponent<Text>().color = this.colorMB1;
                     break;
-                case 5:
+                case Team.POSITION_ID_MIDDLE_BLOCKER_2:
                     goPlayerLabel.GetComponent<Text>().color = this.colorMB2;
                     break;
-                case 6:
+                case Team.POSITION_ID_RIGHT_HITTER:
                     goPlayerLabel.GetComponent<Text>().color = this.colorRH;
                     break;
-                case 7:
+                case Team.POSITION_ID_LIBERO:
                     goPlayerLabel.GetComponent<Text>().color = this.colorLB;
                     break;
             }
