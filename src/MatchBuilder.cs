@@ -535,8 +535,8 @@ public class MatchBuilder : MonoBehaviour {
             oppTeam.libero_color[2], oppTeam.libero_color[3]);
         team.strength_type = oppTeam.strength_type;
 
-        foreach (Multiplayer dbPlayer in oppTeam.players) {
-            LoadMultiplayer(goTeam, team, dbPlayer);
+        foreach (Multiplayer oppPlayer in oppTeam.players) {
+            LoadMultiplayer(goTeam, team, oppPlayer);
         }
 
         return team;
@@ -546,7 +546,7 @@ public class MatchBuilder : MonoBehaviour {
     /// Same as LoadPlayer but from received data: the serve type comes from a ground-serve flag,
     /// ground when true, jump otherwise.
     /// </summary>
-    private void LoadMultiplayer(GameObject goTeam, Team team, Multiplayer player) {
+    private void LoadMultiplayer(GameObject goTeam, Team team, Multiplayer oppPlayer) {
         // Spawn the player
         GameObject goPlayer;
         switch (team.jersey_type) {
@@ -562,55 +562,55 @@ public class MatchBuilder : MonoBehaviour {
         }
 
         goPlayer.transform.parent = goTeam.transform;
-        Player dbPlayer = goPlayer.GetComponent<Player>();
+        Player player = goPlayer.GetComponent<Player>();
 
         goPlayer.transform.Find("Body").GetComponent<SpriteRenderer>().sortingOrder = orderInLayer++;
         goPlayer.transform.Find("Skin").GetComponent<SpriteRenderer>().sortingOrder = orderInLayer++;
         goPlayer.transform.Find("Jersey").GetComponent<SpriteRenderer>().sortingOrder = orderInLayer++;
         goPlayer.transform.Find("Hair").GetComponent<SpriteRenderer>().sortingOrder = orderInLayer++;
 
-        dbPlayer.team = team;
+        player.team = team;
 
         PlayerMove move = goPlayer.GetComponent<PlayerMove>();
-        if (dbPlayer.team.movePlayers == null) {
-            dbPlayer.team.movePlayers = new System.Collections.ArrayList();
+        if (player.team.movePlayers == null) {
+            player.team.movePlayers = new System.Collections.ArrayList();
         }
 
-        dbPlayer.team.movePlayers.Add(move);
+        player.team.movePlayers.Add(move);
 
-        dbPlayer.positionId = player.positionId;
-        dbPlayer.short_name = player.short_name;
-        dbPlayer.long_name = player.long_name;
-        dbPlayer.real_name = player.real_name;
-        dbPlayer.agility = player.agility;
-        dbPlayer.height = player.height;
-        dbPlayer.spikeHeight = player.spikeHeight;
-        dbPlayer.blockHeight = player.blockHeight;
-        dbPlayer.precision = player.precision;
-        dbPlayer.serveType = player.isGroundServeType == true ? Player.ServeType.GROUND : Player.ServeType.JUMP;
-        dbPlayer.servePosition = player.servePosition;
-        dbPlayer.ballDistributionPercent = player.ballDistributionPercent;
-        dbPlayer.skin_color = player.skin_color;
-        dbPlayer.hair_color = player.hair_color;
-        dbPlayer.lefty = player.lefty;
+        player.positionId = oppPlayer.positionId;
+        player.short_name = oppPlayer.short_name;
+        player.long_name = oppPlayer.long_name;
+        player.real_name = oppPlayer.real_name;
+        player.agility = oppPlayer.agility;
+        player.height = oppPlayer.height;
+        player.spikeHeight = oppPlayer.spikeHeight;
+        player.blockHeight = oppPlayer.blockHeight;
+        player.precision = oppPlayer.precision;
+        player.serveType = oppPlayer.isGroundServeType == true ? Player.ServeType.GROUND : Player.ServeType.JUMP;
+        player.servePosition = oppPlayer.servePosition;
+        player.ballDistributionPercent = oppPlayer.ballDistributionPercent;
+        player.skin_color = oppPlayer.skin_color;
+        player.hair_color = oppPlayer.hair_color;
+        player.lefty = oppPlayer.lefty;
 
         // set the skin color
-        var goSkin = dbPlayer.gameObject.transform.Find("Skin").gameObject;
-        goSkin.GetComponent<SpriteRenderer>().color = dbPlayer.GetSkinColor();
+        var goSkin = player.gameObject.transform.Find("Skin").gameObject;
+        goSkin.GetComponent<SpriteRenderer>().color = player.GetSkinColor();
 
         // set the hair color
-        var goHair = dbPlayer.gameObject.transform.Find("Hair").gameObject;
-        goHair.GetComponent<SpriteRenderer>().color = dbPlayer.GetHairColor();
+        var goHair = player.gameObject.transform.Find("Hair").gameObject;
+        goHair.GetComponent<SpriteRenderer>().color = player.GetHairColor();
 
-        var goJersey = dbPlayer.gameObject.transform.Find("Jersey").gameObject;
-        if (dbPlayer.positionId == Player.Position.LB) {    // If it is libero
+        var goJersey = player.gameObject.transform.Find("Jersey").gameObject;
+        if (player.positionId == Player.Position.LB) {    // If it is libero
             goJersey.GetComponent<SpriteRenderer>().color = team.libero_color;
-        } else if (dbPlayer.positionId != Player.Position.LB) {
+        } else if (player.positionId != Player.Position.LB) {
             goJersey.GetComponent<SpriteRenderer>().color = team.jersey_color;
         }
 
-        float x = RandomGenerator.GetRange(0f, 9f, dbPlayer, false);
-        float y = RandomGenerator.GetRange(0f, 9f, dbPlayer, false);
+        float x = RandomGenerator.GetRange(0f, 9f, player, false);
+        float y = RandomGenerator.GetRange(0f, 9f, player, false);
         goPlayer.transform.localPosition = new Vector3(x, y, 0);
         goPlayer.transform.localRotation =     Quaternion.identity.normalized;
 
@@ -618,12 +618,12 @@ public class MatchBuilder : MonoBehaviour {
         if (Settings.getShowPlayerNames()) {
             GameObject goPlayerLabel = Instantiate(this.prefabPlayerLabel);
             goPlayerLabel.transform.SetParent(this.canvasFloor.transform, false);
-            goPlayerLabel.GetComponent<Text>().text = dbPlayer.short_name.ToUpper();
+            goPlayerLabel.GetComponent<Text>().text = player.short_name.ToUpper();
             goPlayerLabel.GetComponent<PlayerLabel>().player = goPlayer;
             if (!Settings.getShowPlayerShadows()) {
                 Destroy(goPlayerLabel.GetComponent<UnityEngine.UI.Outline>());
             }
-            switch (dbPlayer.positionId) {
+            switch (player.positionId) {
                 case Team.POSITION_ID_SETTER:
                     goPlayerLabel.GetComponent<Text>().color = this.colorS;
                     break;
@@ -648,10 +648,10 @@ public class MatchBuilder : MonoBehaviour {
             }
         }
 
-        dbPlayer.move.InitSpeedParams();
-        dbPlayer.MakeFSM();
+        player.move.InitSpeedParams();
+        player.MakeFSM();
 
-        team.AddPlayer(dbPlayer);
+        team.AddPlayer(player);
     }
 
     /// <summary>
