@@ -25,9 +25,9 @@ public class Crowd : MonoBehaviour
 
         // Only these five exact, case-sensitive names change anything; any other value leaves the
         // sprites set in the scene untouched.
-        string ct = Settings.getCourtType();
+        string courtType = Settings.getCourtType();
 
-        if (ct == "Plastic"){
+        if (courtType == "Plastic"){
             bottom.sprite = plasticB;
             left.sprite = plasticL;
             right.sprite = plasticR;
@@ -38,7 +38,7 @@ public class Crowd : MonoBehaviour
             pixelRight.sprite = plasticPixel;
         }
 
-        if(ct == "Concrete"){
+        if(courtType == "Concrete"){
             bottom.sprite = concreteB;
             left.sprite = concreteL;
             right.sprite = concreteR;
@@ -48,7 +48,7 @@ public class Crowd : MonoBehaviour
             pixelRight.sprite = concretePixel;
         }
 
-        if(ct == "Red"){
+        if(courtType == "Red"){
             bottom.sprite = redB;
             left.sprite = redL;
             right.sprite = redR;
@@ -58,7 +58,7 @@ public class Crowd : MonoBehaviour
             pixelRight.sprite = redPixel;
         }
 
-        if(ct == "Grass"){
+        if(courtType == "Grass"){
             bottom.sprite = grassB;
             left.sprite = grassL;
             right.sprite = grassR;
@@ -68,7 +68,7 @@ public class Crowd : MonoBehaviour
             pixelRight.sprite = grassPixel;
         }
 
-        if(ct == "Wood"){
+        if(courtType == "Wood"){
             bottom.sprite = woodB;
             left.sprite = woodL;
             right.sprite = woodR;
