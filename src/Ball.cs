@@ -119,7 +119,7 @@ public class Ball : RandomGenUser
     /// Used by the sinFactor field initializer above. Static initializers run before instance
     /// initializers, so ch is already 12 there.
     /// </summary>
-    static float ch = 12;
+    static float ch = Constants.courtCameraHeight;
 
     public Vector3 RelativeDestination(Vector3 root)
     {

@@ -4,7 +4,7 @@ using UnityEngine;
  
 public class BallChallenge : RandomGenUser // That script is the one in charge of everything involving the ball
 {
-    static float ch = 12f;
+    static float ch = Constants.courtCameraHeight;
  
     public float m_rollbackTime = 0.5f;
     public float m_animationDuration = 5f;
@@ -133,7 +133,7 @@ public class BallChallenge : RandomGenUser // That script is the one in charge o
             
             // Perspective ratio 12/(12 - z): at z = 6 the ball draws twice as large; z reaching 12
             // divides by zero.
-            float sizeRatio = 12 / (12 - this.transform.localPosition.z);
+            float sizeRatio = ch / (ch - this.transform.localPosition.z);
             scaleO = ballZeroSize * sizeRatio;
             sin = Mathf.Sin(this.transform.localPosition.z * sinFactor);
             scaleS = 0.1f + (sin * ch);
