@@ -165,7 +165,7 @@ public class Match : MonoBehaviour
 
 		// Single-player only. In multiplayer the opponent's serve comes from the other device, not
 		// from this timer.
-		if (state == Match.State.COMPUTER_TEAM_STARTS_POINT && !GameControl.control.isMultiplayer && stateDuration >= 2.5f)
+		if (state == Match.State.COMPUTER_TEAM_STARTS_POINT && !GameControl.control.isMultiplayer && stateDuration >= Constants.matchComputerTeamServingTime)
 		{
 			//Computer team never uses shot control, always serves to a zero point
 			NotificationCenter.Instance().PostNotification (this, Event.COMPUTER_TEAM_SERVING, getComputerTeamServeDestination());
@@ -248,7 +248,7 @@ public class Match : MonoBehaviour
 		
 		// After 4 s the next point begins and the point winner serves. A finished match returns
 		// early here because END_OF_MATCH is handled above.
-		if (state == Match.State.END_OF_POINT && stateDuration >= 4.0f)
+		if (state == Match.State.END_OF_POINT && stateDuration >= Constants.matchCelebrationTime)
 		{
 			if (matchInfo.result.IsEndOfMatch())
 			{
@@ -1308,16 +1308,16 @@ public class Match : MonoBehaviour
 	{
 		// Seed parity picks the winner, with the roles mirrored. The master wins on even and the
 		// other client wins on odd, so both devices name the same physical team.
-		long half = pointSeed % 2;
+		long parity = pointSeed % 2;
 		bool isMaster = GameControl.control.isWiFiGame ? WiFiNetwork.isMasterClient : Photon.Pun.PhotonNetwork.IsMasterClient;
-		if ((isMaster && half == 0) || (!isMaster && half != 0)) 
+		if ((isMaster && parity == 0) || (!isMaster && parity != 0)) 
 		{
 			pointWinner = userTeam;
-			Debug.Log ("pointSeed " + pointSeed + " result " + half + " isMasterClient " + isMaster + " winner UserTeam");
+			Debug.Log ("pointSeed " + pointSeed + " result " + parity + " isMasterClient " + isMaster + " winner UserTeam");
 		} else 
 		{
 			pointWinner = opponentTeam;
-			Debug.Log ("pointSeed " + pointSeed + " result " + half + " isMasterClient " + isMaster + " winner OpponentTeam");
+			Debug.Log ("pointSeed " + pointSeed + " result " + parity + " isMasterClient " + isMaster + " winner OpponentTeam");
 		}
 		receivedPointWinnerId = pointWinner.id;
 	}
@@ -1347,8 +1347,7 @@ public class Match : MonoBehaviour
 	}
 	public int GetFrameDelay()
 	{
-		int frameDelay = 7;
-		return frameDelay;
+		return 7;
 	}
 
 	/// <returns>The touch delay.
